@@ -8,7 +8,7 @@ using Xunit;
 namespace Game.Tests
 {
 	// EngineScreen is one static picture: tests that draw to it take turns
-	[Collection("EngineScreen")]
+	[Collection("Engine")]
 	public class GraphicsTests
 	{
 		static EngineScreen.Item Find(List<EngineScreen.Item> items, string kind, string text)

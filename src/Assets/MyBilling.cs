@@ -20,6 +20,7 @@ using bririlin.unity.life;
 using main;
 using bririlin.unity.lang;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using bririlin.unity.ui.google;
 using bririlin.unity.util.security;
 using java.security;

@@ -9,6 +9,7 @@ using bririlin.unity.io;
 using bririlin.unity.util;
 using sg;
 using UnityEngine;
+using Debug = UnityEngine.Debug;
 using Assets.MonkeyScript;
 using Assets.Scripts.Object;
 
