@@ -4,7 +4,6 @@ using java.lang;
 using java.util;
 using bririlin.common;
 using bririlin.common.cfg;
-using bririlin.unity.entry;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using game;

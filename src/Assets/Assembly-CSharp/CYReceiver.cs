@@ -1,7 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using core;
 using game;
 using main;
 using UnityEngine;
@@ -12,9 +11,6 @@ using bririlin.unity.ui;
 using bririlin.common;
 using Assets.MonkeyScript;
 using Assets.Scripts.data;
-using Ali;
-using GS.Logic;
-using GS.Net;
 
 using data;
 

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Collections;
-using com.brivivan.game.golds;
 using main;
 using bririlin.unity.io;
 using bririlin.unity.util;
@@ -11,7 +10,6 @@ using sg;
 using UnityEngine;
 using Debug = UnityEngine.Debug;
 using Assets.MonkeyScript;
-using Assets.Scripts.Object;
 
 
 namespace Assets.Scripts.data

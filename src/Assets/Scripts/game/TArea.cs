@@ -2,7 +2,6 @@ using System;
 using java.lang;
 using bririlin.unity.m3d4.util3d;
 using bririlin.unity.ui;
-using bririlin.unity.motion;
 using bririlin.unity.util;
 using java.util;
 using java.io;

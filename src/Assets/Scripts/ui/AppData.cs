@@ -9,7 +9,6 @@ using bririlin.common.cfg;
 using bririlin.unity.io;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using bririlin.util;
 using ext.util;
 using main;
 

@@ -26,11 +26,6 @@ namespace bririlin.common.cfg
 		public static string URL_REGIST_SCORE = "";
 		public static string URL_GET_SCORE = "";
 
-		// Named by a using-alias (cfg.MyConfig.AppMode) in main/AppData; no member is used.
-		public enum AppMode
-		{
-		}
-
 		// The base part of the set-up: MyConfig.Init builds every address after calling this.
 		public static void Init(string sourceUrl)
 		{

@@ -20,7 +20,6 @@ namespace obledex.NetLib.Network
 		private readonly Queue<KeyValuePair<PacketOpcode, byte[]>> received_ = new Queue<KeyValuePair<PacketOpcode, byte[]>>();
 		private readonly object lock_ = new object();
 		private bool inGame_;
-		private bool crypt_;
 		private float heartbeatWait_;
 		private long lastHeartBeat_;
 
@@ -69,7 +68,6 @@ namespace obledex.NetLib.Network
 			}
 			client_ = null;
 			stream_ = null;
-			crypt_ = false;
 		}
 
 		public bool Send(PacketOpcode opcode, object msg)
@@ -105,6 +103,12 @@ namespace obledex.NetLib.Network
 		public bool IsInGame()
 		{
 			return inGame_ && Connected;
+		}
+
+		// true once the game was entered, also while the link is down
+		public bool HasSession()
+		{
+			return inGame_;
 		}
 
 		private void ReadLoop(object o)
@@ -236,10 +240,9 @@ namespace obledex.NetLib.Network
 			}
 		}
 
-		// the original switched the link to encrypted frames here; this link stays plain and starts the session
+		// the original switched the link to encrypted frames here; this link stays plain: the session starts (heartbeats)
 		public void StartCrypt()
 		{
-			crypt_ = true;
 			inGame_ = true;
 			heartbeatWait_ = 0f;
 		}

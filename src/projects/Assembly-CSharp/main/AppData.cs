@@ -9,13 +9,9 @@ using bririlin.unity.util;
 using game;
 using data;
 using form;
-using graphics;
 using net;
 using system.form;
-using system.ui;
-using system.exception;
 using friend;
-using IjlNETCS;
 using bririlin.unity.graphics;
 namespace main
 {

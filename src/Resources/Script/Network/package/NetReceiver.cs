@@ -7,24 +7,18 @@ using UnityEngine ;
 using Assets.Scripts.data;
 using Assets.Scripts.Network.obledex.NetUtilities;
 using obledex.NetLib.Network;
-using system.oss;
 using sg;
-using Assets.MonkeyScript.MonkeyTask;
-using Assets.MonkeyScript.MonkeyItem;
 using Assets.Scripts;
 using ProtoBuf;
 
 using Assets.MonkeyScript;
 
-using Aliyun.OSS;
 
 using System.Collections.Generic;
 using system.billing.ui;
 
-using Tapjoy;
 using java.lang;
 
-using os.busi.payu.client;
 
 public class NetReceiver : Singleton<NetReceiver>
 {

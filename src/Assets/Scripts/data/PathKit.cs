@@ -1,0 +1,38 @@
+// Folders of the publisher layer: RESROOT is where local copies of saves are written (the save folder),
+// the streaming path is the resource folder (GAME_RES_DIR, else res/ beside the program, else the
+// nearest res/ up from the working directory).
+using System.IO;
+
+namespace Assets.Scripts.data
+{
+	public static class PathKit
+	{
+		public static string RESROOT
+		{
+			get { return UnityEngine.Application.persistentDataPath.TrimEnd('/') + "/"; }
+		}
+
+		public static string GetStreamingPathByExt(string name, string ext)
+		{
+			return Path.Combine(StreamingDir(), name + ext);
+		}
+
+		private static string StreamingDir()
+		{
+			string dir = System.Environment.GetEnvironmentVariable("GAME_RES_DIR");
+			if (!string.IsNullOrEmpty(dir)) {
+				return dir;
+			}
+			dir = Path.Combine(System.AppContext.BaseDirectory, "res");
+			if (Directory.Exists(dir)) {
+				return dir;
+			}
+			for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent) {
+				if (Directory.Exists(Path.Combine(d.FullName, "res"))) {
+					return Path.Combine(d.FullName, "res");
+				}
+			}
+			return Directory.GetCurrentDirectory();
+		}
+	}
+}
