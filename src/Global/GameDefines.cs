@@ -44,7 +44,8 @@ public static class GameDefines
 
 	// addresses
 	public static string PHP_Server_Name = Setting("GAME_SERVER_HOST");
-	public static bool PHP_Server_Url_Change;
+	// named by the setting as the channel SDK would name it: the URLs are built on the first frame
+	public static bool PHP_Server_Url_Change = PHP_Server_Name.Length > 0;
 	public static string URL_SITE = Setting("GAME_SITE_URL");
 	public static string URL_GetGameOptions = Setting("GAME_OPTIONS_URL");
 	public static string ServerListURL = Setting("GAME_SERVERLIST_URL");

@@ -205,7 +205,11 @@ public class GameManager
 	/** Back to the pitch after the line-up screen before kick-off (setMembers: take the edited eleven). */
 	public void StartSoccerForm(bool setMembers)
 	{
-		if (setMembers) MakeTeams(!halfTime);
+		if (setMembers)
+		{
+			SetDefaultMembers();
+			MakeTeams(!halfTime);
+		}
 		StartKickOff(restartTeam_);
 	}
 
@@ -446,7 +450,7 @@ public class GameManager
 	private void FinishMatch()
 	{
 		main.AppData ap = main.AppData.GetInstance();
-		state_ = UserData.GAMESTATE_PKB_RESULT;
+		state_ = GAMESTATE_TIMEUP;
 		stateCnt_ = 0;
 		message_ = null;
 		ap.frmSoccer_.ChangeState(form.SoccerForm.STATE_MATCHEND);
@@ -555,18 +559,23 @@ public class GameManager
 			return;
 		}
 		if (ball.pos_.y_ > Ball.TRAP_ABLE_H + 10 || BitUtil.Check(ball.flag_, Ball.FLG_NOTDISP)) return;
-		bool shot = BitUtil.Check(ball.flag_, Ball.FLG_SHOOT);
+		bool shot = BitUtil.Check(ball.flag_, Ball.FLG_SHOOT) && ball.boundNum_ == 0;	// after a bounce anyone may take it
 		foreach (Team t in udat.teams_)
 		{
 			foreach (Player p in t.players_)
 			{
 				bool keeper = p.p_id_ == 0;
 				bool mine = ball.lastOwner_ != null && ball.lastOwner_.team_id_ == p.team_id_;
-				if (!BitUtil.Check(ball.flag_, mine ? Ball.FLG_RECEIVABLE_MYTEAM : Ball.FLG_RECEIVABLE)) continue;
-				if (shot && !keeper) continue;
+				if (shot && (!keeper || mine || !BitUtil.Check(ball.flag_, Ball.FLG_JAMP))) continue;	// no keeper reaches a forced shot
+				if (!shot && !BitUtil.Check(ball.flag_, mine ? Ball.FLG_RECEIVABLE_MYTEAM : Ball.FLG_RECEIVABLE)) continue;
 				if (state_ == UserData.GAMESTATE_PKB_START_1 && (!keeper || mine)) continue;
-				int[] reach = keeper ? udat.GetCollisionData(1, 1) : pc;
-				if (!Hit(p.pos_, reach, ball.pos_, bc)) continue;
+				if (keeper && shot)
+				{
+					// a shot moves further than the keeper's reach in a frame: test its path
+					float r = System.Math.Min(12 + p.keeperJmap_data / 2, 40);
+					if (SegDist(p.pos_, ball.old_pos, ball.pos_) > r || ball.pos_.y_ > 40) continue;
+				}
+				else if (!Hit(p.pos_, keeper ? udat.GetCollisionData(1, 1) : pc, ball.pos_, bc)) continue;
 				if (keeper && shot)
 				{
 					int ret = PlayerData.GetCatchProc(p, ball.v_len_, true, false);
@@ -596,6 +605,15 @@ public class GameManager
 				return;
 			}
 		}
+	}
+
+	private static float SegDist(Vector3D p, Vector3D a, Vector3D b)
+	{
+		float dx = b.x_ - a.x_, dz = b.z_ - a.z_;
+		float l2 = dx * dx + dz * dz;
+		float t = l2 == 0 ? 0 : System.Math.Max(0, System.Math.Min(1, ((p.x_ - a.x_) * dx + (p.z_ - a.z_) * dz) / l2));
+		float ex = a.x_ + dx * t - p.x_, ez = a.z_ + dz * t - p.z_;
+		return (float)System.Math.Sqrt(ex * ex + ez * ez);
 	}
 
 	private static bool Hit(Vector3D a, int[] ca, Vector3D b, int[] cb)

@@ -76,6 +76,16 @@ public class Player
 	public const int REG_GOAL = 3;				// UserData.COLLISION_DATA reg 3
 	public static int DRIBBLE_STOP_ACTCNT = 3;	// decisions a dribbler makes before he must play the ball
 
+	// kinds of AppData.InsertGameObject / DrawZSortObjects for the training ground
+	public static class GameObject
+	{
+		public const int OBJ_PLAYER = 1;		// a training player (Draw)
+		public const int OBJ_MAT = 2;			// the tyre a runner drags (Draw_tire)
+		public const int OBJ_SHADOW = 10;		// a sprite of resCom_ (img, seb, frame)
+		public const int OBJ_CLUB = 17;			// the coach's prop: no sprite for it here, nothing is drawn
+		public const int CLUB_UPPER = 1;		// drawn just above the coach
+	}
+
 	// script commands (the same numbers TPlayer interprets)
 	protected const int CMD_WAIT = 1, CMD_CHANGE_SEB = 3, CMD_CHANGE_DIRECT = 4, CMD_FLAG_ON = 6, CMD_FLAG_OFF = 7;
 
@@ -205,7 +215,7 @@ public class Player
 	/** Inserts right after the command being run (Script sets insertScriptIndex_ to 1 while running). */
 	public void AddCommandFirst(int[] cmd)
 	{
-		int at = Math.Min(insertScriptIndex_, script_.Size());
+		int at = System.Math.Min(insertScriptIndex_, script_.Size());
 		script_.InsertElementAt(cmd, at);
 		insertScriptIndex_ = at + 1;
 	}
@@ -254,7 +264,7 @@ public class Player
 	{
 		float dx = goal.x_ - pos_.x_, dz = goal.z_ - pos_.z_;
 		float len = (float)JMath.Sqrt(dx * dx + dz * dz);
-		float spd = data.PlayerData.GetSpeed(this, atk ? Math.Min(eva + 20, 100) : eva) * MOVE_RATE * rate;
+		float spd = data.PlayerData.GetSpeed(this, atk ? System.Math.Min(eva + 20, 100) : eva) * MOVE_RATE * rate;
 		if (len <= spd || len < 0.5f)
 		{
 			v_.Set(dx, 0, dz);
@@ -272,7 +282,7 @@ public class Player
 		direct_ = direct >= 0 ? direct : GetDirect(dx, dz, direct_);
 	}
 
-	public const float MOVE_RATE = 0.3f;
+	public const float MOVE_RATE = 0.5f;
 
 	public static int GetDirect(float dx, float dz, int now)
 	{
@@ -318,7 +328,7 @@ public class Player
 		if (v_.x_ != 0 || v_.z_ != 0)
 		{
 			data.PlayerData pd = GetPlayerData();
-			physical_hp_ = Math.Max(physical_hp_ - 1, 0);
+			physical_hp_ = System.Math.Max(physical_hp_ - 1, 0);
 			if (pd != null && frame_ % 60 == 0) pd.DecreaseMatchStamina(1);
 		}
 	}
@@ -336,7 +346,11 @@ public class Player
 		if (role_ == POSITION_GK || p_id_ == 0)
 		{
 			// the keeper holds the ball a moment, then throws/kicks it to a free team-mate
-			if (ballHaveTime_ >= 20) Kick(ball, team.GetPasser() == this ? 1 : team.lastKickeer_ >= 0 ? team.lastKickeer_ : 1, false);
+			if (ballHaveTime_ >= 20)
+			{
+				Player mate = team.GetReceiver(this, true);
+				Kick(ball, mate != null ? mate.p_id_ : 1, true);
+			}
 			return;
 		}
 		if (ballHaveTime_ % 8 != 0)

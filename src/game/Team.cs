@@ -68,7 +68,7 @@ public class Team
 	/** Where player p stands now: his formation cell, moved with the ball and the tactic. */
 	public void GetFormationPos(Player p, Vector3D outPos)
 	{
-		int[] f = formation_[Math.Min(p.p_id_, formation_.Length - 1)];
+		int[] f = formation_[System.Math.Min(p.p_id_, formation_.Length - 1)];
 		Ball ball = UserData.GetInstance().ball_;
 		float baseZ = (5 - f[1]) * 70f;						// y 0 = forward line, 10 = own goal
 		float x = (f[0] - 5) * 75f * Dir();
@@ -82,7 +82,7 @@ public class Team
 	{
 		foreach (Player p in players_)
 		{
-			int[] f = formation_[Math.Min(p.p_id_, formation_.Length - 1)];
+			int[] f = formation_[System.Math.Min(p.p_id_, formation_.Length - 1)];
 			float z = -(f[1] * 80f + 40f) * Dir();
 			if (p.p_id_ == 0) z = -860 * Dir();
 			p.pos_.Set((f[0] - 5) * 75f * Dir(), 0, z);

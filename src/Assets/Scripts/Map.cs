@@ -1,9 +1,9 @@
 using System;
 
-using game.form;
-using game.data;
-using game.main;
-using game.surface;
+using form;
+using data;
+using main;
+using surface;
 
 using bririlin.unity.m3d4.util3d;
 using bririlin.unity.io;

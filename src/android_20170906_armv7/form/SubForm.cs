@@ -783,7 +783,7 @@ namespace form {
 			if (frame_ >= TLUP_ANIME_TIME[TLUP_ANIME_TIME.Length - 1]) {
 				Draw_btmCursor(g, FW_RIGHT_X, 201+6+1, frame_ - TLUP_ANIME_TIME[TLUP_ANIME_TIME.Length - 1]);
 			}
-			this.DrawEffect(g);
+			DrawEffect(g);
 			surface.GameView.AddTouch(2, bririlin.unity.surface.TouchOption.Create(2));
 			return ;
 		} else if (type_ == TYPE_TENANT_INFO) { //施設情報

@@ -261,8 +261,8 @@ namespace form
 					}
 					
 					g.ClipRect( 0, y - 2, 240, 20, true );
-					this.Draw_chara( g, 172,  0, 0, frame_, 26,y+26);
-					this.Draw_chara( g, 171,  0, 1, frame_,212,y+26);
+					Draw_chara( g, 172,  0, 0, frame_, 26,y+26);
+					Draw_chara( g, 171,  0, 1, frame_,212,y+26);
 					g.PopClip();
 					
 					if( page_ == 1) {
@@ -491,8 +491,8 @@ namespace form
 					this.Draw_btmMsg_touchOne( g, LT("作成"), y, select_==10, select_!=10?0:2, SC_WINDOW_BLACK ,10);
 
 					g.ClipRect( 0, y - 2, 240, 20, true );
-					this.Draw_chara( g, 172,  0, 0, frame_, TYPE_MEMBER_EXPLAIN_P,y+26);
-					this.Draw_chara( g, 171,  0, 1, frame_,209,y+26);
+					Draw_chara( g, 172,  0, 0, frame_, TYPE_MEMBER_EXPLAIN_P,y+26);
+					Draw_chara( g, 171,  0, 1, frame_,209,y+26);
 					g.PopClip();
 
 				}else if( type_ == TYPE_INCOME ) {
@@ -566,8 +566,8 @@ namespace form
 					
 					y = 201;
 					g.ClipRect( 0, y, 240, 17, true );
-					this.Draw_chara( g, 172,  0, 0, frame_,30,y+28);
-					this.Draw_chara( g, 171,  0, 1, frame_,209,y+28);
+					Draw_chara( g, 172,  0, 0, frame_,30,y+28);
+					Draw_chara( g, 171,  0, 1, frame_,209,y+28);
 					g.PopClip();
 
 					//観客情報

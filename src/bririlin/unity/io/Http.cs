@@ -4,14 +4,19 @@
 //   a reply that is not 2xx: the reply's X-Error-Code header when it has one (e.g. -300, illegal signature),
 //   else the HTTP status; the text is the reply's body when not empty, else the (translated) "通信に失敗しました".
 // A successful request clears them (code 0, text null).
+// Setting GAME_SERVER=host:port (read at each connection): when set, every request connects there, whatever host
+// the URL names; the path and the Host header stay the URL's. Unset, requests go where the URL says.
 using System.Net.Http;
+using System.Net.Sockets;
 using bririlin.unity.util;
 
 namespace bririlin.unity.io
 {
 	public static class Http
 	{
-		private static readonly HttpClient client_ = new HttpClient { Timeout = System.TimeSpan.FromSeconds(20) };
+		private static readonly HttpClient client_ = new HttpClient(new SocketsHttpHandler { ConnectCallback = ConnectAsync }) {
+			Timeout = System.TimeSpan.FromSeconds(20)
+		};
 		private static int errorCode_;
 		private static string errorText_;
 
@@ -53,6 +58,29 @@ namespace bririlin.unity.io
 				errorText_ = null;
 			}
 			return body;
+		}
+
+		// the connection for a request: to GAME_SERVER when it is set, else to the URL's host and port
+		private static async System.Threading.Tasks.ValueTask<System.IO.Stream> ConnectAsync(SocketsHttpConnectionContext context, System.Threading.CancellationToken token)
+		{
+			string host = context.DnsEndPoint.Host;
+			int port = context.DnsEndPoint.Port;
+			string server = System.Environment.GetEnvironmentVariable("GAME_SERVER");
+			if(!string.IsNullOrEmpty(server)) {
+				int colon = server.LastIndexOf(':');
+				host = colon < 0 ? server : server.Substring(0, colon);
+				if(colon >= 0) {
+					port = int.Parse(server.Substring(colon + 1));
+				}
+			}
+			Socket socket = new Socket(SocketType.Stream, ProtocolType.Tcp) { NoDelay = true };
+			try {
+				await socket.ConnectAsync(host, port, token);
+				return new NetworkStream(socket, true);
+			} catch {
+				socket.Dispose();
+				throw;
+			}
 		}
 
 		private static void SetError(int code, string text)

@@ -59,7 +59,7 @@ namespace form
             		int oi = 0;
             		int gp = 0;
             		int ng = 2;
-            		int bl = frame_ - this.BE_ALL_TIME [0] - this.BE_WAIT * ej;
+            		int bl = frame_ - BE_ALL_TIME [0] - this.BE_WAIT * ej;
             		if(page_ == 1)
             		{
             			//既に選出されている人物
@@ -227,8 +227,8 @@ namespace form
             		{
             			sg = 0;
             			gh = 0;
-            			if(frame_ >= this.YE_SVISOR_ANIME[1] && frame_ < this.YE_SVISOR_ANIME [1] + ih){
-            				sg = frame_ - this.YE_SVISOR_ANIME [1];
+            			if(frame_ >= YE_SVISOR_ANIME[1] && frame_ < YE_SVISOR_ANIME [1] + ih){
+            				sg = frame_ - YE_SVISOR_ANIME [1];
             				gh = 1;
             			}
                         this.Draw_miniPresidentAndHisho(g, bh, oh, j + 17, sg, 1, 2, gh);
@@ -236,8 +236,8 @@ namespace form
             		else if(ls == 1)
             		{
             			nh = 0;
-            			if(frame_ >= this.YE_SVISOR_ANIME [3] && frame_ < this.YE_SVISOR_ANIME [3] + ih){
-            				nh = (frame_ - this.YE_SVISOR_ANIME [3]) % 16 / 8;
+            			if(frame_ >= YE_SVISOR_ANIME [3] && frame_ < YE_SVISOR_ANIME [3] + ih){
+            				nh = (frame_ - YE_SVISOR_ANIME [3]) % 16 / 8;
             			}
 
             			apdat_.resCom_.seb[140].DrawFrame(g , bh , j + 18 , apdat_.resCom_.img , nh + 4 , -1);
@@ -252,15 +252,15 @@ namespace form
             			gh = 0;
             			nh = 0;
             			int rg = 0;
-            			if(frame_ >= this.YE_SVISOR_ANIME [5] && frame_ < this.YE_SVISOR_ANIME [5] + ih){
-            				this.SetWinCharaJamp(frame_ - this.YE_SVISOR_ANIME [5] , 6 , UPARROW_ADDH , 14);
-            				gh = this.WIN_CHA [0];
+            			if(frame_ >= YE_SVISOR_ANIME [5] && frame_ < YE_SVISOR_ANIME [5] + ih){
+            				SetWinCharaJamp(frame_ - YE_SVISOR_ANIME [5] , 6 , UPARROW_ADDH , 14);
+            				gh = WIN_CHA [0];
             				if(gh == 4)
             				{
             					//優勝者はカメラ目線
             					nh = 0;
             				}
-            				rg = this.WIN_CHA [1];
+            				rg = WIN_CHA [1];
             			}
 
 
@@ -285,15 +285,15 @@ namespace form
 
             			if(ls == 0)
             			{
-            				tc = game.GameUtil.RateConvert(frame_ , this.YE_SVISOR_ANIME[0] , this.YE_SVISOR_ANIME[1] , -14 , 0 , true);
+            				tc = game.GameUtil.RateConvert(frame_ , YE_SVISOR_ANIME[0] , YE_SVISOR_ANIME[1] , -14 , 0 , true);
             			}
             			else if(ls == 1)
             			{
-            				tc = game.GameUtil.RateConvert(frame_ , this.YE_SVISOR_ANIME[2] , this.YE_SVISOR_ANIME[3] , -14 , 0 , true);
+            				tc = game.GameUtil.RateConvert(frame_ , YE_SVISOR_ANIME[2] , YE_SVISOR_ANIME[3] , -14 , 0 , true);
             			}
             			else if(ls == 2)
             			{
-            				tc = game.GameUtil.RateConvert(frame_ , this.YE_SVISOR_ANIME[4] , this.YE_SVISOR_ANIME[5] , -14 , 0 , true);
+            				tc = game.GameUtil.RateConvert(frame_ , YE_SVISOR_ANIME[4] , YE_SVISOR_ANIME[5] , -14 , 0 , true);
             			}
 
             			g.ClipRect(0 , j + 4 - 2 , 240 , 14 , true);
@@ -342,18 +342,18 @@ namespace form
     				{
     					int ja = 0;
     					int hj = 0;
-    					if(frame_ >= this.YE_SVISOR_ANIME[6] && frame_ < this.YE_SVISOR_ANIME[7])
+    					if(frame_ >= YE_SVISOR_ANIME[6] && frame_ < YE_SVISOR_ANIME[7])
     					{
     						ja = kairo.unity.graph.Graph.Easing(0 , this.value1_ , YE_SVISOR_ANIME[7] - YE_SVISOR_ANIME[6] , frame_ - YE_SVISOR_ANIME[6] , 40);
     					}
-    					else if(frame_ >= this.YE_SVISOR_ANIME[7])
+    					else if(frame_ >= YE_SVISOR_ANIME[7])
     					{
     						ja = this.value1_;
     					}
 
-    					if(frame_ >= this.YE_SVISOR_ANIME[7] && frame_ < this.YE_SVISOR_ANIME[8])
+    					if(frame_ >= YE_SVISOR_ANIME[7] && frame_ < YE_SVISOR_ANIME[8])
     					{
-    						hj = - (int)GameUtil.GetParabolaValue(6 , 8 , frame_ - this.YE_SVISOR_ANIME[7]);
+    						hj = - (int)GameUtil.GetParabolaValue(6 , 8 , frame_ - YE_SVISOR_ANIME[7]);
     					}
 
 
@@ -381,10 +381,10 @@ namespace form
                 int nat = 200;
 
                 int pt = 0;
-                if(frame_ >= this.YE_SVISOR_ANIME[9])
+                if(frame_ >= YE_SVISOR_ANIME[9])
                 {
                     //レベルアップ遅延
-               		pt = - (int)game.GameUtil.GetParabolaValue(6 , this.YE_SVISOR_ANIME[10] - this.YE_SVISOR_ANIME[9] , frame_ - this.YE_SVISOR_ANIME[9]);
+               		pt = - (int)game.GameUtil.GetParabolaValue(6 , YE_SVISOR_ANIME[10] - YE_SVISOR_ANIME[9] , frame_ - YE_SVISOR_ANIME[9]);
                 }
 
             	for(int o = 0 ; o < 2 ; o ++)
@@ -457,7 +457,7 @@ namespace form
 
                 		Draw_expMeter(g , i + TYPE_TRAINING_P , j + 63 , ymg , cgr);
 
-                		if(frame_ >= this.YE_SVISOR_ANIME[9])
+                		if(frame_ >= YE_SVISOR_ANIME[9])
                 		{
                 			apdat_.Draw_plusValue(g , i + TYPE_TENANT_STRENGTH , j + TYPE_TRAINING_COMBI_DIC_FROMINFO + pt, this.valueArys[0][4] , TYPE_MATCHNEXT , 2);
                 		}
@@ -474,10 +474,10 @@ namespace form
                 		for(int lkv = 0 ; lkv < 4 ; lkv ++)
                 		{
 
-                    		int pj = frame_ - this.YE_SVISOR_ANIME[9] - 4 * (lkv + 1);
+                    		int pj = frame_ - YE_SVISOR_ANIME[9] - 4 * (lkv + 1);
                     		if(pj >= 0)
                     		{
-                    			pt = - (int)game.GameUtil.GetParabolaValue(6 , this.YE_SVISOR_ANIME[10] - this.YE_SVISOR_ANIME[9] , pj);
+                    			pt = - (int)game.GameUtil.GetParabolaValue(6 , YE_SVISOR_ANIME[10] - YE_SVISOR_ANIME[9] , pj);
                     		}
 
                     		int jas = 3 - lkv;
@@ -668,7 +668,7 @@ namespace form
 
                 if(page_ == 0)
                 {
-                    dom = GameUtil.RateConvert(frame_ , this.EREP_PLAYER_P0_ANIME[0] , this.EREP_PLAYER_P0_ANIME[1] , -36 , 0 , true);
+                    dom = GameUtil.RateConvert(frame_ , EREP_PLAYER_P0_ANIME[0] , EREP_PLAYER_P0_ANIME[1] , -36 , 0 , true);
                 }
                 else
                 {
@@ -747,7 +747,7 @@ namespace form
 
 				g.ClipRect(76 , 78 , 85 , 55 , true);
 
-				int bgm = (int)game.GameUtil.RateConvert(frame_ , this.EREP_PLAYER_P0_ANIME[2] , this.EREP_PLAYER_P0_ANIME[3] , -24 , 0 , true);
+				int bgm = (int)game.GameUtil.RateConvert(frame_ , EREP_PLAYER_P0_ANIME[2] , EREP_PLAYER_P0_ANIME[3] , -24 , 0 , true);
 				if(page_ == 1)
 				{
 					bgm = 0;

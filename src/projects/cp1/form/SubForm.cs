@@ -52,7 +52,7 @@ namespace form
 				}
 				num2 = TYPE_ITEMDROP - num / 2;
 				this.apdat_.DrawBox(g, 12, num2, 227, num2 + 90 + num);
-				g.SetColor(this.SC_WINDOW_BLACK);
+				g.SetColor(SC_WINDOW_BLACK);
 				int num4 = 23;
 				for (int k = this.scrollValue_; k < this.ary1.Size(); k++)
 				{
@@ -69,8 +69,8 @@ namespace form
 						g.FillRect((float)(num4 + 13), (float)i3, 181f, 19f);
 					}
 					surface.GameView.AddTouch(g, 11, num4 + 13 - 16, i3, 197, 19, 131072 | k, bririlin.unity.surface.TouchOption.Create(16).Margin(30, 0, 0, 0));
-					this.Draw_icon(g, num4 - 3, i3 + 1, 5, trainingDatum.icon_);
-					g.SetColor(this.SC_WINDOW_BLACK);
+					Draw_icon(g, num4 - 3, i3 + 1, 5, trainingDatum.icon_);
+					g.SetColor(SC_WINDOW_BLACK);
 					if (!MyFormBase.Jp())
 					{
 						MyFormBase.PushFontSize(g, 10);
@@ -107,7 +107,7 @@ namespace form
 					}
 					if (trainingDatum.IsNew())
 					{
-						this.Draw_newMark(g, num4 - 5, i3 + 2 + 1, this.frame_);
+						Draw_newMark(g, num4 - 5, i3 + 2 + 1, this.frame_);
 					}
 					if (k == this.select_)
 					{
@@ -231,11 +231,11 @@ namespace form
 							g.ClipRect(num17, num18 + 15, 51f, 12f, true);
 							if (num10 >= 10)
 							{
-								this.Draw_upParam(g, TYPE_MATCHNEXT, num17 + 6, num18 + 15 + num19, num10, 1);
+								Draw_upParam(g, TYPE_MATCHNEXT, num17 + 6, num18 + 15 + num19, num10, 1);
 							}
 							else
 							{
-								this.Draw_upParam(g, TYPE_TEAM_INFO, num17 + 6, num18 + 15 + num19, num10, 1);
+								Draw_upParam(g, TYPE_TEAM_INFO, num17 + 6, num18 + 15 + num19, num10, 1);
 							}
 							g.PopClip();
 						}
@@ -274,7 +274,7 @@ namespace form
 					for (int n = 0; n < this.trainingCombiData_.category_.Length; n++)
 					{
 						data.CategoryData categoryData = this.apdat_.categoryData_[this.trainingCombiData_.category_[n]];
-						this.Draw_categoryIcon(g, categoryData.icon_, i + 12 + 16 * n, num2 + 3);
+						Draw_categoryIcon(g, categoryData.icon_, i + 12 + 16 * n, num2 + 3);
 					}
 					string str = MyFormBase.LT("<0>効果", data.PlayerData.PARAM_NAME[this.trainingCombiData_.bonus_[0]]);
 					string str1 = MyFormBase.LT("<0>%UP", (long)this.trainingCombiData_.bonus_[1]);
@@ -483,13 +483,13 @@ namespace form
 				for (int q = 0; q < block.category_.Length; q++)
 				{
 					data.CategoryData categoryDatum = this.apdat_.categoryData_[block.category_[q]];
-					this.Draw_categoryIcon(g, categoryDatum.icon_, i + 17 * q, i2);
+					Draw_categoryIcon(g, categoryDatum.icon_, i + 17 * q, i2);
 				}
 				int num34 = TYPE_TENANT_INITBUILD;
 				i3 = i2;
 				int[] sprite2 = this.apdat_.resCom_.seb[TYPE_TENANT_INFO].GetSprite(block.bonus_[0], 0);
 				this.apdat_.DrawSeb(g, num34 + 60 - sprite2[4] / 2, i3, this.apdat_.resCom_.seb[TYPE_TENANT_INFO], this.apdat_.resCom_.img[TYPE_ANNOUNCE_NETBATTLE_GETCOIN], block.bonus_[0]);
-				g.SetColor(this.SC_WINDOW_BLACK);
+				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(MyFormBase.LT("<0>%", (long)block.bonus_[1]), (float)(num34 + TYPE_TENANT_INFO), (float)(i3 + 2));
 				i = TYPE_TRAINING_TOP;
 				i2 = TYPE_GET_INJURY;
@@ -498,8 +498,8 @@ namespace form
 					int num35 = i;
 					i3 = i2 + 21 * r;
 					data.CategoryData categoryDatum1 = this.apdat_.categoryData_[block.category_[r]];
-					this.Draw_categoryIcon(g, categoryDatum1.icon_, num35, i3);
-					g.SetColor(this.SC_WINDOW_BLACK);
+					Draw_categoryIcon(g, categoryDatum1.icon_, num35, i3);
+					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(categoryDatum1.name_, (float)(num35 + 15), (float)(i3 + 2));
 					int tC = 0;
 					for (int s = 0; s < this.udat_.memberPDataist_.Size(); s++)
@@ -519,7 +519,7 @@ namespace form
 					else
 					{
 						lT = "いません";
-						g.SetColor(this.SC_WINDOW_GRAY);
+						g.SetColor(SC_WINDOW_GRAY);
 					}
 					g.DrawString(lT, (float)(num35 + TYPE_CHANGE_GAMEFORM_FROMWORLDMAP), (float)(i3 + 2), 2);
 				}
@@ -532,7 +532,7 @@ namespace form
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0, TYPE_INFO_ITEMALL, 182));
 				g.FillRect((float)(i + 2), (float)(num2 + 2), 196f, 33f);
 				string effMsg = block.GetEffMsg();
-				g.SetColor(this.SC_WINDOW_WHITE);
+				g.SetColor(SC_WINDOW_WHITE);
 				g.DrawString(effMsg, 120f, (float)(num2 + 13), 2);
 				num2 = 203;
 				if (!MyFormBase.Jp())
@@ -568,7 +568,7 @@ namespace form
 				this.apdat_.DrawWindow(g, 228, 176 + num36, 0, string.Concat(str2, str3, str4));
 				this.apdat_.DrawBox(g, 12, TYPE_EDITFORMATION_PRINT - num36 / 2, 227, TYPE_EDITFORMATION_PRINT - num36 / 2 + TYPE_ANNOUNCE_NETBATTLE + num36);
 				num2 = TYPE_TRADE_EF - num36 / 2;
-				g.SetColor(this.SC_WINDOW_BLACK);
+				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString("選手の組合せで発見できます", 120f, (float)num2, 2);
 				num2 = TYPE_NEWGAME2 - num36 / 2;
 				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(214, 225, 242));
@@ -613,7 +613,7 @@ namespace form
 						for (int v = 0; v < item.category_.Length; v++)
 						{
 							data.CategoryData categoryDatum2 = this.apdat_.categoryData_[item.category_[v]];
-							this.Draw_categoryIcon(g, categoryDatum2.icon_, i12 + 16 * v, i3 + 1);
+							Draw_categoryIcon(g, categoryDatum2.icon_, i12 + 16 * v, i3 + 1);
 						}
 					}
 					else
@@ -635,11 +635,11 @@ namespace form
 					}
 					if (item.IsNew())
 					{
-						this.Draw_newMark(g, i12 - 10, i3 + 1, this.frame_);
+						Draw_newMark(g, i12 - 10, i3 + 1, this.frame_);
 					}
 					int[] numArray1 = this.apdat_.resCom_.seb[TYPE_TENANT_INFO].GetSprite(item.bonus_[0], 0);
 					this.apdat_.DrawSeb(g, i12 + 60 - numArray1[4] / 2, i3 + 1, this.apdat_.resCom_.seb[TYPE_TENANT_INFO], this.apdat_.resCom_.img[TYPE_ANNOUNCE_NETBATTLE_GETCOIN], item.bonus_[0]);
-					g.SetColor(this.SC_WINDOW_BLACK);
+					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(MyFormBase.LT("<0>%", (long)item.bonus_[1]), (float)(i12 + TYPE_TENANT_INFO), (float)(i3 + 2 + 1));
 					if (num38 == this.select_)
 					{
@@ -671,7 +671,7 @@ namespace form
 						this.apdat_.DrawSeb(g, TYPE_LEAGUESELECT_NEW, num2 + 3, this.apdat_.resCom2_.seb[4], this.apdat_.resCom2_.img[7], 0);
 						int num39 = this.udat_.ChResearchPoint(2, kind.needCoin_) ? TYPE_MATCHNEXT : 91;
 						this.apdat_.DrawNumImage(g, num39, (long)kind.needCoin_, TYPE_SUPERVISOR_YEAREND, num2 + 4, 0, 2);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						if (!MyFormBase.Jp())
 						{
 							MyFormBase.PushFontSize(g, 11);
@@ -688,7 +688,7 @@ namespace form
 						}
 					}
 				}
-				this.DrawEffect(g);
+				DrawEffect(g);
 			}
 			else if (this.type_ == TYPE_SUPERVISOR_DATA || this.type_ == 60)
 			{
@@ -715,7 +715,7 @@ namespace form
 				this.udat_.SetDispPlayerData(0, supervisor.bodyImg_, supervisor.headImg_, 0, 2);
 				this.udat_.DrawDispPlayer(g, i, num2);
 				num2 = TYPE_TRAINING_TOP;
-				g.SetColor(this.SC_WINDOW_BLACK);
+				g.SetColor(SC_WINDOW_BLACK);
 				g.DrawString(string.Concat(supervisor.name_, " ", supervisor.name2_), 122f, (float)num2, 2);
 				i = TYPE_MEMBER_EXPLAIN_P;
 				num2 = TYPE_TRAINING_P;
@@ -857,7 +857,7 @@ namespace form
 						surface.GameView.AddTouch(g, 18, i + num47 / 2 + 5, num2 + 8, this.apdat_.resCom_.seb[24], 0, 18, bririlin.unity.surface.TouchOption.Create().Margin(5, 50, 20, 20));
 						bririlin.unity.surface.TouchOption option = bririlin.unity.surface.TouchOption.Create().Margin(15, 15, 10, 10);
 						surface.GameView.AddTouch(g, 29, i - num47 / 2 + 20, num2 - 10, num47 - 40, TYPE_MATCHNEXT, 131072 | this.select_, option);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(data.SupervisorData.TRAINING_POLICY_STR[this.select_], (float)(i - 13), (float)(num2 + 2), 2);
 						g.DrawString(string.Concat((object)(this.select_ + 1), (object)"/4"), (float)(i + TYPE_SPONSOR2), (float)(num2 + 2), 2);
 					}
@@ -870,7 +870,7 @@ namespace form
 						this.udat_.SetDispPlayerData(0, supervisor.bodyImg_, supervisor.headImg_, 0, 1);
 						this.udat_.DrawDispPlayer(g, TYPE_MATCHNEXT, 211);
 						g.PopClip();
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						if (!MyFormBase.Jp())
 						{
 							MyFormBase.PushFontSize(g, 11);
@@ -892,7 +892,7 @@ namespace form
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("月給", 28f, 219f);
 						g.DrawString("就任", 127f, 219f);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(MyFormBase.YEN("万", (long)supervisor.GetSallay()), 105f, 219f, 4);
 						g.DrawString(MyFormBase.LT("<0>ヵ月", AppData.CommaSeparate(supervisor.workMonth_)), 219f, 219f, 4);
 						MyFormBase.BackFontSize(g);
@@ -902,7 +902,7 @@ namespace form
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("月給", 28f, 218f);
 						g.DrawString("就任", 133f, 218f);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(MyFormBase.YEN("万", (long)supervisor.GetSallay()), 105f, 218f, 4);
 						g.DrawString(MyFormBase.LT("<0>ヵ月", AppData.CommaSeparate(supervisor.workMonth_)), 212f, 218f, 4);
 					}
@@ -914,7 +914,7 @@ namespace form
 						MyFormBase.PushFontSize(g, 10);
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("月給", 28f, 219f);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(MyFormBase.YEN("万", (long)supervisor.GetSallay()), 105f, 219f, 4);
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("タッチで選択", 139f, 219f);
@@ -924,7 +924,7 @@ namespace form
 					{
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("月給", 28f, 218f);
-						g.SetColor(this.SC_WINDOW_BLACK);
+						g.SetColor(SC_WINDOW_BLACK);
 						g.DrawString(MyFormBase.YEN("万", (long)supervisor.GetSallay()), 105f, 218f, 4);
 						g.SetColor(this.SC_WINDOW_BLUE);
 						g.DrawString("タッチで選択", 139f, 218f);

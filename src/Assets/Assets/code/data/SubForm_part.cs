@@ -236,7 +236,7 @@ public void Draw_connect(bririlin.unity.ui.Graphics g, string str, int updateCnt
     MyFormBase.BackFontSize(g);
     if (updateCnt > 1)
     {
-        this.Draw_connAnnounce(g, MOVETOBUS_END, this.loopCounter_, true);
+        Draw_connAnnounce(g, MOVETOBUS_END, this.loopCounter_, true);
     }
 }
 

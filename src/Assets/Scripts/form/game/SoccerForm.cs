@@ -4,6 +4,7 @@ using game;
 using data;
 using page;
 using surface;
+using GameView = surface.GameView;
 using bririlin.unity.ui;
 using bririlin.unity.surface;
 using java.lang;

@@ -5,6 +5,7 @@ namespace form
     using data;
     using game;
     using surface;
+    using GameView = surface.GameView;
     using bririlin.unity;
     using java.lang;
     using java.util;

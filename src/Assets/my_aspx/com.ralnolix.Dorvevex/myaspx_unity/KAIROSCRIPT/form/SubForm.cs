@@ -120,7 +120,7 @@ namespace form
                 {
                     this.Draw_btmCursor(g, 213, DEF_WSIZE_H1, this.frame_ - cursorStart);
                 }
-                this.DrawEffect(g);
+                DrawEffect(g);
                 GameView.AddTouch(2, TouchOption.Create(2));
             }
             else if (this.type_ == TYPE_EVENT_QUESTMATCH_VICTORY)
@@ -230,7 +230,7 @@ namespace form
                 {
                     this.Draw_btmCursor(g, 213, DEF_WSIZE_H1, this.frame_ - cursorStart);
                 }
-                this.DrawEffect(g);
+                DrawEffect(g);
                 GameView.AddTouch(2, TouchOption.Create(2));
             }
             else if (this.type_ == TYPE_EVENT_GETEXP_ALL)
@@ -260,7 +260,7 @@ namespace form
                 this.udat_.DrawDispPlayer(g, baseX, baseY);
                 if (showComment)
                 {
-                    this.DrawFukidashi(g, SupervisorData.ALLEXPGET_SV_MSG[this.value3_], baseX, baseY - TYPE_MEMBER_EXPLAIN_P);
+                    DrawFukidashi(g, SupervisorData.ALLEXPGET_SV_MSG[this.value3_], baseX, baseY - TYPE_MEMBER_EXPLAIN_P);
                 }
                 int arrived = this.value1_ / GEXP_ONE_TIME[GEXP_ONE_TIME.Length - 1];
                 int spacing = 16;
@@ -461,13 +461,13 @@ namespace form
                     g.DrawRect(baseX + 1, (baseY + 1) - offsetY, width - 3, height - 3);
                     g.SetColor(Graphics.GetColorOfRGB(DEF_WSIZE_H1, 226, 255));
                     g.DrawRect(baseX + 2, (baseY + 2) - offsetY, width - 5, height - 5);
-                    this.Draw_gradationBack(g, baseX + 3, ((baseX + width) - 6) + 2, (baseY + 3) - offsetY, (((baseY + height) - 6) + 2) - offsetY, TYPE_UnityShow, 215, 255, TYPE_LUCKYTARGET, 166, 255);
+                    Draw_gradationBack(g, baseX + 3, ((baseX + width) - 6) + 2, (baseY + 3) - offsetY, (((baseY + height) - 6) + 2) - offsetY, TYPE_UnityShow, 215, 255, TYPE_LUCKYTARGET, 166, 255);
                     baseY = TYPE_TRAINING_TOP;
                     g.SetColor(SC_WINDOW_BLACK);
                     g.DrawString("本日のおしらせ", 120f, baseY - offsetY, 2);
                     int hishoY = TYPE_TENANT_STRENGTH;
                     this.Draw_miniPresidentAndHisho(g, TYPE_TRAINING_TOP, 187, hishoY - offsetY, 0, 1, 2, 0);
-                    this.Draw_gradationBack(g, baseX + 7, ((baseX + width) - 14) + 7, (baseY + 16) - offsetY, ((baseY + 16) + ANSTR_DISPWIN_H) - offsetY, 209, 237, 255, 200, 224, 255);
+                    Draw_gradationBack(g, baseX + 7, ((baseX + width) - 14) + 7, (baseY + 16) - offsetY, ((baseY + 16) + ANSTR_DISPWIN_H) - offsetY, 209, 237, 255, 200, 224, 255);
                     if (GameDefines.ISForShenHe)
                     {
                         int margin = 8;
@@ -628,7 +628,7 @@ namespace form
                     g.DrawImage(this.apdat_.resCom_.img[273], rect[WNDRET_BOX_LEFT] + 4, rect[WNDRET_BOX_TOP] + 6);
                     int lineX = rect[WNDRET_BOX_LEFT] + TYPE_SPONSOR2;
                     int lineY = rect[WNDRET_BOX_TOP] + TYPE_TENANT_VAC;
-                    this.SetWinCharaJamp(this.frame2_, 11, -12, 12);
+                    SetWinCharaJamp(this.frame2_, 11, -12, 12);
                     int charaAnime = WIN_CHA[0];
                     int charaJump = WIN_CHA[1];
                     int charaFrame = WIN_CHA[2];
@@ -859,7 +859,7 @@ namespace form
                             if (this.frame_ >= MATCHFAP_ANIME[this.page_][2])
                             {
                                 int jump = -((int) GameUtil.GetParabolaValue(4f, 6, this.frame_ - MATCHFAP_ANIME[this.page_][2]));
-                                this.DrawFukidashi(g, "よろしく!", TYPE_REVIEW, (y - TYPE_MEMBER_EXPLAIN_P) + jump);
+                                DrawFukidashi(g, "よろしく!", TYPE_REVIEW, (y - TYPE_MEMBER_EXPLAIN_P) + jump);
                             }
                         }
                         else
@@ -883,7 +883,7 @@ namespace form
                             }
                             if (showComment)
                             {
-                                this.DrawFukidashi(g, MATCHFAP_RET_COMMENT[1 - this.value1_][this.value2_], x - 1, y - TYPE_MEMBER_EXPLAIN_P);
+                                DrawFukidashi(g, MATCHFAP_RET_COMMENT[1 - this.value1_][this.value2_], x - 1, y - TYPE_MEMBER_EXPLAIN_P);
                             }
                         }
                     }

@@ -12,10 +12,10 @@ namespace form
 		{
 			if (this.type_ == 96 || this.type_ == 97)
 			{
-				this.UpdateEffect();
-				if (SubForm.udat_.Update_kt(this.type_))
+				UpdateEffect();
+				if (udat_.Update_kt(this.type_))
 				{
-					SubForm.apdat_.PlayBgm(0);
+					apdat_.PlayBgm(0);
 					this.Pop();
 				}
 				return true;
@@ -24,9 +24,9 @@ namespace form
 			{
 				if (this.frame_ == 1)
 				{
-					SubForm.apdat_.PlayJingle(18);
+					apdat_.PlayJingle(18);
 				}
-				if (SubForm.canvas_.CheckKeyPulse(1048576))
+				if (canvas_.CheckKeyPulse(1048576))
 				{
 					if (this.frame_ < 60)
 					{
@@ -41,11 +41,11 @@ namespace form
 				if (this.type_ == 99)
 				{
 					int oldPage = this.page_;
-					if (SubForm.canvas_.CheckKeyRepeat(65536))
+					if (canvas_.CheckKeyRepeat(65536))
 					{
 						this.page_ = (this.page_ - 1 + this.arys.Length) % this.arys.Length;
 					}
-					if (SubForm.canvas_.CheckKeyRepeat(262144))
+					if (canvas_.CheckKeyRepeat(262144))
 					{
 						this.page_ = (this.page_ + 1) % this.arys.Length;
 					}
@@ -55,11 +55,11 @@ namespace form
 						this.scrollValue_ = 0;
 					}
 					int count = this.arys[this.page_].Size();
-					if (SubForm.canvas_.CheckKeyRepeat(131072))
+					if (canvas_.CheckKeyRepeat(131072))
 					{
 						this.select_ = (this.select_ - 1 + count) % count;
 					}
-					if (SubForm.canvas_.CheckKeyRepeat(524288))
+					if (canvas_.CheckKeyRepeat(524288))
 					{
 						this.select_ = (this.select_ + 1) % count;
 					}
@@ -72,11 +72,11 @@ namespace form
 					{
 						this.scrollValue_ = this.select_ - visibleRows + 1;
 					}
-					if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+					if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 					{
 						this.Pop();
 					}
-					else if (SubForm.apdat_.IsPushSoftLabel(2))
+					else if (apdat_.IsPushSoftLabel(2))
 					{
 						this.Pop();
 					}
@@ -87,16 +87,16 @@ namespace form
 					{
 						if (this.leagueData_.id_ == 8 || this.leagueData_.id_ == 9)
 						{
-							if (!SubForm.apdat_.CheckAlreadyEvent(259))
+							if (!apdat_.CheckAlreadyEvent(259))
 							{
-								SubForm.apdat_.ExecEvent(259, null, null);
+								apdat_.ExecEvent(259, null, null);
 							}
 						}
-						this.UpdateEffect();
+						UpdateEffect();
 						if (this.script_.Size() > 0)
 						{
 							int steps = 1;
-							if (SubForm.canvas_.CheckKeyState(1048576))
+							if (canvas_.CheckKeyState(1048576))
 							{
 								steps = 4;
 							}
@@ -108,9 +108,9 @@ namespace form
 									int[] command = (int[])this.script_.ElementAt(0);
 									int commandType = command[0];
 									data.WorldMapData worldMapData = null;
-									for (int j = 0; j < SubForm.apdat_.worldMapData_.Length; j++)
+									for (int j = 0; j < apdat_.worldMapData_.Length; j++)
 									{
-										data.WorldMapData candidate = SubForm.apdat_.worldMapData_[j];
+										data.WorldMapData candidate = apdat_.worldMapData_[j];
 										if (candidate.mapId_ == command[1] && candidate.objectIndex_ == command[2])
 										{
 											worldMapData = candidate;
@@ -135,7 +135,7 @@ namespace form
 							}
 							if (this.script_.Size() == 0)
 							{
-								SubForm.canvas_.KeyUp(1048576);
+								canvas_.KeyUp(1048576);
 							}
 							return true;
 						}
@@ -151,17 +151,17 @@ namespace form
 							if (this.dialog_.result_ == 0)
 							{
 								this.dialog_ = null;
-								int joinState = SubForm.udat_.GetMatchInfoJoin();
+								int joinState = udat_.GetMatchInfoJoin();
 								if (joinState == 0)
 								{
-									SubForm.udat_.League_resetScore();
-									data.LeagueData joinedLeague = SubForm.apdat_.leagueData_[SubForm.udat_.selectLeagueId_];
+									udat_.League_resetScore();
+									data.LeagueData joinedLeague = apdat_.leagueData_[udat_.selectLeagueId_];
 									joinedLeague.SetGetTrophy(1);
 								}
-								SubForm.udat_.SetMatchInfoJoin(2);
-								SubForm.apdat_.camera.ChangeMode(0);
-								SubForm.apdat_.camera.SetMapMainBasePos();
-								SubForm.apdat_.ExecEvent(232, null, null);
+								udat_.SetMatchInfoJoin(2);
+								apdat_.camera.ChangeMode(0);
+								apdat_.camera.SetMapMainBasePos();
+								apdat_.ExecEvent(232, null, null);
 								data.FanActData.AddFanParam(-10, 0);
 								this.Push(new SubForm(114));
 								return false;
@@ -171,19 +171,19 @@ namespace form
 						if (this.page_ == 0)
 						{
 							Camera.old_pos.Set(Camera.pos);
-							SubForm.apdat_.camera.Update_pos();
-							SubForm.apdat_.map_.Update_cloud();
+							apdat_.camera.Update_pos();
+							apdat_.map_.Update_cloud();
 						}
 						if (this.page_ == 1)
 						{
-							data.WorldMapData currentMap = SubForm.apdat_.map_.GetWorldMapData(this.leagueData_.id_, Camera.camera_address[0], Camera.camera_address[1]);
+							data.WorldMapData currentMap = apdat_.map_.GetWorldMapData(this.leagueData_.id_, Camera.camera_address[0], Camera.camera_address[1]);
 							if (currentMap.IsQuestData())
 							{
-								if (SubForm.canvas_.CheckKeyRepeat(131072))
+								if (canvas_.CheckKeyRepeat(131072))
 								{
 									this.select_ = (this.select_ - 1 + 2) % 2;
 								}
-								if (SubForm.canvas_.CheckKeyRepeat(524288))
+								if (canvas_.CheckKeyRepeat(524288))
 								{
 									this.select_ = (this.select_ + 1 + 2) % 2;
 								}
@@ -194,9 +194,9 @@ namespace form
 							}
 						}
 						bool closeMap = false;
-						if (!SubForm.canvas_.CheckKeyPulse(1048576) && (!bririlin.common.cfg.Config.DEBUG_CMD || !SubForm.canvas_.CheckKeyState(64)))
+						if (!canvas_.CheckKeyPulse(1048576) && (!bririlin.common.cfg.Config.DEBUG_CMD || !canvas_.CheckKeyState(64)))
 						{
-							if (SubForm.apdat_.IsPushSoftLabel(2))
+							if (apdat_.IsPushSoftLabel(2))
 							{
 								if (this.page_ == 1)
 								{
@@ -207,15 +207,15 @@ namespace form
 									closeMap = true;
 								}
 							}
-							else if (SubForm.apdat_.IsPushSoftLabel(19))
+							else if (apdat_.IsPushSoftLabel(19))
 							{
-								this.dialog_ = this.MakeDialog("参加中の大会を棄権します", "はい\tいいえ", 1);
+								this.dialog_ = MakeDialog("参加中の大会を棄権します", "はい\tいいえ", 1);
 								return this.Push(this.dialog_);
 							}
 						}
 						else
 						{
-							data.WorldMapData selectedMap = SubForm.apdat_.map_.GetWorldMapData(this.leagueData_.id_, Camera.camera_address[0], Camera.camera_address[1]);
+							data.WorldMapData selectedMap = apdat_.map_.GetWorldMapData(this.leagueData_.id_, Camera.camera_address[0], Camera.camera_address[1]);
 							if (selectedMap == null || selectedMap.state_ == 0)
 							{
 								return false;
@@ -236,10 +236,10 @@ namespace form
 							}
 							else
 							{
-								data.LeagueData leagueData = SubForm.apdat_.leagueData_[selectedMap.mapId_];
+								data.LeagueData leagueData = apdat_.leagueData_[selectedMap.mapId_];
 								if (selectedMap.IsQuestData())
 								{
-									data.QuestMatchData questMatchData = SubForm.apdat_.qmData_[selectedMap.questData_];
+									data.QuestMatchData questMatchData = apdat_.qmData_[selectedMap.questData_];
 									SubForm questForm = new SubForm(70);
 									questForm.leagueData_ = leagueData;
 									questForm.qmData_ = questMatchData;
@@ -257,11 +257,11 @@ namespace form
 						}
 						if (closeMap)
 						{
-							SubForm.apdat_.camera.ChangeMode(0);
-							SubForm.apdat_.camera.SetMapMainBasePos();
-							for (int k = 0; k < SubForm.apdat_.worldMapData_.Length; k++)
+							apdat_.camera.ChangeMode(0);
+							apdat_.camera.SetMapMainBasePos();
+							for (int k = 0; k < apdat_.worldMapData_.Length; k++)
 							{
-								data.WorldMapData mapData = SubForm.apdat_.worldMapData_[k];
+								data.WorldMapData mapData = apdat_.worldMapData_[k];
 								if (mapData.mapId_ == this.leagueData_.id_)
 								{
 									mapData.new_ = false;
@@ -273,7 +273,7 @@ namespace form
 					}
 					else if (this.type_ == 101)
 					{
-						bool wideLayout = SubForm.udat_.ChEventFlg(4096);
+						bool wideLayout = udat_.ChEventFlg(4096);
 						if (this.subForm_ != null)
 						{
 							this.Init();
@@ -333,9 +333,9 @@ namespace form
 							if (selectedLeague.id_ == 9)
 							{
 								bool battleReady = false;
-								for (int l = 0; l < SubForm.apdat_.worldMapData_.Length; l++)
+								for (int l = 0; l < apdat_.worldMapData_.Length; l++)
 								{
-									data.WorldMapData mapData = SubForm.apdat_.worldMapData_[l];
+									data.WorldMapData mapData = apdat_.worldMapData_[l];
 									if (mapData.mapId_ == 9)
 									{
 										if (mapData.netBattleState_ == 2)
@@ -347,7 +347,7 @@ namespace form
 								}
 								if (!battleReady)
 								{
-									this.Push(this.MakeDialog("通信できませんでした。<br>時間をおいて挑戦して下さい。"));
+									this.Push(MakeDialog("通信できませんでした。<br>時間をおいて挑戦して下さい。"));
 									this.page2_ = 0;
 									return false;
 								}
@@ -362,15 +362,15 @@ namespace form
 							if (this.dialog_.result_ == 0)
 							{
 								this.dialog_ = null;
-								int matchInfoJoin = SubForm.udat_.GetMatchInfoJoin();
+								int matchInfoJoin = udat_.GetMatchInfoJoin();
 								if (matchInfoJoin == 0)
 								{
-									SubForm.udat_.League_resetScore();
-									data.LeagueData joinedLeague = SubForm.apdat_.leagueData_[SubForm.udat_.selectLeagueId_];
+									udat_.League_resetScore();
+									data.LeagueData joinedLeague = apdat_.leagueData_[udat_.selectLeagueId_];
 									joinedLeague.SetGetTrophy(1);
 								}
-								SubForm.udat_.SetMatchInfoJoin(2);
-								SubForm.apdat_.ExecEvent(232, null, null);
+								udat_.SetMatchInfoJoin(2);
+								apdat_.ExecEvent(232, null, null);
 								data.FanActData.AddFanParam(-10, 0);
 								return this.Pop();
 							}
@@ -381,15 +381,15 @@ namespace form
 							int oldSelect = this.select_;
 							int oldPage = this.page_;
 							int count = this.ary1.Size();
-							if (SubForm.canvas_.CheckKeyRepeat(131072))
+							if (canvas_.CheckKeyRepeat(131072))
 							{
 								this.select_ = (this.select_ - 5 + count) % count;
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(524288))
+							if (canvas_.CheckKeyRepeat(524288))
 							{
 								this.select_ = (this.select_ + 5) % count;
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(262144))
+							if (canvas_.CheckKeyRepeat(262144))
 							{
 								if (this.select_ % 5 == 4)
 								{
@@ -408,7 +408,7 @@ namespace form
 									this.page_ = 1;
 								}
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(65536))
+							if (canvas_.CheckKeyRepeat(65536))
 							{
 								if (this.select_ % 5 == 0)
 								{
@@ -429,7 +429,7 @@ namespace form
 							}
 							if (oldSelect != this.select_ || oldPage != this.page_)
 							{
-								SubForm.formMan_.DrawAllForms();
+								formMan_.DrawAllForms();
 							}
 							if (this.page_ == 0)
 							{
@@ -446,15 +446,15 @@ namespace form
 						else
 						{
 							int count = this.ary1.Size();
-							if (SubForm.canvas_.CheckKeyRepeat(131072))
+							if (canvas_.CheckKeyRepeat(131072))
 							{
 								this.select_ = (this.select_ - 4 + count) % count;
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(524288))
+							if (canvas_.CheckKeyRepeat(524288))
 							{
 								this.select_ = (this.select_ + 4) % count;
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(262144))
+							if (canvas_.CheckKeyRepeat(262144))
 							{
 								if (this.select_ % 4 == 3)
 								{
@@ -465,7 +465,7 @@ namespace form
 									this.select_++;
 								}
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(65536))
+							if (canvas_.CheckKeyRepeat(65536))
 							{
 								if (this.select_ % 4 == 0)
 								{
@@ -477,7 +477,7 @@ namespace form
 								}
 							}
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							int leagueIndex = this.select_;
 							if (wideLayout)
@@ -547,13 +547,13 @@ namespace form
 								}
 							}
 						}
-						else if (SubForm.apdat_.IsPushSoftLabel(2))
+						else if (apdat_.IsPushSoftLabel(2))
 						{
 							this.Pop();
 						}
-						else if (SubForm.apdat_.IsPushSoftLabel(19))
+						else if (apdat_.IsPushSoftLabel(19))
 						{
-							this.dialog_ = this.MakeDialog("参加中の大会を棄権します", "はい\tいいえ", 1);
+							this.dialog_ = MakeDialog("参加中の大会を棄権します", "はい\tいいえ", 1);
 							return this.Push(this.dialog_);
 						}
 					}
@@ -563,27 +563,27 @@ namespace form
 						int scrollMax = mapData.winBonus_type_.Length - 5 + 1;
 						if (scrollMax > 0)
 						{
-							if (SubForm.canvas_.CheckKeyRepeat(131072))
+							if (canvas_.CheckKeyRepeat(131072))
 							{
 								this.scrollValue_ = (this.scrollValue_ - 1 + scrollMax) % scrollMax;
 							}
-							if (SubForm.canvas_.CheckKeyRepeat(524288))
+							if (canvas_.CheckKeyRepeat(524288))
 							{
 								this.scrollValue_ = (this.scrollValue_ + 1) % scrollMax;
 							}
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576))
+						if (canvas_.CheckKeyPulse(1048576))
 						{
 							return this.Pop();
 						}
-						if (SubForm.apdat_.IsPushSoftLabel(2))
+						if (apdat_.IsPushSoftLabel(2))
 						{
 							return this.Pop();
 						}
 					}
 					else if (this.type_ == 103)
 					{
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.frame_ < 10)
 							{
@@ -631,7 +631,7 @@ namespace form
 							this.spotLightPos_[0] = 94 + 26 * this.value1_;
 							this.spotLightPos_[1] = 119f;
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.frame_ >= SubForm.YE_WMMVP_ANIME[SubForm.YE_WMMVP_ANIME.Length - 1])
 							{
@@ -646,8 +646,8 @@ namespace form
 					}
 					else if (this.type_ == 105)
 					{
-						this.UpdateEffect();
-						if (this.page_ == 0 && this.frame_ < SubForm.BE_ALL_TIME[SubForm.BE_ALL_TIME.Length - 1] - 5 && SubForm.canvas_.CheckKeyState(1048576))
+						UpdateEffect();
+						if (this.page_ == 0 && this.frame_ < SubForm.BE_ALL_TIME[SubForm.BE_ALL_TIME.Length - 1] - 5 && canvas_.CheckKeyState(1048576))
 						{
 							this.frame_++;
 						}
@@ -662,10 +662,10 @@ namespace form
 								int posX = 31;
 								int posY = 46 + 25 * imageIndex;
 								int limitTime = m * 8;
-								this.AddEffectAnime(main.AppData.EFID_WIN_KIRAN_EFF, posX, posY, limitTime, 0);
+								AddEffectAnime(main.AppData.EFID_WIN_KIRAN_EFF, posX, posY, limitTime, 0);
 							}
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.page_ == 0)
 							{
@@ -682,9 +682,9 @@ namespace form
 										if (player.IsBestEleven())
 										{
 											player.SetPopularGet(3);
-											if (!SubForm.apdat_.CheckAlreadyEvent(241))
+											if (!apdat_.CheckAlreadyEvent(241))
 											{
-												SubForm.apdat_.ExecEvent(241, null, null);
+												apdat_.ExecEvent(241, null, null);
 											}
 										}
 									}
@@ -695,7 +695,7 @@ namespace form
 					}
 					else if (this.type_ == 106)
 					{
-						this.UpdateEffect();
+						UpdateEffect();
 						for (int row = 0; row < this.valueArys.Length; row++)
 						{
 							if (this.valueArys[row][2] > 0)
@@ -738,7 +738,7 @@ namespace form
 							{
 								if (slot == 0)
 								{
-									data.SupervisorData supervisorData = SubForm.apdat_.svisorData_[SubForm.udat_.selectSupervisorId_];
+									data.SupervisorData supervisorData = apdat_.svisorData_[udat_.selectSupervisorId_];
 									supervisorData.AddExp(this.valueArys[slot][4], false);
 									this.valueArys[slot][1] = supervisorData.exp_;
 									if (this.valueArys[slot][0] != supervisorData.lv_)
@@ -750,13 +750,13 @@ namespace form
 								else
 								{
 									int scoutIndex = 3 - (slot - 1);
-									SubForm.udat_.AddScoutExp(scoutIndex, this.valueArys[slot][4], false);
-									this.valueArys[slot][1] = SubForm.udat_.scoutLvExp_[scoutIndex];
-									if (this.valueArys[slot][0] != SubForm.udat_.scoutLv_[scoutIndex])
+									udat_.AddScoutExp(scoutIndex, this.valueArys[slot][4], false);
+									this.valueArys[slot][1] = udat_.scoutLvExp_[scoutIndex];
+									if (this.valueArys[slot][0] != udat_.scoutLv_[scoutIndex])
 									{
 										this.valueArys[slot][3] = 1;
 									}
-									this.valueArys[slot][0] = SubForm.udat_.scoutLv_[scoutIndex];
+									this.valueArys[slot][0] = udat_.scoutLv_[scoutIndex];
 								}
 							}
 						}
@@ -764,9 +764,9 @@ namespace form
 						{
 							int posX2 = 146;
 							int posY2 = 126;
-							this.AddEffectAnime(main.AppData.EFID_WIN_GETPANELITEM_EFF, posX2, posY2, 0, 0);
+							AddEffectAnime(main.AppData.EFID_WIN_GETPANELITEM_EFF, posX2, posY2, 0, 0);
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.frame_ < SubForm.YE_SVISOR_ANIME[0] - 1)
 							{
@@ -812,7 +812,7 @@ namespace form
 					}
 					else if (this.type_ == 107)
 					{
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.frame_ < 20)
 							{
@@ -828,9 +828,9 @@ namespace form
 					{
 						if (this.frame_ == 1)
 						{
-							SubForm.apdat_.PlayJingle(18);
+							apdat_.PlayJingle(18);
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.frame_ < 60)
 							{
@@ -846,9 +846,9 @@ namespace form
 					{
 						if (this.page_ == 0 && this.frame_ == 1)
 						{
-							SubForm.apdat_.PlayJingle(18);
+							apdat_.PlayJingle(18);
 						}
-						if (SubForm.canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && SubForm.canvas_.CheckKeyState(64)))
+						if (canvas_.CheckKeyPulse(1048576) || (bririlin.common.cfg.Config.DEBUG_CMD && canvas_.CheckKeyState(64)))
 						{
 							if (this.page_ == 0)
 							{
@@ -862,11 +862,11 @@ namespace form
 									this.frame_ = 0;
 								}
 							}
-							else if (this.frame_ < SubForm.EREP_PLAYER_ANIME[SubForm.EREP_PLAYER_ANIME.Length - 1])
+							else if (this.frame_ < EREP_PLAYER_ANIME[EREP_PLAYER_ANIME.Length - 1])
 							{
-								this.frame_ = SubForm.EREP_PLAYER_ANIME[SubForm.EREP_PLAYER_ANIME.Length - 1];
+								this.frame_ = EREP_PLAYER_ANIME[EREP_PLAYER_ANIME.Length - 1];
 							}
-							else if (this.frame_ >= SubForm.EREP_PLAYER_ANIME[SubForm.EREP_PLAYER_ANIME.Length - 1])
+							else if (this.frame_ >= EREP_PLAYER_ANIME[EREP_PLAYER_ANIME.Length - 1])
 							{
 								data.FanActData.AddFanParam(this.value1_ / 10, 0);
 								this.playerData_.SetPopularGet(1);

@@ -1,6 +1,0 @@
-namespace form
-{
-public class BillingForm : MyFormBase
-{
-}
-}

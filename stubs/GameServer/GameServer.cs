@@ -1,0 +1,409 @@
+// Stand-in for the game company's CGI server (api.game-server.example), which the game reaches over HTTP:
+// the boot's version check, user id issue, access counter and self-site (main.AppData Cgi*, BootForm), the score
+// registration (SubForm), and the service hub's CGIs under host_ (bririlin.unity.system.BririlinBase and its users:
+// time, version, migration, language packs, lineup, payment record, purchase registration).
+// It runs on loopback on a free port, answers each request from the request and its own state (kept in memory),
+// and 404 for any other path. Start() also points the game at it: GAME_SERVER=host:port (bririlin.unity.io.Http
+// connects there whatever host a URL names) and GAME_SERVER_HOST=its base URL (GameDefines.PHP_Server_Name, read
+// when GameDefines is first used: start the server before that).
+// The publisher's TCP login/game servers (NetReceiver/NetSender) are not here.
+//
+// Routes (path; the query is the game's; answers are UTF-8 text unless said):
+//   /version.php, /version_android_en.php   "OK\n<latest version>\n"
+//   .../cgi/make_userid.php                  a new user id (a long), unique for every call
+//   .../cgi/counter.php  (type=)             "<count of this type>\n<now, seconds>\nY|M|D|h|m|s\ndow|dom|week\n"
+//                                            in the request's timezone= (M from 0 as java Calendar; dow 1 = Sunday)
+//   .../cgi/SelfSite.php                     "" (no self-site items; the game reads id~flag~url items split by @)
+//   .../cgi/regist_item_buynum.php (values=id|num,...), regist_coin_usenum.php (values=n,...),
+//   .../cgi/regist_score.php (m=, s=, r=)    kept per user; the number of values taken
+//   .../cgi/time.cgi                         now, milliseconds since 1970
+//   .../cgi/version.cgi                      <latest version>
+//   .../cgi/migration_start.cgi (post: data) a fresh code; the data is kept under it (state 0)
+//   .../cgi/migration_read.cgi?code=         the data while its state is 0, else 404
+//   .../cgi/migration_complete.cgi?code=     state 0 -> 1 (received), else 404
+//   .../cgi/migration_cancel.cgi?code=       state 0 -> -1 (cancelled); the state after (-1 for an unknown code)
+//   .../cgi/migration_state.cgi?code=        the state (-1 for an unknown code)
+//   .../cgi/langpack_check.cgi?file=&lver=&hash=   "1" when this file, version and hash are not held, else "0"
+//   .../cgi/langpack_set.cgi?file=&lver=&hash= (post: text)   keeps it; "1"
+//   .../cgi/langpack_web.cgi?org=&cpy=      the held texts of the two files (404 when neither is held)
+//   .../cgi/lineup.cgi                       "" (no apps to promote)
+//   .../cgi/payment_record.cgi, regist_purchase.cgi (post: lines)   kept per user; the number of lines taken
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace stubs
+{
+	public class GameServer
+	{
+		// the game's own version (main.AppData.APPLI_VERSION = GameDefines.GameShowVersion, Main.cs:238): no forced update
+		public const int APPLI_VERSION = 100;
+
+		private readonly TcpListener listener_;
+		private readonly Thread thread_;
+		private readonly int latestVersion_;
+		private volatile bool running_;
+		private int port_;
+
+		// state
+		private long nextUserId_;
+		private readonly Dictionary<string, int> counts_ = new Dictionary<string, int>();
+		private readonly Dictionary<string, string> userValues_ = new Dictionary<string, string>();
+		private readonly Dictionary<string, List<string>> userLines_ = new Dictionary<string, List<string>>();
+		private readonly Dictionary<string, Migration> migrations_ = new Dictionary<string, Migration>();
+		private readonly Dictionary<string, string[]> langPacks_ = new Dictionary<string, string[]>();	// file -> { lver|hash, text }
+
+		private class Migration
+		{
+			public byte[] data_;
+			public int state_;
+		}
+
+		private GameServer(int latestVersion)
+		{
+			latestVersion_ = latestVersion;
+			// ids of this server start above those of any earlier one
+			nextUserId_ = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			listener_ = new TcpListener(IPAddress.Loopback, 0);
+			thread_ = new Thread(Accept) { IsBackground = true, Name = "GameServer" };
+		}
+
+		public static GameServer Start()
+		{
+			return Start(APPLI_VERSION);
+		}
+
+		// latestVersion: the version the version checks answer (above the game's: the game asks to update)
+		public static GameServer Start(int latestVersion)
+		{
+			GameServer server = new GameServer(latestVersion);
+			server.listener_.Start();
+			server.port_ = ((IPEndPoint)server.listener_.LocalEndpoint).Port;
+			server.running_ = true;
+			server.thread_.Start();
+			Environment.SetEnvironmentVariable("GAME_SERVER", server.GetAddress());
+			Environment.SetEnvironmentVariable("GAME_SERVER_HOST", "http://" + server.GetAddress() + "/");
+			return server;
+		}
+
+		public void Stop()
+		{
+			running_ = false;
+			listener_.Stop();
+			thread_.Join();
+			if (Environment.GetEnvironmentVariable("GAME_SERVER") == GetAddress()) {
+				Environment.SetEnvironmentVariable("GAME_SERVER", null);
+				Environment.SetEnvironmentVariable("GAME_SERVER_HOST", null);
+			}
+		}
+
+		public int GetPort()
+		{
+			return port_;
+		}
+
+		// host:port, the value of the setting GAME_SERVER
+		public string GetAddress()
+		{
+			return IPAddress.Loopback + ":" + GetPort();
+		}
+
+		// how many requests a route answered (its file name, e.g. "make_userid.php"; the counter by type: "counter.php:boot")
+		public int GetCount(string name)
+		{
+			lock (this) {
+				int n;
+				return counts_.TryGetValue(name, out n) ? n : 0;
+			}
+		}
+
+		// ---- HTTP (one request a connection)
+
+		private void Accept()
+		{
+			while (running_) {
+				TcpClient client;
+				try {
+					client = listener_.AcceptTcpClient();
+				} catch (SocketException) {
+					return;
+				} catch (ObjectDisposedException) {
+					return;
+				}
+				ThreadPool.QueueUserWorkItem(delegate { Serve(client); });
+			}
+		}
+
+		private void Serve(TcpClient client)
+		{
+			using (client) {
+				try {
+					client.ReceiveTimeout = 20000;
+					NetworkStream stream = client.GetStream();
+					string[] request = ReadLine(stream).Split(' ');
+					int length = 0;
+					bool chunked = false;
+					string line;
+					while ((line = ReadLine(stream)).Length > 0) {
+						int colon = line.IndexOf(':');
+						if (colon < 0) {
+							continue;
+						}
+						string name = line.Substring(0, colon).Trim().ToLowerInvariant();
+						string value = line.Substring(colon + 1).Trim();
+						if (name == "content-length") {
+							length = int.Parse(value);
+						} else if (name == "transfer-encoding" && value.ToLowerInvariant().Contains("chunked")) {
+							chunked = true;
+						}
+					}
+					byte[] body = new byte[length];
+					for (int read = 0; read < length; ) {
+						int n = stream.Read(body, read, length - read);
+						if (n <= 0) {
+							throw new IOException("request body cut short");
+						}
+						read += n;
+					}
+					int status;
+					string type = "text/plain; charset=utf-8";
+					byte[] answer;
+					if (request.Length < 3 || chunked) {
+						status = 400;
+						answer = new byte[0];
+					} else {
+						string target = request[1];
+						if (target.StartsWith("http")) {
+							target = new Uri(target).PathAndQuery;
+						}
+						int q = target.IndexOf('?');
+						string path = Uri.UnescapeDataString(q < 0 ? target : target.Substring(0, q));
+						NameValueCollection query = System.Web.HttpUtility.ParseQueryString(q < 0 ? "" : target.Substring(q + 1));
+						answer = Answer(path, query, body, out status, ref type);
+					}
+					StringBuilder head = new StringBuilder();
+					head.Append("HTTP/1.1 ").Append(status).Append(status == 200 ? " OK" : status == 404 ? " Not Found" : " Bad Request").Append("\r\n");
+					head.Append("Content-Type: ").Append(type).Append("\r\n");
+					head.Append("Content-Length: ").Append(answer.Length).Append("\r\n");
+					head.Append("Connection: close\r\n\r\n");
+					byte[] h = Encoding.ASCII.GetBytes(head.ToString());
+					stream.Write(h, 0, h.Length);
+					stream.Write(answer, 0, answer.Length);
+					stream.Flush();
+				} catch (Exception) {
+					// the client went away or sent something that is not HTTP: drop the connection
+				}
+			}
+		}
+
+		private static string ReadLine(Stream stream)
+		{
+			StringBuilder sb = new StringBuilder();
+			int c;
+			while ((c = stream.ReadByte()) >= 0 && c != '\n') {
+				if (c != '\r') {
+					sb.Append((char)c);
+				}
+			}
+			if (c < 0 && sb.Length == 0) {
+				throw new IOException("connection closed");
+			}
+			return sb.ToString();
+		}
+
+		// ---- the routes
+
+		private byte[] Answer(string path, NameValueCollection query, byte[] body, out int status, ref string type)
+		{
+			status = 200;
+			string route;
+			if (path == "/version.php" || path == "/version_android_en.php") {
+				route = path.Substring(1);
+			} else {
+				int cgi = path.LastIndexOf("/cgi/");
+				route = cgi < 0 ? "" : path.Substring(cgi + 5);
+			}
+			string user = query["userid"] ?? "";
+			string text;
+			lock (this) {
+				switch (route) {
+				case "version.php":
+				case "version_android_en.php":
+					text = "OK\n" + latestVersion_ + "\n";
+					break;
+				case "make_userid.php":
+					text = (nextUserId_++).ToString();
+					break;
+				case "counter.php":
+					text = Count(route + ":" + (query["type"] ?? "")) + "\n" + Clock(query["timezone"]);
+					break;
+				case "SelfSite.php":
+				case "lineup.cgi":
+					text = "";
+					break;
+				case "regist_item_buynum.php":
+				case "regist_coin_usenum.php":
+					text = Keep(route, user, query["values"] ?? "", ',');
+					break;
+				case "regist_score.php":
+					text = Keep(route + ":" + query["m"], user, (query["s"] ?? "") + "|" + (query["r"] ?? ""), '\n');
+					break;
+				case "payment_record.cgi":
+				case "regist_purchase.cgi":
+					text = KeepLines(route, user, body);
+					break;
+				case "time.cgi":
+					text = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds().ToString();
+					break;
+				case "version.cgi":
+					text = latestVersion_.ToString();
+					break;
+				case "migration_start.cgi":
+					if (body.Length == 0) {
+						status = 400;
+						return new byte[0];
+					}
+					string code = NewCode();
+					migrations_[code] = new Migration { data_ = body, state_ = 0 };
+					text = code;
+					break;
+				case "migration_read.cgi":
+				case "migration_complete.cgi":
+					Migration m = Find(query["code"]);
+					if (m == null || m.state_ != 0) {
+						status = 404;
+						return new byte[0];
+					}
+					if (route == "migration_read.cgi") {
+						Count(route);
+						type = "application/octet-stream";
+						return m.data_;
+					}
+					m.state_ = 1;
+					m.data_ = null;
+					text = "1";
+					break;
+				case "migration_cancel.cgi":
+				case "migration_state.cgi":
+					Migration c = Find(query["code"]);
+					if (c != null && c.state_ == 0 && route == "migration_cancel.cgi") {
+						c.state_ = -1;
+						c.data_ = null;
+					}
+					text = (c == null ? -1 : c.state_).ToString();
+					break;
+				case "langpack_check.cgi":
+					string[] held;
+					langPacks_.TryGetValue(query["file"] ?? "", out held);
+					text = held != null && held[0] == query["lver"] + "|" + query["hash"] ? "0" : "1";
+					break;
+				case "langpack_set.cgi":
+					langPacks_[query["file"] ?? ""] = new string[] { query["lver"] + "|" + query["hash"], Encoding.UTF8.GetString(body) };
+					text = "1";
+					break;
+				case "langpack_web.cgi":
+					StringBuilder sb = new StringBuilder();
+					foreach (string file in new string[] { query["org"], query["cpy"] }) {
+						string[] pack;
+						if (file != null && langPacks_.TryGetValue(file, out pack)) {
+							sb.Append(file).Append('\n').Append(pack[1]).Append('\n');
+						}
+					}
+					if (sb.Length == 0) {
+						status = 404;
+						return new byte[0];
+					}
+					text = sb.ToString();
+					break;
+				default:
+					status = 404;
+					return new byte[0];
+				}
+				Count(route);
+			}
+			return Encoding.UTF8.GetBytes(text);
+		}
+
+		private int Count(string name)
+		{
+			int n;
+			counts_.TryGetValue(name, out n);
+			counts_[name] = ++n;
+			return n;
+		}
+
+		// keeps the user's latest values for a route; the number of values taken
+		private string Keep(string key, string user, string values, char separator)
+		{
+			userValues_[key + "/" + user] = values;
+			return (values.Length == 0 ? 0 : values.Split(separator).Length).ToString();
+		}
+
+		// adds the posted lines to the user's list for a route; the number of lines taken
+		private string KeepLines(string route, string user, byte[] body)
+		{
+			List<string> lines;
+			if (!userLines_.TryGetValue(route + "/" + user, out lines)) {
+				lines = new List<string>();
+				userLines_[route + "/" + user] = lines;
+			}
+			int n = 0;
+			foreach (string line in Encoding.UTF8.GetString(body).Split('\n')) {
+				if (line.Trim().Length > 0) {
+					lines.Add(line.TrimEnd('\r'));
+					n++;
+				}
+			}
+			return n.ToString();
+		}
+
+		// now: seconds since 1970, then Y|M|D|h|m|s and dow|dom|week in the zone named (else this machine's)
+		private static string Clock(string zone)
+		{
+			DateTimeOffset now = DateTimeOffset.UtcNow;
+			TimeZoneInfo tz = TimeZoneInfo.Local;
+			TimeZoneInfo named;
+			if (zone != null && TimeZoneInfo.TryFindSystemTimeZoneById(zone, out named)) {
+				tz = named;
+			}
+			DateTime t = TimeZoneInfo.ConvertTime(now, tz).DateTime;
+			int dow = (int)t.DayOfWeek;	// 0 = Sunday
+			return now.ToUnixTimeSeconds() + "\n"
+				+ t.Year + "|" + (t.Month - 1) + "|" + t.Day + "|" + t.Hour + "|" + t.Minute + "|" + t.Second + "\n"
+				+ (dow + 1) + "|" + t.Day + "|" + WeekOfYear(t.Date) + "\n";
+		}
+
+		// java Calendar's WEEK_OF_YEAR (weeks from Sunday; week 1 holds January 1st, so the last days of December
+		// may be in week 1 of the next year): it changes only on Sundays
+		private static int WeekOfYear(DateTime day)
+		{
+			DateTime sunday = day.AddDays(-(int)day.DayOfWeek);
+			DateTime jan1 = new DateTime(sunday.AddDays(6).Year, 1, 1);
+			DateTime first = jan1.AddDays(-(int)jan1.DayOfWeek);
+			return (sunday - first).Days / 7 + 1;
+		}
+
+		private string NewCode()
+		{
+			string code;
+			do {
+				code = "";
+				for (int i = 0; i < 10; i++) {
+					code += System.Security.Cryptography.RandomNumberGenerator.GetInt32(10);
+				}
+			} while (migrations_.ContainsKey(code));
+			return code;
+		}
+
+		private Migration Find(string code)
+		{
+			Migration m;
+			return code != null && migrations_.TryGetValue(code, out m) ? m : null;
+		}
+	}
+}
