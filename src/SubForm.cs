@@ -10,8 +10,6 @@ using bririlin.common.cfg;
 using bririlin.unity;
 using bririlin.unity.ui;
 using main;
-using resource;
-using sound;
 using surface;
 using system.form;
 using UnityEngine;

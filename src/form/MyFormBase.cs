@@ -72,6 +72,12 @@ namespace form
 			return IsAlive();
 		}
 
+		// a message over this form (a SubForm dialog)
+		public bool Push(string message)
+		{
+			return Push(SubForm.MakeDialog(message));
+		}
+
 		public void SetSoftLabel(string left, string right)
 		{
 			SetSoftLabel(left, right, null, null);

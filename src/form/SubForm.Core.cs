@@ -20,11 +20,11 @@ namespace form
 	public partial class SubForm : MyFormBase, JRunnable
 	{
 		// ---------------------------------------------------------------- sub-screen types
-		public const int TYPE_TALK = 0;			// talk / event message (MakeTalkForm, MakeEvent, ExecEvent)
-		public const int TYPE_DIALOG = 1;		// message box with buttons (MakeDialog)
-		public const int TYPE_MAINMENU = 2;
-		public const int TYPE_NEWS = 9;			// MakeNews
-		public const int TYPE_WAIT = 13;		// MakeWait
+		private const int TYPE_TALK = 0;			// talk / event message (MakeTalkForm, MakeEvent, ExecEvent)
+		private const int TYPE_DIALOG = 1;		// message box with buttons (MakeDialog)
+		private const int TYPE_MAINMENU = 2;
+		private const int TYPE_NEWS = 9;			// MakeNews
+		private const int TYPE_WAIT = 13;		// MakeWait
 		public const int TYPE_MEMBER_EXPLAIN_P = 32;
 		public const int TYPE_LEAGUEINFO = 33;
 		public const int TYPE_LEAGUESELECT_NEW = 34;
@@ -270,7 +270,7 @@ namespace form
 		public long clearPoint_score;
 		public long clearPoint_highScore;
 		public long touchInvalidTime_;
-		public float saveScale_ = -1;
+		public int saveScale_ = -1;
 		public float subFrame_site;
 		public int sponsor_income_;
 		public int sponsor_num_;
@@ -336,6 +336,11 @@ namespace form
 		public SubForm(int type) : base(4)
 		{
 			type_ = type;
+			meterParam = new int[8][];
+			for (int i = 0; i < meterParam.Length; i++)
+			{
+				meterParam[i] = new int[10];
+			}
 		}
 
 		/** value1: a parameter of the screen (e.g. the league-info page offset of TYPE_LEAGUEINFO). */
@@ -539,6 +544,11 @@ namespace form
 				limit = 30;
 			}
 			effect_.AddElement(new int[] { efId, 0, x, y, limit, arg });
+		}
+
+		public static void AddEffectAnime(int efId, int x, int y)
+		{
+			AddEffectAnime(efId, x, y, 0, 0);
 		}
 
 		public static void UpdateEffect()
@@ -753,6 +763,18 @@ namespace form
 		{
 			frame_++;
 			formMan_.DrawAllForms();
+		}
+
+		/** Advances every meter line (SetMeterParam) to the given frame. */
+		private void UpdateMeterParam(int frame)
+		{
+			for (int i = 0; meterParam != null && i < meterParam.Length; i++)
+			{
+				if (meterParam[i] != null)
+				{
+					UpdateMeterParam(frame, i);
+				}
+			}
 		}
 
 		private int GetJampH(int height, int time)

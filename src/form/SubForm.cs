@@ -2,22 +2,16 @@ using System;
 using java.lang;
 using java.util;
 using data;
-using config;
 using game;
 using main;
 using form;
-using bririlin.unity.input;
 using UnityEngine;
 using bririlin;
 using bririlin.unity;
 using bririlin.unity.m3d4;
 using bririlin.unity.m3d4.util3d;
-using bririlin.unity.m3d4.scene;
-using bririlin.unity.m3dAnime;
-using bririlin.unity.obj;
 using bririlin.unity.ui;
 using bririlin.unity.util;
-using library;
 namespace form
 {
 	

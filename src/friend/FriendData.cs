@@ -67,6 +67,12 @@ public class FriendData
 		randomList_ = new Vector();
 	}
 
+	// my friend id as stored ("" before the server has given one); BririlinService sends it at login
+	public string GetFriendID(bool format)
+	{
+		return friSave_.strs[FRISAVES_FRIENDID];
+	}
+
 	private static Property NewSave()
 	{
 		string[] strs = new string[FRISAVES_END];

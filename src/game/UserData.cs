@@ -92,7 +92,7 @@ public class UserData
 	// net-battle wins to go up a rank (SoccerForm.cs:130 indexed by sysSave_.ints[63])
 	public static readonly int[] NB_NEXTRANK_WINNUM = new int[] { 3, 5, 7, 10, 15, 20, 30, 99999 };
 	public static readonly string[] NB_RANK_NAME = new string[] { "ﾙｰｷｰ", "ﾌﾞﾛﾝｽﾞ", "ｼﾙﾊﾞｰ", "ｺﾞｰﾙﾄﾞ", "ﾌﾟﾗﾁﾅ", "ﾀﾞｲﾔ", "ﾏｽﾀｰ", "ﾚｼﾞｪﾝﾄﾞ" };
-	public static readonly int[] NB_PARAM = new int[] { 100, 80, 60 };
+	public int[] NB_PARAM = new int[3];
 
 	// research points: 0 sports, 1 game, 2 coins (AppData script 16-21: "スポーツ研究ポイント", "ゲーム研究ポイント")
 	public const int RESEARCH_NUM = 3;

@@ -4,14 +4,10 @@ using bririlin.unity.form;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using main;
-using src.menu;
-using src.title;
 using UnityEngine;
-using constants;
 using java.lang;
 using AppData = main.AppData;
 using Object = System.Object;
-using UnityUtil = bririlin.unity.ui.UnityUtil;
 using Exception = System.Exception;
 
 namespace form

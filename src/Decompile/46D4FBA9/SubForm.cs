@@ -14,6 +14,7 @@ namespace form
     using team_data = data.TeamData;
 
     using world_map_sheet = data.WorldMapData;
+    using GameView = surface.GameView;
 
     public partial class SubForm : MyFormBase, java.lang.JRunnable
     {

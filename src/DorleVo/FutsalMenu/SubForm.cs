@@ -1,20 +1,15 @@
 using System.Linq;
 using bririlin.unity;
 using bririlin.unity.graph;
-using bririlin.unity.input;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using java.lang;
-using bririlin.android.app;
-using bririlin.android.net;
-using bririlin.android.os;
-using bririlin.android.view;
 using main;
 using surface;
 using game;
 using data;
-using game.action;
+using GameView = surface.GameView;
 
 namespace form
 {

@@ -42,11 +42,11 @@ public partial class SoccerForm : MyFormBase {
 
 						if(Config.PRINT) { Log.Info("■SoccerForm.java setConnThread() ch1"); }
 						if(worldMapData == null) { Log.Info("■SoccerForm.java setConnThread() ch11 worldMapData == null"); }
-						if(Config.PRINT) { Log.Info("■SoccerForm.java setConnThread() ch12 worldMapData.netBattleFriendId_.length() = " + worldMapData.netBattleFriendId_.Length()); }
+						if(Config.PRINT) { Log.Info("■SoccerForm.java setConnThread() ch12 worldMapData.netBattleFriendId_.length() = " + worldMapData.netBattleFriendId_.Length); }
 
 						if(	!apdat_.IsIllegalOperationParameter() 
 							&& worldMapData != null 
-							&& worldMapData.netBattleFriendId_.Length() > 0) {
+							&& worldMapData.netBattleFriendId_.Length > 0) {
 
 							if(Config.PRINT) { Log.Info("■SoccerForm.java setConnThread() ch2 win = " + 
 														win + 

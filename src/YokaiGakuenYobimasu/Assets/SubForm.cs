@@ -19,6 +19,7 @@ using bririlin.unity.surface;
 using java.lang;
 
 using java.util;
+using GameView = surface.GameView;
 
 namespace form
 {

@@ -1,17 +1,11 @@
 namespace form {
 	using bririlin.unity;
 	using bririlin.unity.ui;
-	using bririlin.unity.net;
 	using bririlin.unity.surface;
 	using System;
 	using game;
 	using surface;
-	using apdat = main.MainApplet;
 	using Graphics = bririlin.unity.ui.Graphics;
-	using social = bririlin.unity.service.social;
-    using bririlin.unity.service;
-    using sharedclass;
-    using sharedresources;
 
     public partial class SubForm : MyFormBase, java.lang.JRunnable {
 

@@ -22,12 +22,11 @@ using StringWriter = System.IO.StringWriter;
 using StringReader = System.IO.StringReader;
 using LoadImage = java.loader.image.LoadImage;
 using Translate = java.loader.translate.Translate;
-using UnityEngine.SocialPlatforms;
 using bririlin.unity.surface;
 using bririlin.unity.util;
-using bririlin.unity.image;
-using bririlin.unity.sound;
 using bririlin.unity.ui;
+using Graphics = bririlin.unity.ui.Graphics;
+using GameView = surface.GameView;
  
 namespace form
 {

@@ -7,6 +7,7 @@ namespace form
 	using bririlin.unity.ui;
 	using main;
 	using surface;
+	using GameView = surface.GameView;
 
 	public partial class SubForm : MyFormBase, java.lang.JRunnable
 	{

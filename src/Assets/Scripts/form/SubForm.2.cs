@@ -1,16 +1,11 @@
-using com.google.zxing;
 using data;
 using game;
-using bririlin.unity.androidgfx;
-using bririlin.unity.gl_.arch;
 using bririlin.unity.surface;
 using bririlin.unity.ui;
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.Networking;
 using DateTime = System.DateTime;
-using Random = UnityEngine.Random;
 using TimeSpan = System.TimeSpan;
 
 namespace form

@@ -2,12 +2,8 @@ using game;
 using data;
 using surface;
 using bririlin.unity.ui;
-using bririlin.unity.scene;
-using bririlin.unity.device;
-using bririlin.unity.core;
 using bririlin.unity.graph;
 using friend;
-using action;
 
 
 namespace form

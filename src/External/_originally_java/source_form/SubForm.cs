@@ -14,8 +14,6 @@ namespace form
 	using bririlin.unity.util;
 	using main;
 	using system.form;
-	using system.obj;
-	using Tapjoy;
 	using Encoding = System.Text.Encoding;
 	using Exception = System.Exception;
 	using Image = bririlin.unity.ui.Image;
@@ -342,10 +340,10 @@ namespace form
 				}
 				for (int i = 0;i < apdat_.worldMapData_.Length;i++)
 				{
-					WorldMapData w_data = (WorldMapData)apdat_.worldMapData_[i];
-					if (w_data.IsDiscover())
+					WorldMapData wd = (WorldMapData)apdat_.worldMapData_[i];
+					if (wd.IsDiscover())
 					{
-						ary[w_data.mapId_].AddElement(w_data);
+						ary[wd.mapId_].AddElement(wd);
 					}
 				}
 				int w_leagueCnt = 0;

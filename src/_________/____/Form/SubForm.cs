@@ -5,7 +5,6 @@ using bririlin.unity.ui;
 using main;
 using game;
 using data;
-using touch;
 
 namespace form
 {

@@ -33,10 +33,10 @@ namespace bririlin.unity.surface
 			return height_;
 		}
 
-		public void SetLocation(int x, int y)
+		public void SetLocation(float x, float y)
 		{
-			x_ = x;
-			y_ = y;
+			x_ = (int)x;
+			y_ = (int)y;
 		}
 
 		public void SetSize(int width, int height)

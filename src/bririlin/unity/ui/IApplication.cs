@@ -44,6 +44,18 @@ namespace bririlin.unity.ui
 
 		public abstract FormManagerBase GetFormManager();
 
+		private ResourceManager resource_;
+
+		// the framework's own sprites (a button, the connecting spinner), from <res>/app.dat
+		public ResourceManager GetResource()
+		{
+			if (resource_ == null) {
+				resource_ = new ResourceManager(null, null, null, null, null, null, null);
+				resource_.Load("app.dat", 3);
+			}
+			return resource_;
+		}
+
 		// Unity's frame callback
 		protected void Update()
 		{

@@ -13,7 +13,7 @@ namespace bririlin.unity.util
 			}
 		}
 
-		public static void Info(string message, System.Exception e)
+		public static void Info(object message, System.Exception e)
 		{
 			if(Config.PRINT) {
 				System.Console.Error.WriteLine("[info] " + message + (e != null ? " " + e : ""));

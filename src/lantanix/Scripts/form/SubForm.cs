@@ -1,10 +1,11 @@
 using System;
-using kairo.collection;
-using kairo.unity.ui;
-using kairo.unity.surface;
+using bririlin.unity.ui;
+using bririlin.unity.surface;
 using data;
 using game;
 using main;
+using kairo = bririlin;
+using GameView = surface.GameView;
 
 namespace form
 {
@@ -513,7 +514,7 @@ namespace form
             		}
             	}
 
-            	this.DrawEffect(g);
+            	DrawEffect(g);
 
                 GameView.AddTouch(5, 65556);
             }

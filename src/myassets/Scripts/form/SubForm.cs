@@ -6,6 +6,7 @@ using bririlin.unity.surface;
 using game;
 using surface;
 using data;
+using GameView = surface.GameView;
 
 namespace form
 {

@@ -6,16 +6,11 @@ using main;
 using panel;
 using data;
 using game;
-using script;
 using surface;
-using resource;
 using java.lang;
-using app;
-using dat;
 using kfw;
 using net;
 using system;
-using dialog;
 using UnityEngine;
 using ext;
 namespace form

@@ -1,8 +1,6 @@
-using common;
 using bririlin.common.cfg;
 using game;
 using data;
-using page;
 using surface;
 using GameView = surface.GameView;
 using bririlin.unity.ui;

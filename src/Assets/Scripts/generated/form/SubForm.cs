@@ -3,6 +3,7 @@ namespace form {
     using bririlin.unity.surface;
     using bririlin.unity.ui;
     using surface;
+    using GameView = surface.GameView;
 
     public partial class SubForm : MyFormBase, java.lang.JRunnable {
         private void _draw1_2(Graphics g) {

@@ -10,8 +10,6 @@ namespace form
     using java.lang;
     using java.util;
     using main;
-    using media;
-    using spot;
     using bririlin.unity.m3d4;
     using bririlin.unity.surface;
     using bririlin.unity.m3d4.util3d;

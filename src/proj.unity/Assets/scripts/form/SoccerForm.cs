@@ -2,18 +2,14 @@ using System;
 using java.util;
 using java.lang;
 using java.io;
-using form.main;
-using form.games.puzzle;
 using main;
 using data;
 using game;
 using bririlin.unity.ui;
 using bririlin.unity.util;
 using bririlin.unity.m3d4.util3d;
-using bririlin.unity.m3d4.graphics3d;
 using form;
 using bririlin.unity.form;
-using bririlin.common.util;
 using bririlin.common.cfg;
 
 namespace form

@@ -1,6 +1,5 @@
 using System.IO;
 
-using xunity.net;
 
 using game;
 using data;
