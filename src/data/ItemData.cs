@@ -44,6 +44,7 @@ public class ItemData : BaseData
 	public int rank_generalItem_;	// >=1: general item, order
 	public int ltRank_;				// lucky-target rank (1..ITEMLTRANK_MAX, 0: none)
 	public int dispOlder_;			// shop order
+	public int[] discountPattern_;	// % off in each sale pattern (AnnounceData.eff_value_)
 	public string explain_;
 
 	// state
@@ -70,7 +71,8 @@ public class ItemData : BaseData
 
 	/** item.txt, tab separated:
 	 *  id, name, type, valueElse, tenantItemUp (6, "&"), learnSkill, changeCategoryFlag, price, sellType,
-	 *  arriveGoodsType, arriveNumMax, rankShop, spItemType, rank_generalItem, ltRank, dispOlder, explain, flag */
+	 *  arriveGoodsType, arriveNumMax, rankShop, spItemType, rank_generalItem, ltRank, dispOlder,
+	 *  discountPattern (% off in each announced sale pattern, "&"), explain, flag */
 	public void Load(string src)
 	{
 		int i = 0;
@@ -92,6 +94,7 @@ public class ItemData : BaseData
 		rank_generalItem_ = JInteger.ParseInt(col[i++]);
 		ltRank_ = JInteger.ParseInt(col[i++]);
 		dispOlder_ = JInteger.ParseInt(col[i++]);
+		discountPattern_ = StringUtil.SplitIntegers(col[i++], "&");
 		explain_ = col[i++];
 		flag_ = JInteger.ParseInt(col[i++]);
 		price_ = basePrice_;

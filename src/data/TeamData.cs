@@ -29,6 +29,7 @@ public class TeamData : BaseData
 	public int initFan_;
 	public int formation_;			// FormationData index
 	public int matchStaminaValue_;	// 0-100: how fresh the CPU team starts a match
+	public string[] goalGetter_;	// the club's scorers (news names the first)
 	public int[] memberFaceId_;		// face image per position 0-10
 	public int[] skillData_fw_;
 	public int[] skillData_mf_;
@@ -79,7 +80,8 @@ public class TeamData : BaseData
 
 	/** team.txt, tab separated:
 	 *  id, name, name2, bodyImg, uniform, stadium, warPotential, fan, formation, matchStaminaValue,
-	 *  memberFaceId (11, "&"), skill_fw ("&"), skill_mf ("&"), skill_df ("&"), skill_gk ("&"), nbRank, flag
+	 *  memberFaceId (11, "&"), skill_fw ("&"), skill_mf ("&"), skill_df ("&"), skill_gk ("&"), nbRank,
+	 *  goalGetter (its scorers' names, "&"), flag
 	 *  (an empty skill column = no skills) */
 	public void Load(string src)
 	{
@@ -102,6 +104,7 @@ public class TeamData : BaseData
 		skillData_df_ = Ints(col[i++]);
 		skillData_gk_ = Ints(col[i++]);
 		initNbRank_ = JInteger.ParseInt(col[i++]);
+		goalGetter_ = StringUtil.Split(col[i++], "&");
 		flag_ = JInteger.ParseInt(col[i++]);
 		warPotential_ = initWarPotential_;
 		fan_ = initFan_;

@@ -38,7 +38,7 @@ public class GameManager
 	public static int DEBUG_CHCARD = 0;
 	public static int DEBUG_CHFREEZE = 0;
 	public static int DEBUG_PKMATCH = 0;
-	public static int DEBUG_FORCE_FOUL = 0;
+	public static bool DEBUG_FORCE_FOUL = false;
 
 	private static GameManager instance_;
 

@@ -22,6 +22,7 @@ namespace game {
 
 		public const int STATE_TRAINING_STOP = 3;
 		public const int STATE_TRAINING_CHANGE = 4;
+		public const int STATE_DEF = STATE_STANDBY;
 
 		//-------------------------------
 		//

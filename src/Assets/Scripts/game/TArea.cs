@@ -16,6 +16,15 @@ public class TArea{
 	public const int STATE_TRAINING_STOP = 3;
 	public const int STATE_TRAINING_CHANGE = 4;
 
+	// トレーニングモード（UserData.TAREA_MODE_*）
+	public const int TMODE_CONTROL = 0;
+	public const int TMODE_PASS = 1;
+	public const int TMODE_SHOOT = 8;
+	public const int TMODE_SAVING = 9;
+
+	// ゴールが奥（z+）にあるエリア
+	public const int ID_DEF = 2;
+
 	// アプリペットクラス
 	public main.AppData apdat_;
 	public UserData udat_;

@@ -25,6 +25,15 @@ namespace game
 		public const int CATCHINFO_CATCH = 1;
 		/** 体に当てて逸らしたボール */
 		public const int CATCHINFO_SHED = 2;
+		/** シュートをキャッチされた：CATCHINFO_CATCH */
+		public const int SHOOT_CATCH_NG = 1;
+		/** シュートを逸らされた：CATCHINFO_SHED */
+		public const int SHOOT_CATCH_OUT = 2;
+
+		/** 非表示：1 */
+		public const int FLG_HIDE = 1;
+		/** 受け取り可能（レシーブ待機明け）：8 */
+		public const int FLG_WAIT_RECEIVE = 8;
 		
 		/** シュート試行回数：0 */
 		public const int BTRA_TRYNUM = 0;

@@ -13,12 +13,12 @@ namespace bririlin.unity.surface
 		protected float scaleRatio_ = 100f;		// percent
 		private TouchComponent touching_;		// the area whose tap is being handled
 
-		public float GetX()
+		public int GetX()
 		{
 			return x_;
 		}
 
-		public float GetY()
+		public int GetY()
 		{
 			return y_;
 		}

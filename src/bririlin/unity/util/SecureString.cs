@@ -23,6 +23,11 @@ namespace bririlin.unity.util
 			return value == null ? null : new SecureString(value);
 		}
 
+		public static explicit operator string(SecureString s)
+		{
+			return ToString(s);
+		}
+
 		// The plain text of s (null for null).
 		public static string ToString(SecureString s)
 		{

@@ -455,6 +455,18 @@ namespace system.billing.ui
 			NetPay(GetItem(1), 0);
 		}
 
+		// the monthly card's gift player (GameDefines.yueKa_SoccerPlayer) joins the club as a signed transfer
+		public void AddPlayer2(data.TradeData tradeData)
+		{
+			data.PlayerData pd = tradeData == null ? null : game.UserData.GetPlayerDataFromUid(tradeData.playerData_uid_);
+			if (pd == null)
+			{
+				return;
+			}
+			data.PlayerData.Employ(pd.uid_);
+			tradeData.ChangeState(data.TradeData.STATE_MEMBER);
+		}
+
 		// ---- save data: the purchase log and the items' states are system data
 
 		public void Load(byte[] data)

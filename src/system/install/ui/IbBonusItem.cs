@@ -5,6 +5,9 @@ namespace system.install.ui
 {
     public class BonusItem
     {
+        public const int STATE_NEW = 0;
+        public const int STATE_RECEIVED = 1;
+
         private ExInt gid_;
         private ExInt bonusValue_;
         private ExLong receivedTimeMillis_;
