@@ -193,6 +193,10 @@ namespace form
 				}
 				return !apdat_.IsPushSoftLabel(2, 1048576) || Pop();
 			}
+			else if (type_ == TYPE_USER_SEND)
+			{
+				return Update_userSend();
+			}
 			else if (type_ == TYPE_HTTP_CONNECT_ERR)
 			{
 				return !canvas_.CheckKeyPulse(1048576) && !apdat_.IsPushSoftLabel(2) || Pop();

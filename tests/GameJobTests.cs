@@ -22,14 +22,17 @@ namespace Game.Tests
 			psi.ArgumentList.Add("-");
 			psi.ArgumentList.Add(extraFrames.ToString());
 			psi.Environment["GAME_SAVE_DIR"] = saveDir;
+			psi.Environment.Remove("GAME_RES_DIR");	// another test may have pointed it elsewhere
 			using (Process p = Process.Start(psi)) {
 				p.StandardInput.Write(script);
 				p.StandardInput.Close();
-				p.ErrorDataReceived += (s, e) => { };
+				System.Text.StringBuilder log = new System.Text.StringBuilder();
+				p.ErrorDataReceived += (s, e) => { lock (log) { log.AppendLine(e.Data); } };
 				p.BeginErrorReadLine();
 				string output = p.StandardOutput.ReadToEnd();
 				Assert.True(p.WaitForExit(120000), "play did not end");
-				Assert.True(p.ExitCode == 0, "play failed:\n" + output);
+				p.WaitForExit();
+				Assert.True(p.ExitCode == 0, "play failed:\n" + output + log);
 				return output;
 			}
 		}
@@ -41,12 +44,39 @@ namespace Game.Tests
 			return dir;
 		}
 
+		// title -> new game: the club is named through the text panel, applied, and the club screen shows it
+		private const string NEW_GAME = "wait 30\nkey select\nwait 5\nkey select\ntext ソウルFC\nwait 3\n"
+			+ "key down\nkey down\nkey down\nkey down\nkey select\nwait 40\nkey select\nwait 40\n";
+
 		[Fact]
 		public void BootReachesTheTitle()
 		{
 			string output = Play(NewSaveDir(), "wait 60\nquit\n");
-			Assert.Contains("はじめから", output);
-			Assert.DoesNotContain("つづきから", output);
+			Assert.Contains("\"New game\"", output);
+			Assert.DoesNotContain("Continue", output);
+		}
+
+		[Fact]
+		public void NewGameReachesTheClubScreenAndItsMenu()
+		{
+			string output = Play(NewSaveDir(), NEW_GAME + "key select\nwait 5\n");
+			int club = output.IndexOf("\"ソウルFC\" 4,4");
+			Assert.True(club > 0, output);
+			Assert.Contains("\"システム\"", output.Substring(club));
+		}
+
+		[Fact]
+		public void SaveThenContinueReachesTheSameClub()
+		{
+			string dir = NewSaveDir();
+			// menu -> システム -> セーブ, then OK
+			string saved = Play(dir, NEW_GAME + "key select\nwait 5\nkey down\nkey down\nkey down\nkey down\nkey down\n"
+				+ "key select\nwait 5\nkey down\nkey down\nkey select\nwait 10\nkey select\nwait 5\n");
+			Assert.Contains("\"Saved\"", saved);
+			string output = Play(dir, "wait 30\nkey select\nwait 10\n");
+			int title = output.IndexOf("\"Continue\"");
+			Assert.True(title > 0, output);
+			Assert.Contains("\"ソウルFC\" 4,4", output.Substring(title));
 		}
 	}
 }

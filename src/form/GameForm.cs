@@ -40,6 +40,17 @@ namespace form
 		{
 			base.Init();
 			udat_ = UserData.GetInstance();
+			// the town's map chips (record 10) and map objects (record 7; a match's SoccerForm.Finish frees these)
+			if (apdat_.resMapChipMain_ == null)
+			{
+				apdat_.resMapChipMain_ = new ResourceManager(null, null, null, null, null, null, null);
+				apdat_.resMapChipMain_.Load(bririlin.unity.io.RecordStore.ReadRecord(1, 10), 3);
+			}
+			if (apdat_.resMapObject_ == null)
+			{
+				apdat_.resMapObject_ = new ResourceManager(null, null, null, null, null, null, null);
+				apdat_.resMapObject_.Load(bririlin.unity.io.RecordStore.ReadRecord(1, 7), 3);
+			}
 			ChangeState(0);
 			SetAllDraw();
 			return true;

@@ -18,8 +18,10 @@ namespace form
 		public int result_ = -1;
 		public int loopCounter_;
 
-		// the labels of the soft keys of the form that set them last (AppData.IsPushSoftLabel compares them)
+		// the labels of the soft keys of the form that set them last; each form keeps its own (mySoftLabel_), and
+		// the keys show the top form's (GetShownSoftLabel), so a form's labels come back when the one over it leaves
 		public static readonly string[] softLabel_ = new string[] { "", "", null, null };
+		private readonly string[] mySoftLabel_ = new string[] { "", "", null, null };
 
 		// values a form is built with (InstallForm, BillingForm, LineupForm types)
 		public const int TITLE_CLOSE = 0;
@@ -85,10 +87,17 @@ namespace form
 
 		public void SetSoftLabel(string left, string right, string left2, string right2)
 		{
-			softLabel_[0] = left;
-			softLabel_[1] = right;
-			softLabel_[2] = left2;
-			softLabel_[3] = right2;
+			softLabel_[0] = mySoftLabel_[0] = left;
+			softLabel_[1] = mySoftLabel_[1] = right;
+			softLabel_[2] = mySoftLabel_[2] = left2;
+			softLabel_[3] = mySoftLabel_[3] = right2;
+		}
+
+		// the label the soft key shows (0 left, 1 right): the top form's
+		public static string GetShownSoftLabel(int index)
+		{
+			MyFormBase top = FormManager.GetInstance().GetTopForm() as MyFormBase;
+			return top != null ? top.mySoftLabel_[index] : softLabel_[index];
 		}
 
 		// the form's background job: a runnable form runs it on a thread (a form that declares its own

@@ -1234,13 +1234,50 @@ namespace form
 			return true;
 		}
 
+		/** TYPE_USER_SEND, the inquiry form (drawn by the KAIROSCRIPT slice): rows value1_ 0 name, 1 inquiry, 2 send;
+		 *  the name and the text come through the text panel. No request for sending it exists in the game's code. */
+		private bool Update_userSend()
+		{
+			if (canvas_.CheckKeyRepeat(KEY_UP))
+			{
+				value1_ = (value1_ - 1 + 3) % 3;
+			}
+			if (canvas_.CheckKeyRepeat(KEY_DOWN))
+			{
+				value1_ = (value1_ + 1) % 3;
+			}
+			if (canvas_.CheckKeyPulse(KEY_SELECT) && value1_ == 0)
+			{
+				new panel.MainPanel(LT("お名前"), sendName_, 16).Show(canvas_, delegate (string text) { if (text != null) sendName_ = text; });
+			}
+			else if (canvas_.CheckKeyPulse(KEY_SELECT) && value1_ == 1)
+			{
+				new panel.MainPanel(LT("お問合せ内容"), sendAsk_, 200).Show(canvas_, delegate (string text)
+				{
+					if (text == null) return;
+					sendAsk_ = text;
+					textLay_ = new TextLayout();
+					textLay_.SetSize(190, 64);
+					textLay_.SetLineSpace(4);
+					textLay_.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+					textLay_.SetText(sendAsk_);
+					textLay_.Flush();
+				});
+			}
+			else if (IsBack())
+			{
+				return Pop();
+			}
+			return true;
+		}
+
 		/** What a menu entry opens (menu ids as MENU_STR). */
 		private bool SelectMenu(int menuId)
 		{
 			int next = -1;
 			switch (menuId)
 			{
-			case 0: next = TYPE_WORLDMAP; break;
+			case 0: next = TYPE_WORLDMAP_LEAGUESELECT; break;		// the league select opens the world map (SubForm 100 needs leagueData_)
 			case 1: next = 4; break;
 			case 2: next = 5; break;
 			case 3: next = 18; break;
@@ -1292,6 +1329,8 @@ namespace form
 		{
 			if (type_ == TYPE_NEWGAME2)
 			{
+				// page 0 rows (_draw4_2): 0 team name, 1 short name, 2 uniform, 3 captain (NEWGAME_CREATE),
+				// 4 apply ("加盟申請する"; hard/normal when sysSave_.ints[13] == 1); page 1 the send-off, select confirms
 				if (page_ == 0)
 				{
 					if (canvas_.CheckKeyRepeat(KEY_UP))
@@ -1302,22 +1341,40 @@ namespace form
 					{
 						select_ = (select_ + 1) % 5;
 					}
-					if (select_ == 4 && (canvas_.CheckKeyRepeat(KEY_LEFT) || canvas_.CheckKeyRepeat(KEY_RIGHT)))
+					if (select_ == 4 && apdat_.sysSave_.ints[13] == 1 && (canvas_.CheckKeyRepeat(KEY_LEFT) || canvas_.CheckKeyRepeat(KEY_RIGHT)))
 					{
 						value2_ = 1 - value2_;
 					}
-					else if (select_ == 1 && canvas_.CheckKeyRepeat(KEY_LEFT))
+					else if (select_ == 2 && canvas_.CheckKeyRepeat(KEY_LEFT))
 					{
 						udat_.selectUniform_ = (udat_.selectUniform_ - 1 + UNIFORM_NAME.Length) % UNIFORM_NAME.Length;
 					}
-					else if (select_ == 1 && canvas_.CheckKeyRepeat(KEY_RIGHT))
+					else if (select_ == 2 && canvas_.CheckKeyRepeat(KEY_RIGHT))
 					{
 						udat_.selectUniform_ = (udat_.selectUniform_ + 1) % UNIFORM_NAME.Length;
 					}
 					if (canvas_.CheckKeyPulse(KEY_SELECT))
 					{
-						page_ = 1;
-						frame_ = 0;
+						TeamData tDat = apdat_.tData_[0];
+						if (select_ == 0)
+						{
+							new panel.MainPanel(LT("チームの名前"), tDat.name_, 8).Show(canvas_, delegate (string text) { if (text != null && text.Length > 0) tDat.name_ = text; });
+						}
+						else if (select_ == 1)
+						{
+							new panel.MainPanel(LT("短縮名(4文字)"), tDat.name2_, 4).Show(canvas_, delegate (string text) { if (text != null && text.Length > 0) tDat.name2_ = text; });
+						}
+						else if (select_ == 3)
+						{
+							SubForm sf = new SubForm(TYPE_NEWGAME_CREATE);
+							sf.playerData_ = udat_.GetCaptainData();
+							return Push(sf);
+						}
+						else if (select_ == 4)
+						{
+							page_ = 1;
+							frame_ = 0;
+						}
 					}
 					else if (IsBack())
 					{
@@ -1337,6 +1394,10 @@ namespace form
 			}
 			else if (type_ == TYPE_NEWGAME_CREATE)
 			{
+				// rows (_draw4_2): 0 face, 1 family name, 2 given name, 3 position, 4-9 the points added to each
+				// parameter (30 to share out; none when the finished game's character carries over), 10 create
+				PlayerData pDat = playerData_;
+				bool carry = apdat_.sysSave_.ints[13] > 0 && apdat_.frmTitle_.isContinueData_;
 				int[] up = apdat_.frmTitle_.createPlayerUpParam;
 				if (canvas_.CheckKeyRepeat(KEY_UP))
 				{
@@ -1347,29 +1408,52 @@ namespace form
 					select_ = (select_ + 1) % 11;
 				}
 				int d = canvas_.CheckKeyRepeat(KEY_LEFT) ? -1 : (canvas_.CheckKeyRepeat(KEY_RIGHT) ? 1 : 0);
-				if (d != 0 && select_ < 4)
+				if (d != 0 && select_ == 0)
+				{
+					int no = 0;
+					for (int j = 0; j < FACE_IMG.Length; j++)
+					{
+						if (pDat.faceImg_ == FACE_IMG[j])
+						{
+							no = j;
+						}
+					}
+					pDat.faceImg_ = FACE_IMG[(no + d + FACE_IMG.Length) % FACE_IMG.Length];
+				}
+				else if (d != 0 && select_ == 3)
 				{
 					value1_ = (value1_ + d + 4) % 4;
 					apdat_.frmTitle_.createPlayerSuitablePosition_ = value1_;
 				}
-				else if (d != 0 && select_ >= 4 && select_ < 10 && select_ - 4 < up.Length)
+				else if (d != 0 && select_ >= 4 && select_ < 10 && !carry)
 				{
 					int total = 0;
 					for (int i = 0; i < up.Length; i++)
 					{
 						total += up[i];
 					}
-					if (d < 0 && up[select_ - 4] > 0 || d > 0 && total < 10)
+					if (d < 0 && up[select_ - 4] > 0 || d > 0 && total < 30)
 					{
 						up[select_ - 4] += d;
 					}
 				}
-				if (canvas_.CheckKeyPulse(KEY_SELECT) && select_ == 10)
+				if (canvas_.CheckKeyPulse(KEY_SELECT))
 				{
-					result_ = 0;
-					return Pop();
+					if (select_ == 1)
+					{
+						new panel.MainPanel(LT("姓"), pDat.GetName1(), 5).Show(canvas_, delegate (string text) { if (text != null && text.Length > 0) pDat.SetName1(text); });
+					}
+					else if (select_ == 2)
+					{
+						new panel.MainPanel(LT("名"), pDat.GetName2(), 5).Show(canvas_, delegate (string text) { if (text != null && text.Length > 0) pDat.SetName2(text); });
+					}
+					else if (select_ == 10)
+					{
+						result_ = 0;
+						return Pop();
+					}
 				}
-				if (IsBack())
+				else if (IsBack())
 				{
 					result_ = -1;
 					return Pop();

@@ -122,6 +122,7 @@ namespace form
 			createPlayerUpParam = new int[6];
 			createPlayerSuitablePosition_ = 0;
 			setGameMode_ = 0;
+			udat_.selectUniform_ = 0;		// the team sheet's choice, kept through AppData.NewGame
 			apdat_.NewData();
 			udat_.NewGame();
 			newGame_ = new SubForm(SubForm.TYPE_NEWGAME2);
@@ -132,14 +133,12 @@ namespace form
 		private bool EndNewGame(int mode)
 		{
 			setGameMode_ = mode == 0 ? 1 : 0;
-			int uniform = udat_.selectUniform_;
 			if (!apdat_.NewGame(Slot(), apdat_.tData_[0].name_)) {
 				// a banned word in the team name: back to the team sheet
 				newGame_ = new SubForm(SubForm.TYPE_NEWGAME2);
 				Push(newGame_);
 				return Push(SubForm.MakeDialog(LT("そのチーム名は使えません")));
 			}
-			udat_.selectUniform_ = uniform;		// UserData.NewGame starts from the first uniform
 			apdat_.SaveGame();
 			return ToGameForm();
 		}

@@ -194,7 +194,7 @@ public class UserData
 	public int[] researchPoint_;
 	public int[] researchPointTotal_;
 	public int[] svEva_;				// SV_ID
-	public int[] fanParam_;				// [0] fans
+	public int[] fanParam_;				// FanActData.FAID_*: [0] fans, [1] assist, [2] name value
 	public int[] fanCategoryNum_;
 	public int[] hfp_;					// [0] uid of the player doing the current fan activity (0 none)
 	public bool isActOplFan_;
@@ -310,7 +310,6 @@ public class UserData
 		captainUid_ = 0;
 		createPlayerUid_ = -1;
 		oc_skillDiscover_ = new bool[0];
-		selectUniform_ = 0;
 		selectLeagueId_ = 0;
 		selectQmId_ = 0;
 		selectSupervisorId_ = 0;
@@ -343,7 +342,7 @@ public class UserData
 		researchPoint_ = new int[RESEARCH_NUM];
 		researchPointTotal_ = new int[RESEARCH_NUM];
 		svEva_ = new int[(int)SV_ID.END];
-		fanParam_ = new int[2];
+		fanParam_ = new int[3];
 		fanCategoryNum_ = new int[8];
 		hfp_ = new int[2];
 		sponsorMain_ = new int[] { -1, -1, -1 };
@@ -369,11 +368,19 @@ public class UserData
 	// ================================================================
 	// life cycle
 	// ================================================================
-	/** Called by AppData.NewGame: a fresh career with the starting squad (PlayerData FLG_INIT). */
+	/** Called after AppData.NewData (the town map is loaded): a fresh career with the starting squad (PlayerData FLG_INIT). */
 	public void NewGame()
 	{
 		apdat_ = AppData.GetInstance();
 		ResetCareer();
+		// the game's players are the table's own objects (TradeData.IsPlayerInMember looks pData_ up in the squad),
+		// uid = table index (NewData: tp_svisor_ of uid 0 shows pData_[0])
+		allPDataist_.RemoveAllElements();
+		for (int i = 0; i < apdat_.pData_.Length; i++)
+		{
+			apdat_.pData_[i].uid_ = i;
+			allPDataist_.AddElement(apdat_.pData_[i]);
+		}
 		memberPDataist_.RemoveAllElements();
 		for (int i = 0; i < allPDataist_.Size(); i++)
 		{
@@ -400,13 +407,8 @@ public class UserData
 		{
 			oc_skillDiscover_ = new bool[apdat_.skillData_.Length];
 		}
-		tenants_ = new Tenant[Tenant.MAINMAP_ADDRESS.Length];
-		for (int i = 0; i < tenants_.Length; i++)
-		{
-			tenants_[i] = new Tenant();
-			tenants_[i].Setting(i, i % TAREA_ROOT_MAX);
-		}
-		Init_common();
+		Training_init();
+		Init_bus();
 	}
 
 	/** Called after a continued game was loaded: derived values. */
@@ -420,7 +422,7 @@ public class UserData
 		UpdateDispOlder();
 	}
 
-	/** Shared set-up after new game or load. */
+	/** The masters AppData.NewData starts from (before the town map is loaded, which sets the tenants' places). */
 	public void Init_common()
 	{
 		apdat_ = AppData.GetInstance();
@@ -429,8 +431,11 @@ public class UserData
 		{
 			teamEvaRank_ = GetRankIndex(apdat_.tData_[0].warPotential_);
 		}
-		Training_init();
-		Init_bus();
+		tenants_ = new Tenant[Tenant.MAINMAP_ADDRESS.Length];
+		for (int i = 0; i < tenants_.Length; i++)
+		{
+			tenants_[i] = new Tenant();
+		}
 	}
 
 	/** Once-per-start jobs after the main screen is ready (AppData.cs:378): new-month bookkeeping. */

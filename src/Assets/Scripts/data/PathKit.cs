@@ -14,25 +14,7 @@ namespace Assets.Scripts.data
 
 		public static string GetStreamingPathByExt(string name, string ext)
 		{
-			return Path.Combine(StreamingDir(), name + ext);
-		}
-
-		private static string StreamingDir()
-		{
-			string dir = System.Environment.GetEnvironmentVariable("GAME_RES_DIR");
-			if (!string.IsNullOrEmpty(dir)) {
-				return dir;
-			}
-			dir = Path.Combine(System.AppContext.BaseDirectory, "res");
-			if (Directory.Exists(dir)) {
-				return dir;
-			}
-			for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent) {
-				if (Directory.Exists(Path.Combine(d.FullName, "res"))) {
-					return Path.Combine(d.FullName, "res");
-				}
-			}
-			return Directory.GetCurrentDirectory();
+			return Path.Combine(bririlin.unity.io.Storage.GetResourceDir(), name + ext);
 		}
 	}
 }

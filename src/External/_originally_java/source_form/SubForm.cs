@@ -768,7 +768,7 @@ namespace form
 					{
 						Log.Info("■SubForm.java draw()でエラー発生 type_ = " + type_ + ", toString() = " + ToString());
 					}
-					throw e;
+					throw;
 				}
 				finally
 				{

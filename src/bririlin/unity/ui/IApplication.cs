@@ -262,7 +262,7 @@ namespace bririlin.unity.ui
 		private static Dictionary<string, string> LoadProperties()
 		{
 			Dictionary<string, string> map = new Dictionary<string, string>();
-			string dir = ResourceDir();
+			string dir = bririlin.unity.io.Storage.GetResourceDir();
 			string file = dir != null ? Path.Combine(dir, "app.properties") : null;
 			if (file == null || !File.Exists(file)) {
 				return map;
@@ -276,25 +276,6 @@ namespace bririlin.unity.ui
 				map[line.Substring(0, eq).Trim()] = line.Substring(eq + 1).Trim();
 			}
 			return map;
-		}
-
-		// GAME_RES_DIR, else res/ beside the program, else the nearest res/ up from the working directory
-		private static string ResourceDir()
-		{
-			string dir = System.Environment.GetEnvironmentVariable("GAME_RES_DIR");
-			if (!string.IsNullOrEmpty(dir)) {
-				return dir;
-			}
-			dir = Path.Combine(System.AppContext.BaseDirectory, "res");
-			if (Directory.Exists(dir)) {
-				return dir;
-			}
-			for (DirectoryInfo d = new DirectoryInfo(Directory.GetCurrentDirectory()); d != null; d = d.Parent) {
-				if (Directory.Exists(Path.Combine(d.FullName, "res"))) {
-					return Path.Combine(d.FullName, "res");
-				}
-			}
-			return null;
 		}
 	}
 }
