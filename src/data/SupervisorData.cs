@@ -168,7 +168,7 @@ public class SupervisorData : BaseData
 		ud.selectSupervisorId_ = id;
 		if (pay)
 		{
-			ap.SubMoney((long)sd.GetSallay() * 10000, UserData.RECORD_SALARY);
+			ap.SubMoney((long)sd.GetSallay(), UserData.RECORD_SALARY);
 		}
 	}
 

@@ -30,6 +30,7 @@ namespace form
 		public Vector3D touchCameraSpeed_ = new Vector3D();
 		public Vector3D touchCameraDecimal_ = new Vector3D();
 		private bool allDraw_ = true;
+		private int clockFrame_;					// frames toward the game clock's next second
 		private java.lang.JThread connThread_;
 
 		public GameForm() : base(1)
@@ -138,11 +139,176 @@ namespace form
 			if (connThread_ != null) return false;
 			apdat_.camera.Update_pos();
 			UpdateTouchCamera();
+			Update_town();
+			Update_popup();
+			int tapped = GetTouchValue(TOUCH_TENANT, 0);
+			if (tapped >= 0)
+			{
+				SetTouchValue(TOUCH_TENANT, -1);
+				if (OpenTenant(tapped)) return true;
+			}
+			if (UpdateSystemEvent()) return false;
+			FanActData fanAct = udat_.Update_fanAct();
+			if (fanAct != null)
+			{
+				// the fan activity under way is over: its result (fans, support, name value, the activity's rank)
+				SubForm result = new SubForm(SubForm.TYPE_FAN_FANACT_EF3);
+				result.fanActData_ = fanAct;
+				return Push(result);
+			}
+			if (Update_time()) return true;
 			if (canvas_.CheckKeyPulse(1 << 20) || apdat_.IsPushSoftLabel(4) || canvas_.CheckKeyPulse(1 << 21))
 			{
 				return Push(new SubForm(2));
 			}
 			return false;
+		}
+
+		/** The first system event (events.txt type 0) not yet run whose terms now hold runs, once; true if one ran. */
+		private bool UpdateSystemEvent()
+		{
+			for (int i = 0; i < apdat_.eventData_.Length; i++)
+			{
+				EventData ed = apdat_.eventData_[i];
+				if (ed == null || ed.type_ != EventData.TYPE_SYSTEM || ed.termsScript_.Length == 0 || apdat_.CheckAlreadyEvent(i)) continue;
+				if (!apdat_.CheckTermScript(ed.termsScript_)) continue;
+				apdat_.ExecEvent(i, null, null);
+				return true;
+			}
+			return false;
+		}
+
+		/** The game clock: save_.ints[4] counts the week's seconds (WEEK_SECOND of them, MONTH_FRAME / 4 frames a
+		 *  week); at a week's end the date (ints[3] week, [2] month, [1] year) moves on. True if a match starts. */
+		private bool Update_time()
+		{
+			if (++clockFrame_ < main.AppData.MONTH_FRAME / 4 / main.AppData.WEEK_SECOND) return false;
+			clockFrame_ = 0;
+			if (++apdat_.save_.ints[4] < main.AppData.WEEK_SECOND) return false;
+			apdat_.save_.ints[4] = 0;
+			if (++apdat_.save_.ints[3] >= 4)
+			{
+				apdat_.save_.ints[3] = 0;
+				if (++apdat_.save_.ints[2] >= 12)
+				{
+					apdat_.save_.ints[2] = 0;
+					apdat_.save_.ints[1]++;
+				}
+			}
+			Update_weekEnd(apdat_.save_.ints[3] == 0);
+			return Update_matchWeek();
+		}
+
+		// ---- the town's life: the training ground, the facilities, the week's and the month's accounts ----
+		private const int TOUCH_TENANT = 0x30000;	// touch value of a facility lot on the map: 0x30000 | tenant index
+
+		/** Each frame on the club screen: the training ground (players train, gather, walk to the facilities), the
+		 *  facilities (building, strengthening, their users pay and earn research points) and the facility kinds
+		 *  being strengthened (TenantData.Update opens the level-up screen, SubForm 75, when the work is done). */
+		private void Update_town()
+		{
+			for (int r = 0; r < udat_.tAreas_.Length; r++)
+			{
+				for (int a = 0; a < udat_.tAreas_[r].Length; a++)
+				{
+					udat_.tAreas_[r][a].Update();
+				}
+			}
+			for (int i = 0; i < udat_.tenants_.Length; i++)
+			{
+				udat_.tenants_[i].Update();
+			}
+			for (int i = 0; i < apdat_.tenantData_.Length; i++)
+			{
+				apdat_.tenantData_[i].Update();
+			}
+		}
+
+		/** A week has ended: the training is chosen again (the tired rest at the facilities); a new month pays the
+		 *  facilities' upkeep and the coach's salary and starts its money records afresh. */
+		private void Update_weekEnd(bool newMonth)
+		{
+			udat_.ChangeTraining();
+			if (!newMonth) return;
+			int m = apdat_.save_.ints[2];
+			for (int r = 0; r < udat_.records_[m].Length; r++)
+			{
+				udat_.records_[m][r][0] = 0;
+				udat_.records_[m][r][1] = 0;
+			}
+			udat_.customer_month_[m] = 0;
+			long upkeep = 0;
+			for (int i = 0; i < udat_.tenants_.Length; i++)
+			{
+				Tenant t = udat_.tenants_[i];
+				for (int k = 0; k < t.record_[m].Length; k++) t.record_[m][k] = 0;
+				if (t.state_ == Tenant.STATE_VACANT || t.state_ == Tenant.STATE_DESTRUCT || t.tenantDataId_ < 0) continue;
+				int cost = apdat_.tenantData_[t.tenantDataId_].paramKeepCost_;
+				t.SetRecordData(Tenant.RECORDIDX_UPKEEP, cost);
+				upkeep += cost;
+			}
+			if (upkeep > 0)
+			{
+				apdat_.SubMoney(upkeep, UserData.RECORD_TENANT);
+				apdat_.AddPopupMessage(2, LT("施設の維持費") + " " + YEN(LT("万"), upkeep));
+			}
+			SupervisorData sv = apdat_.svisorData_[udat_.selectSupervisorId_];
+			if (sv.state_ == SupervisorData.STATE_CONTRACT)
+			{
+				sv.workMonth_++;
+				apdat_.SubMoney(sv.GetSallay(), UserData.RECORD_SALARY);
+				apdat_.AddPopupMessage(2, LT("監督の給料") + " " + YEN(LT("万"), sv.GetSallay()));
+			}
+		}
+
+		/** A tapped lot: an empty one offers the facilities to build (SubForm 72), a built one its info (76). */
+		private bool OpenTenant(int index)
+		{
+			if (index < 0 || index >= udat_.tenants_.Length) return false;
+			Tenant t = udat_.tenants_[index];
+			SubForm sf;
+			if (t.state_ == Tenant.STATE_VACANT)
+			{
+				sf = new SubForm(SubForm.TYPE_TENANT_VAC);
+			}
+			else if (t.state_ == Tenant.STATE_TENANT && t.tenantDataId_ >= 0)
+			{
+				sf = new SubForm(SubForm.TYPE_TENANT_INFO);
+				sf.tenantDataId_ = t.tenantDataId_;
+			}
+			else
+			{
+				return false;		// building, strengthening or being pulled down
+			}
+			sf.tenantId_ = index;
+			return Push(sf);
+		}
+
+		/** The popup messages (AppData.AddPopupMessage), one at a time for its frames. */
+		private void Update_popup()
+		{
+			lock (apdat_.popups_)
+			{
+				if (apdat_.popups_.Size() == 0) return;
+				object[] p = (object[])apdat_.popups_.ElementAt(0);
+				p[2] = (int)p[2] - 1;
+				if ((int)p[2] <= 0) apdat_.popups_.RemoveElementAt(0);
+			}
+		}
+
+		/** A week of a league or cup has ended: the match week (schedule_ weeks after the last match, the menu's
+		 *  "次の試合") ends with the next-match screen (SubForm 36), which sets the battle up (SetBattleData). */
+		private bool Update_matchWeek()
+		{
+			int join = udat_.GetMatchInfoJoin();
+			if (join == 2) return false;
+			int schedule = join == 0 ? apdat_.leagueData_[udat_.selectLeagueId_].schedule_ : apdat_.qmData_[udat_.selectQmId_].schedule_;
+			if (udat_.matchInfoWeek_ < schedule)
+			{
+				udat_.matchInfoWeek_++;
+				return false;
+			}
+			return Push(new SubForm(SubForm.TYPE_MATCHNEXT));
 		}
 
 		/** A drag keeps the camera sliding, slowing down. */
@@ -180,7 +346,19 @@ namespace form
 				apdat_.mapMain_.Draw(g, allDraw_);
 				apdat_.mapMain_.Draw_tenantAround(g);
 			}
+			for (int r = 0; r < udat_.tAreas_.Length; r++)
+			{
+				for (int a = 0; a < udat_.tAreas_[r].Length; a++)
+				{
+					udat_.tAreas_[r][a].Draw(g);
+				}
+			}
+			for (int i = 0; i < udat_.tenants_.Length; i++)
+			{
+				udat_.tenants_[i].Draw(g);
+			}
 			apdat_.DrawZSortObjects(g, 0);
+			apdat_.DrawEffect(g);
 			allDraw_ = false;
 			// top bar: club, money, date
 			g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
@@ -188,12 +366,55 @@ namespace form
 			g.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
 			g.DrawString(apdat_.tData_[0].name_, 4, 4);
 			g.DrawString(MyFormBase.YEN("", apdat_.save_.lngs[0]), GAME_VIEW_W - 4, 4, 1);
+			g.DrawString(LT("<0>年<1>月<2>週", (apdat_.save_.ints[1] + 1) + "\t" + (apdat_.save_.ints[2] + 1) + "\t" + (apdat_.save_.ints[3] + 1)), GAME_VIEW_W / 2 + 20, 4, 2);
 			bririlin.unity.surface.GameView.AddTouch(g, 1, 0, 23, GAME_VIEW_W, GAME_VIEW_H - 23);
+			Draw_tenantTouch(g);
+			Draw_popup(g);
 			if (state_ == 2)
 			{
 				g.SetColor(Graphics.GetColorOfRGB(0, 0, 0));
 				g.FillRect(0, 0, GAME_VIEW_W, GAME_VIEW_H);
 			}
+		}
+
+		private static int[] lot_cpos_ = new int[2];
+
+		/** A touch area over each facility lot in view (the 2x2 map chips from its address); a tap opens it. */
+		private void Draw_tenantTouch(Graphics g)
+		{
+			for (int i = 0; i < udat_.tenants_.Length; i++)
+			{
+				Tenant t = udat_.tenants_[i];
+				if (t.root_ == 1 && udat_.tAreaRootNum_ == 1) continue;		// the second block is not open yet
+				int x0 = int.MaxValue, y0 = int.MaxValue, x1 = int.MinValue, y1 = int.MinValue;
+				for (int k = 0; k < MapMain.SET_TMCHP_OFF.Length; k++)
+				{
+					int ay = t.address_[1] + MapMain.SET_TMCHP_OFF[k][1], ax = t.address_[0] + MapMain.SET_TMCHP_OFF[k][0];
+					if (ay < 0 || ay >= MapMain.MAPCHIP_SPOS.Length || ax < 0 || ax >= MapMain.MAPCHIP_SPOS[ay].Length) continue;
+					Camera.ConvertScreenToCamera(MapMain.MAPCHIP_SPOS[ay][ax], lot_cpos_);
+					x0 = System.Math.Min(x0, lot_cpos_[0]);
+					y0 = System.Math.Min(y0, lot_cpos_[1]);
+					x1 = System.Math.Max(x1, lot_cpos_[0] + MapMain.STEP_W);
+					y1 = System.Math.Max(y1, lot_cpos_[1] + MapMain.STEP_H);
+				}
+				if (x0 == int.MaxValue || x1 <= 0 || x0 >= GAME_VIEW_W || y1 <= 23 || y0 >= GAME_VIEW_H) continue;
+				bririlin.unity.surface.GameView.AddTouch(g, 2, x0, y0, x1 - x0, y1 - y0, TOUCH_TENANT | i);
+			}
+		}
+
+		/** The first popup message, on a bar under the top bar. */
+		private void Draw_popup(Graphics g)
+		{
+			string text;
+			lock (apdat_.popups_)
+			{
+				if (apdat_.popups_.Size() == 0) return;
+				text = (string)((object[])apdat_.popups_.ElementAt(0))[1];
+			}
+			g.SetColor(Graphics.GetColorOfRGB(255, 255, 223));
+			g.FillRect(4, 26, GAME_VIEW_W - 8, 18);
+			g.SetColor(Graphics.GetColorOfRGB(30, 30, 30));
+			g.DrawString(text, GAME_VIEW_W / 2, 28, 2);
 		}
 
 		/** The home stadium's name on a plate centred at cx (the match intro). */

@@ -15,7 +15,7 @@ namespace form
 		public const int STATE_BOXEFFECT = 18;		// a box effect covers the pitch (the camera holds still)
 		public const int GAMEOBJ_BALL = 12;			// AppData.DrawZSortObjects kind 12: the ball sprite
 
-		private static readonly string[] INCOME_NAME = new string[] { "入場料", "グッズ", "放映権", "スポンサー", "選手年俸", "その他" };
+		private static readonly string[] INCOME_NAME = new string[] { "入場料", "グッズ", "賞金", "スポンサー", "選手年俸", "その他" };
 
 		public override bool Update()
 		{
@@ -86,7 +86,9 @@ namespace form
 				bonus_in_cnt = 0;
 				bonus_in_index = 0;
 				bool home = udat_.gm_.homeAway_ == 0;
-				long[] income = new long[] { home ? GetMatchPrice() : 0, home ? GetGoodsPrice() : 0, 0, GetSponsorPrice(), 0, 0 };
+				// a home match sells the tickets (yen, money is in 10,000s) and the goods; the prize comes home or away
+				long tickets = home ? (long)udat_.gm_.customerNum[0] * udat_.ticketPrice_ / 10000 : 0;
+				long[] income = new long[] { tickets, home ? GetGoodsPrice() : 0, GetMatchPrice(), GetSponsorPrice(), 0, 0 };
 				long[] cost = new long[] { 0, 0, 0, 0, GetPlayersSalary(), 0 };
 				for (int i = 0; i < bonus_in_param.Length; i++)
 				{

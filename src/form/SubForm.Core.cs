@@ -1700,9 +1700,9 @@ namespace form
 					GameView.AddTouch(g, 3, 30, y - 2, 180, 18, KEY_SELECT);
 				}
 			}
-			else if (type_ == 22 || type_ == 23)
+			else if (type_ == 22 || type_ == 23 || type_ == TYPE_TRAINING_P)
 			{
-				apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, type_ == 22 ? LT("選手一覧") : LT("入れ替える選手"));
+				apdat_.DrawWindow(g, 228, DEF_WSIZE_H1, 0, type_ == 22 ? LT("選手一覧") : type_ == 23 ? LT("入れ替える選手") : LT("練習する選手"));
 				for (int i = 0; i < 8; i++)
 				{
 					int k = scrollValue_ + i;
@@ -1719,7 +1719,8 @@ namespace form
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(p.GetFullName(), 22, y);
-					g.DrawString("Lv" + p.lv_, 218, y, Graphics.RIGHT);
+					// the training's player list: soft key 8 switches between the level and the tiredness
+					g.DrawString(type_ == TYPE_TRAINING_P && value1_ == 1 ? LT("疲労") + p.GetTired() : "Lv" + p.lv_, 218, y, Graphics.RIGHT);
 				}
 				apdat_.DrawVerticalScroll2(g, 229, 50, 3, 152, scrollValue_, ary1.Size() - 1, 8);
 			}

@@ -122,6 +122,13 @@ public class GameManager
 		weather_ = r < 70 ? UserData.WEATHER_FINE : r < 90 ? UserData.WEATHER_RAIN : UserData.WEATHER_SNOW;
 		scorerListUserTeam.RemoveAllElements();
 		if (stamenMemerList_.Size() < 11) SetDefaultMembers();
+		for (int i = 0; i < udat.memberPDataist_.Size(); i++)
+		{
+			// the records before this match: HistoryData's milestones fire when one is passed
+			PlayerData pd = (PlayerData)udat.memberPDataist_.ElementAt(i);
+			pd.pri_game_goalTotal_ = pd.game_goalTotal_;
+			pd.pri_game_popular_ = pd.GetPopular();
+		}
 		for (int i = 0; i < stamenMemerList_.Size(); i++)
 		{
 			PlayerData pd = UserData.GetPlayerDataFromUid(((JInteger)stamenMemerList_.ElementAt(i)).IntValue());
@@ -575,7 +582,8 @@ public class GameManager
 					float r = System.Math.Min(12 + p.keeperJmap_data / 2, 40);
 					if (SegDist(p.pos_, ball.old_pos, ball.pos_) > r || ball.pos_.y_ > 40) continue;
 				}
-				else if (!Hit(p.pos_, keeper ? udat.GetCollisionData(1, 1) : pc, ball.pos_, bc)) continue;
+				else if (!Hit(p.pos_, keeper ? udat.GetCollisionData(1, 1) : pc, ball.pos_, bc)
+					&& SegDist(p.pos_, ball.old_pos, ball.pos_) > ((keeper ? udat.GetCollisionData(1, 1)[2] : pc[2]) + bc[2]) / 2) continue;	// a fast ball is tested along its path
 				if (keeper && shot)
 				{
 					int ret = PlayerData.GetCatchProc(p, ball.v_len_, true, false);

@@ -19,7 +19,9 @@ public class GameUtil
 	public static readonly float MAX_ANGLEDATA_SIN2 = Sin(MAX_ANGLE2);
 	public static readonly float MAX_ANGLEDATA_COS2 = Cos(MAX_ANGLE2);
 
-	private static readonly System.Random rand_ = new System.Random();
+	// the setting GAME_RANDOM_SEED (a number) makes a scripted run repeatable; unset, every run differs
+	private static readonly System.Random rand_ = int.TryParse(System.Environment.GetEnvironmentVariable("GAME_RANDOM_SEED"), out int seed)
+		? new System.Random(seed) : new System.Random();
 
 	private static float[] MakeTable(bool sin)
 	{

@@ -419,7 +419,16 @@ public class Player
 		if (chaser || target)
 		{
 			actId_ = 1;
-			Vector3D aim = ball.owner_ == null ? (ball.receiverPos_.x_ != 0 || ball.receiverPos_.z_ != 0) && target ? ball.receiverPos_ : ball.shadowPos_ : ball.owner_.pos_;
+			Vector3D aim = ball.owner_ != null ? ball.owner_.pos_ : ball.shadowPos_;
+			if (ball.owner_ == null && (ball.pos_.y_ > 0 || ball.v_.y_ != 0))
+			{
+				if (target) aim = ball.receiverPos_;		// a ball in the air: where it comes down (Ball.SetSavePos)
+			}
+			else if (ball.owner_ == null && (ball.v_.x_ != 0 || ball.v_.z_ != 0))
+			{
+				// a rolling ball: cut in on its path (its next frames are in gPass_savePos)
+				aim = ball.GetBallChasePlayerGoPos(ball.pos_, ball.gPass_savePos[ball.gPass_savePos.Length - 1], pos_);
+			}
 			Move(aim, -1, 80, true);
 			return;
 		}

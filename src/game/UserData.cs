@@ -70,6 +70,7 @@ public class UserData
 	public const int TAREA_AREA_NUM = 4;		// per root: 0 = to the facilities, 1-2 = first block, 3 = second block (TArea.cs:352)
 	public const int TBALL_NUM = 12;
 	public const int TAREA_EXP_BONUS = 5;
+	public const int GROUP_MEMBER_MAX = 4;		// players in one training group (guess: the 4 lanes of dribble and hurdles)
 
 	// collision boxes {offset x, offset z, w, h}: [0] a player, [1] a goal/target; reg 0 body, 1 feet, 2 ball, 3 goal
 	public static readonly int[][][] COLLISION_DATA = new int[][][] {
@@ -196,7 +197,7 @@ public class UserData
 	public int[] svEva_;				// SV_ID
 	public int[] fanParam_;				// FanActData.FAID_*: [0] fans, [1] assist, [2] name value
 	public int[] fanCategoryNum_;
-	public int[] hfp_;					// [0] uid of the player doing the current fan activity (0 none)
+	public int[] hfp_;					// fan activity under way: [0] frames left (0 none), [1] uid of the player leading it, [6] finds it reported
 	public bool isActOplFan_;
 	public int[] sponsorMain_;			// main sponsor slots (SponsorData id, -1 empty)
 	public int[] temp_sponsorMain_;
@@ -291,7 +292,17 @@ public class UserData
 		for (int i = 0; i < s.Length; i++) s[i] = "<x>";
 		s[1] = "<x>の収入がありました";
 		s[2] = "<x>の支出がありました";
+		s[4] = "スカウトの候補が見つかりました";	// ExecuteScript 17 (a trade found)
+		s[23] = "新しいスポンサー候補が現れました";	// 15 (a sponsor found)
+		s[26] = "<x>ができるようになりました";	// 13 (a fan activity found)
+		s[36] = "<x>を始めました";	// SubForm.3.cs:319 (a fan activity starts)
+		s[28] = "<x>とスポンサー契約しました";	// SubForm.3.cs:900 (a sponsor signed)
 		s[29] = "<x>がLv<y>になりました";
+		s[31] = "<x>がLv<y>になりました";		// a facility's level up (SubForm.5.cs:686)
+		s[32] = "<x>の建設を始めました";			// SubForm.5.cs:580
+		s[33] = "<x>の強化を始めました";			// SubForm.5.cs:629
+		s[34] = "<x>を強化しました";			// the training ground (SubForm.5.cs:640)
+		s[35] = "<x>を強化しました";			// the stadium (SubForm.5.cs:638)
 		s[40] = "<x>を手に入れました";
 		s[45] = "<x>";
 		return s;
@@ -344,7 +355,7 @@ public class UserData
 		svEva_ = new int[(int)SV_ID.END];
 		fanParam_ = new int[3];
 		fanCategoryNum_ = new int[8];
-		hfp_ = new int[2];
+		hfp_ = new int[7];
 		sponsorMain_ = new int[] { -1, -1, -1 };
 		temp_sponsorMain_ = new int[] { -1, -1, -1 };
 		sponsorMainChangeWeek_ = new int[3];
@@ -380,6 +391,11 @@ public class UserData
 		{
 			apdat_.pData_[i].uid_ = i;
 			allPDataist_.AddElement(apdat_.pData_[i]);
+		}
+		// each scouting candidate is its table player (tradePlayer.txt playerDataId)
+		for (int i = 0; i < apdat_.tradeData_.Length; i++)
+		{
+			apdat_.tradeData_[i].playerData_uid_ = apdat_.pData_[apdat_.tradeData_[i].playerDataId_].uid_;
 		}
 		memberPDataist_.RemoveAllElements();
 		for (int i = 0; i < allPDataist_.Size(); i++)
@@ -522,11 +538,11 @@ public class UserData
 		return (ItemData)v.ElementAt(GameUtil.Random(v.Size()));
 	}
 
-	/** The player doing the club's fan activity (hfp_[0] uid), or null. */
+	/** The player leading the fan activity under way (hfp_[1] uid), or null. */
 	public PlayerData GetJoinFanActPlayerData()
 	{
 		if (hfp_[0] == 0) return null;
-		return GetPlayerDataFromUid(hfp_[0]);
+		return GetPlayerDataFromUid(hfp_[1]);
 	}
 
 	public int GetJoinFanActId()
@@ -582,8 +598,18 @@ public class UserData
 			AppData.GetInstance().AddCoin(add, 0);
 			return;
 		}
+		int old = researchPoint_[type];
 		researchPoint_[type] = AppData.ClampMin(researchPoint_[type] + add, 0);
 		if (add > 0) researchPointTotal_[type] += add;
+		NoteResearchPointChange(type, researchPoint_[type] - old);
+	}
+
+	/** Tells AppData.CheckParameters that a research point change is the game's own (as AddMoney does for money). */
+	private static void NoteResearchPointChange(int type, int dif)
+	{
+		AppData ap = AppData.GetInstance();
+		if (type == 0) ap.difRPManage_ = new SecureInt(ap.difRPManage_.Get() + dif);
+		else if (type == 1) ap.difRPTac_ = new SecureInt(ap.difRPTac_.Get() + dif);
 	}
 
 	public void SubResearchPoint(int type, int sub)
@@ -593,7 +619,9 @@ public class UserData
 			AppData.GetInstance().SubCoin(sub, 0);
 			return;
 		}
+		int old = researchPoint_[type];
 		researchPoint_[type] = AppData.ClampMin(researchPoint_[type] - sub, 0);
+		NoteResearchPointChange(type, researchPoint_[type] - old);
 	}
 
 	private int Month()
@@ -602,12 +630,12 @@ public class UserData
 		return ((m % 12) + 12) % 12;
 	}
 
-	/** Money comes in (AppData.AddMoney): booked in 万 for this month. */
+	/** Money comes in (AppData.AddMoney): booked for this month (money is counted in 万, as the records show it). */
 	public void RecordAddMoney(int recordId, long add)
 	{
 		int r = AppData.Clamp(recordId, 0, RECORD_NAME.Length - 1);
-		if (add >= 0) records_[Month()][r][0] += (int)(add / 10000);
-		else records_[Month()][r][1] += (int)(-add / 10000);
+		if (add >= 0) records_[Month()][r][0] += (int)add;
+		else records_[Month()][r][1] += (int)-add;
 	}
 
 	public void RecordSubMoney(int recordId, long sub)
@@ -755,6 +783,7 @@ public class UserData
 	{
 		league_setu_ = 0;
 		League_resetScore();
+		for (int i = 0; i < memberPDataist_.Size(); i++) ((PlayerData)memberPDataist_.ElementAt(i)).game_goalInLeague_ = 0;
 	}
 
 	public void League_resetScore()
@@ -937,6 +966,26 @@ public class UserData
 		else { game_winConsecutive_ = 0; game_notWinConsecutiv_++; }
 		if (gm_.score_[0] == 0) game_scoreLessConsecutive_++;
 		else game_scoreLessConsecutive_ = 0;
+		// each squad player: played or not, appearances, goals (total, this league, matches in a row with a goal)
+		for (int i = 0; i < memberPDataist_.Size(); i++)
+		{
+			PlayerData pd = (PlayerData)memberPDataist_.ElementAt(i);
+			pd.isJoinMatch_ = false;
+			for (int k = 0; k < gm_.stamenMemerList_.Size(); k++)
+			{
+				if (((JInteger)gm_.stamenMemerList_.ElementAt(k)).IntValue() == pd.uid_) pd.isJoinMatch_ = true;
+			}
+			if (!pd.isJoinMatch_) continue;
+			pd.matchNum_++;
+			int goals = 0;
+			for (int k = 0; k < gm_.scorerListUserTeam.Size(); k++)
+			{
+				if (((JInteger)gm_.scorerListUserTeam.ElementAt(k)).IntValue() == pd.uid_) goals++;
+			}
+			pd.game_goalTotal_ += goals;
+			if (GetMatchInfoJoin() == 0) pd.game_goalInLeague_ += goals;
+			pd.game_goalConsecutive_ = goals > 0 ? pd.game_goalConsecutive_ + 1 : 0;
+		}
 		TeamData my = ap.tData_[0];
 		TeamData en = ap.tData_[gm_.teamId_[1]];
 		int diff = en.warPotential_ - my.warPotential_;
@@ -982,13 +1031,14 @@ public class UserData
 		return memberPDataist_.Size() >= TeamData.MEMBER_NUM;
 	}
 
-	/** Net-battle bonuses of every world-map spot refreshed (WorldMapData). */
+	/** Net-battle bonuses of the world map's match spots, rolled again once a day (isUpdateNBBData). */
 	public void SetNBBonusAll()
 	{
+		if (!isUpdateNBBData) return;
 		AppData ap = AppData.GetInstance();
 		for (int i = 0; i < ap.worldMapData_.Length; i++)
 		{
-			ap.worldMapData_[i].SetNBBonus();
+			if (ap.worldMapData_[i].IsQuestData()) ap.worldMapData_[i].SetNBBonus();
 		}
 		isUpdateNBBData = false;
 	}
@@ -1076,10 +1126,21 @@ public class UserData
 		g.DrawString(ticketPrice_ + "円", x, y, 4);
 	}
 
-	/** The bar under the fan-activity screen: nothing to keep but a fresh start of its animation. */
+	/** A fan activity (selectFanAct_) starts (SubForm.3.cs:335): the captain leads it for a week of the town's
+	 *  clock, its bar under the town screen starts afresh. */
 	public void Init_fanActBtmBar()
 	{
 		kt_[1] = 0;
+		hfp_[0] = AppData.MONTH_FRAME / 4;
+		hfp_[1] = captainUid_;
+		hfp_[6] = 0;
+	}
+
+	/** One frame of the fan activity under way (the town screen); the activity when it has just ended, else null. */
+	public FanActData Update_fanAct()
+	{
+		if (hfp_[0] <= 0 || --hfp_[0] > 0) return null;
+		return apdat_.fanActData_[selectFanAct_];
 	}
 
 	// ================================================================
@@ -1285,7 +1346,8 @@ public class UserData
 			{
 				if (tAreas_[r][a].tGroupAreas_.Length > 0)
 				{
-					tAreas_[r][a].ChangeState(init ? TArea.STATE_GATHER : TArea.STATE_TRAINING_CHANGE);
+					// the resting group (area 0) always gathers: TArea's gathering walks them to the facilities
+					tAreas_[r][a].ChangeState(init || a == 0 ? TArea.STATE_GATHER : TArea.STATE_TRAINING_CHANGE);
 				}
 			}
 		}
@@ -1303,6 +1365,7 @@ public class UserData
 	public void SetTrainingData3()
 	{
 		int[] modes = POLICY_MODE[AppData.Clamp(selectTrainingPolicy_, 0, POLICY_MODE.Length - 1)];
+		restTPlayers_.RemoveAllElements();
 		Vector active = new Vector();
 		for (int r = 0; r < tAreas_.Length; r++)
 		{
@@ -1330,12 +1393,26 @@ public class UserData
 			TArea ta = (TArea)active.ElementAt(i);
 			for (int n = 0; n < ta.tGroupAreas_.Length; n++) groups.AddElement(ta.tGroupAreas_[n]);
 		}
+		// a group takes up to GROUP_MEMBER_MAX players and, but in quick training (one shared ball), a ball each
+		// (GetBall: 70_30 picks tBallList_[trainingId_[4]]); who finds no room rests at the facilities
+		int ballsLeft = tBalls_.Length;
+		for (int i = 0; i < groups.Size(); i++)
+		{
+			if (((TGroupArea)groups.ElementAt(i)).tArea_.tMode_ == TAREA_MODE_SAKAMOTO) ballsLeft--;
+		}
 		int gi = 0;
 		for (int i = 0; i < tPlayers_.Length; i++)
 		{
 			TPlayer tp = tPlayers_[i];
 			PlayerData pd = tp.GetPlayerData();
-			bool rest = pd == null || pd.isInjury_ || pd.GetTired() * 100 >= pd.GetTiredMax() * 80 || groups.Size() == 0;
+			if (IsInTenant(tp)) continue;		// stays at its facility until the facility sends it on (Tenant.Update)
+			TGroupArea room = null;
+			for (int k = 0; k < groups.Size() && room == null; k++)
+			{
+				TGroupArea c = (TGroupArea)groups.ElementAt((gi + k) % groups.Size());
+				if (c.tPlayerList_.Size() < GROUP_MEMBER_MAX && (c.tArea_.tMode_ == TAREA_MODE_SAKAMOTO || ballsLeft > 0)) room = c;
+			}
+			bool rest = pd == null || pd.isInjury_ || pd.GetTired() * 100 >= pd.GetTiredMax() * 80 || room == null;
 			if (rest)
 			{
 				TArea ta = tAreas_[0][0];
@@ -1347,8 +1424,9 @@ public class UserData
 				}
 				continue;
 			}
-			TGroupArea g = (TGroupArea)groups.ElementAt(gi % groups.Size());
+			TGroupArea g = room;
 			gi++;
+			if (g.tArea_.tMode_ != TAREA_MODE_SAKAMOTO) ballsLeft--;
 			g.tPlayerList_.AddElement(tp);
 			tp.SetTrainingId(g.tArea_.rootId_, g.tArea_.pId_, g.id_, g.tPlayerList_.Size() - 1);
 			tp.tGroupArea_ = g;
@@ -1383,6 +1461,16 @@ public class UserData
 	public int GetTrainigTired(TPlayer tp)
 	{
 		return selectTrainingPolicy_ == 3 ? 8 : 5;
+	}
+
+	/** Whether a training-ground player is using a facility (those waiting for one, restTPlayers_, are handed out again). */
+	public bool IsInTenant(TPlayer tp)
+	{
+		for (int i = 0; i < tenants_.Length; i++)
+		{
+			if (tenants_[i].useTPlayers_.Contains(tp)) return true;
+		}
+		return false;
 	}
 
 	/** Sends a training-ground player to a free facility; false (and waiting in restTPlayers_) if all are full. */
