@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Text.RegularExpressions;
 using Xunit;
 
 namespace Game.Tests
@@ -23,6 +24,7 @@ namespace Game.Tests
 			psi.ArgumentList.Add(extraFrames.ToString());
 			psi.Environment["GAME_SAVE_DIR"] = saveDir;
 			psi.Environment.Remove("GAME_RES_DIR");	// another test may have pointed it elsewhere
+			psi.Environment["GAME_RANDOM_SEED"] = "1";	// negotiations and the match repeat
 			using (Process p = Process.Start(psi)) {
 				p.StandardInput.Write(script);
 				p.StandardInput.Close();
@@ -47,6 +49,20 @@ namespace Game.Tests
 		// title -> new game: the club is named through the text panel, applied, and the club screen shows it
 		private const string NEW_GAME = "wait 30\nkey select\nwait 5\nkey select\ntext ソウルFC\nwait 3\n"
 			+ "key down\nkey down\nkey down\nkey down\nkey select\nwait 40\nkey select\nwait 40\n";
+
+		// a new club, then the script tests/scripts/NAME.txt (the keys of one job, from the club screen)
+		private static string PlayJob(string name)
+		{
+			return Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", name + ".txt")), 10);
+		}
+
+		// the part of the output from the first frame that shows `from`
+		private static string After(string output, string from)
+		{
+			int i = output.IndexOf(from);
+			Assert.True(i >= 0, "no \"" + from + "\" in:\n" + output);
+			return output.Substring(i);
+		}
 
 		[Fact]
 		public void BootReachesTheTitle()
@@ -77,6 +93,62 @@ namespace Game.Tests
 			int title = output.IndexOf("\"Continue\"");
 			Assert.True(title > 0, output);
 			Assert.Contains("\"ソウルFC\" 4,4", output.Substring(title));
+		}
+	
+
+		[Fact]
+		public void LeagueMatchPlaysToTheResultAndTheNextRound()
+		{
+			// 試合 -> join the league -> the week ends -> the match -> the result screens -> the club screen
+			string output = After(PlayJob("match"), "KICK OFF");
+			output = After(output, "\"結果\"");
+			output = After(output, "\"リーグ順位\"");
+			Assert.Contains("\"1年1月2週\"", output);
+		}
+
+		[Fact]
+		public void TrainingRaisesExperienceAndTiredness()
+		{
+			// the first player of the special training's list, before and after 実行する
+			MatchCollection rows = Regex.Matches(
+				PlayJob("training"), "\"経験(\\d+) 疲労(\\d+)\" \\d+,70");
+			Assert.True(rows.Count >= 2);
+			Group[] first = { rows[0].Groups[1], rows[0].Groups[2] }, last = { rows[rows.Count - 1].Groups[1], rows[rows.Count - 1].Groups[2] };
+			Assert.True(int.Parse(last[0].Value) > int.Parse(first[0].Value));
+			Assert.True(int.Parse(last[1].Value) > int.Parse(first[1].Value));
+		}
+
+		[Fact]
+		public void FacilityIsBuiltForItsCostAndLevelsUp()
+		{
+			// a tap on an empty lot -> build -> money 5,000 -> 4,800; later the facility reaches Lv2
+			string output = After(PlayJob("facility"), "\"4,800\"");
+			Assert.Contains("グッズ店のレベルが2になった", output);
+		}
+
+		[Fact]
+		public void SponsorIsSignedAfterNegotiating()
+		{
+			Assert.Contains("商店街と契約成立!!", After(PlayJob("sponsor"), "交渉成立"));
+		}
+
+		[Fact]
+		public void FanActivityEndsWithNewFans()
+		{
+			Assert.Matches("ファンが[0-9]+人増えた", After(PlayJob("fans"), "活動完了"));
+		}
+
+		[Fact]
+		public void ScoutedPlayerJoinsTheSquad()
+		{
+			// signed, then listed in チーム -> 選手一覧
+			Assert.Contains("\"遠藤 ｱｷﾗ\"", After(PlayJob("trade"), "獲得を発表"));
+		}
+
+		[Fact]
+		public void ItemRecoversAPlayersTiredness()
+		{
+			Assert.Contains("の疲労が回復した！", PlayJob("item"));
 		}
 	}
 }

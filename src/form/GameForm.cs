@@ -252,13 +252,10 @@ namespace form
 				apdat_.SubMoney(upkeep, UserData.RECORD_TENANT);
 				apdat_.AddPopupMessage(2, LT("施設の維持費") + " " + YEN(LT("万"), upkeep));
 			}
-			SupervisorData sv = apdat_.svisorData_[udat_.selectSupervisorId_];
-			if (sv.state_ == SupervisorData.STATE_CONTRACT)
-			{
-				sv.workMonth_++;
-				apdat_.SubMoney(sv.GetSallay(), UserData.RECORD_SALARY);
-				apdat_.AddPopupMessage(2, LT("監督の給料") + " " + YEN(LT("万"), sv.GetSallay()));
-			}
+			SupervisorData sv = apdat_.svisorData_[udat_.selectSupervisorId_];		// the club's coach
+			sv.workMonth_++;
+			apdat_.SubMoney(sv.GetSallay(), UserData.RECORD_SALARY);
+			apdat_.AddPopupMessage(2, LT("監督の給料") + " " + YEN(LT("万"), sv.GetSallay()));
 		}
 
 		/** A tapped lot: an empty one offers the facilities to build (SubForm 72), a built one its info (76). */

@@ -42,7 +42,7 @@ namespace form
 				for (int i = 0; i < udat_.gm_.stamenMemerList_.Size(); i++)
 				{
 					PlayerData pd = UserData.GetPlayerDataFromUid(((JInteger)udat_.gm_.stamenMemerList_.ElementAt(i)).IntValue());
-					if (pd == null) continue;
+					if (pd == null || pd.matchJoinTime_ == 0) continue;		// on the bench all match
 					pd.SetMatchScore(AppData_Clamp(pd.actScoreSum_, 0, 100));
 					matchJoinList.AddElement(pd);
 				}

@@ -992,7 +992,7 @@ namespace form
 		/** A window with a title bar; returns the WNDRET_* rectangle. */
 		private int[] DrawWindow2(Graphics g, int width, int height, string title, int sideSpace, int topSpace, int bottomSpace, int barArwSpace, int flag, int titleSize)
 		{
-			return DrawWindow(g, width, height, title, sideSpace, topSpace, bottomSpace, barArwSpace, flag, 0, 0);
+			return DrawWindow(g, width, height, title, sideSpace, topSpace, bottomSpace, barArwSpace, flag, 0, -1);	// no page count
 		}
 	}
 }
@@ -1719,8 +1719,8 @@ namespace form
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(p.GetFullName(), 22, y);
-					// the training's player list: soft key 8 switches between the level and the tiredness
-					g.DrawString(type_ == TYPE_TRAINING_P && value1_ == 1 ? LT("疲労") + p.GetTired() : "Lv" + p.lv_, 218, y, Graphics.RIGHT);
+					// the training's player list: soft key 8 switches between the level and the experience and tiredness
+					g.DrawString(type_ == TYPE_TRAINING_P && value1_ == 1 ? LT("経験") + p.exp_ + " " + LT("疲労") + p.GetTired() : "Lv" + p.lv_, 218, y, Graphics.RIGHT);
 				}
 				apdat_.DrawVerticalScroll2(g, 229, 50, 3, 152, scrollValue_, ary1.Size() - 1, 8);
 			}

@@ -54,7 +54,8 @@ public class GameManager
 	public int statusAmeftoMode_;
 	public bool halfTime;
 	public float gameTime_;
-	public Vector stamenMemerList_ = new Vector();	// uids of the user's starting eleven (GK first)
+	public Vector stamenMemerList_ = new Vector();	// uids of the user's whole squad in line-up order (GK first; the first
+													// eleven fit ones play; SoccerForm rebuilds memberPDataist_ from it)
 	public Vector scorerListUserTeam = new Vector();
 	public int weather_;
 	public int ground_;
@@ -121,7 +122,7 @@ public class GameManager
 		int r = GameUtil.Random(100);
 		weather_ = r < 70 ? UserData.WEATHER_FINE : r < 90 ? UserData.WEATHER_RAIN : UserData.WEATHER_SNOW;
 		scorerListUserTeam.RemoveAllElements();
-		if (stamenMemerList_.Size() < 11) SetDefaultMembers();
+		if (stamenMemerList_.Size() != udat.memberPDataist_.Size()) SetDefaultMembers();
 		for (int i = 0; i < udat.memberPDataist_.Size(); i++)
 		{
 			// the records before this match: HistoryData's milestones fire when one is passed
@@ -142,15 +143,14 @@ public class GameManager
 		StartKickOff(GameUtil.Random(2));
 	}
 
-	/** The user's first eleven from the squad order (FormationData.UpdateStamemRole uses the same order). */
+	/** The squad in its order (FormationData.UpdateStamemRole uses the same order); UserMembers picks the eleven. */
 	public void SetDefaultMembers()
 	{
 		UserData udat = UserData.GetInstance();
 		stamenMemerList_.RemoveAllElements();
-		for (int i = 0; i < udat.memberPDataist_.Size() && stamenMemerList_.Size() < 11; i++)
+		for (int i = 0; i < udat.memberPDataist_.Size(); i++)
 		{
-			PlayerData pd = (PlayerData)udat.memberPDataist_.ElementAt(i);
-			if (!pd.isInjury_) stamenMemerList_.AddElement(new JInteger(pd.uid_));
+			stamenMemerList_.AddElement(new JInteger(((PlayerData)udat.memberPDataist_.ElementAt(i)).uid_));
 		}
 	}
 
@@ -179,10 +179,10 @@ public class GameManager
 	private PlayerData[] UserMembers()
 	{
 		Vector v = new Vector();
-		for (int i = 0; i < stamenMemerList_.Size(); i++)
+		for (int i = 0; i < stamenMemerList_.Size() && v.Size() < 11; i++)
 		{
 			PlayerData pd = UserData.GetPlayerDataFromUid(((JInteger)stamenMemerList_.ElementAt(i)).IntValue());
-			if (pd != null) v.AddElement(pd);
+			if (pd != null && !pd.isInjury_) v.AddElement(pd);
 		}
 		PlayerData[] r = new PlayerData[v.Size()];
 		for (int i = 0; i < r.Length; i++) r[i] = (PlayerData)v.ElementAt(i);

@@ -970,11 +970,7 @@ public class UserData
 		for (int i = 0; i < memberPDataist_.Size(); i++)
 		{
 			PlayerData pd = (PlayerData)memberPDataist_.ElementAt(i);
-			pd.isJoinMatch_ = false;
-			for (int k = 0; k < gm_.stamenMemerList_.Size(); k++)
-			{
-				if (((JInteger)gm_.stamenMemerList_.ElementAt(k)).IntValue() == pd.uid_) pd.isJoinMatch_ = true;
-			}
+			pd.isJoinMatch_ = pd.matchJoinTime_ > 0;		// was on the pitch (GameManager.UpdateJoinTime)
 			if (!pd.isJoinMatch_) continue;
 			pd.matchNum_++;
 			int goals = 0;
@@ -1155,7 +1151,8 @@ public class UserData
 		NEGOTIATE_RESULT_DISPVALUE[0] = v;
 		for (int i = 0; i < 3; i++)
 		{
-			int plus = AppData.Clamp(60 - difficult * 10 + feelPt / 5, 5, 90);
+			// difficulty on SponsorData.GetDifficultStr's scale (under 70 easy, under 200 normal, else hard)
+			int plus = AppData.Clamp(70 - difficult / 5 + feelPt / 5, 5, 90);
 			int r = GameUtil.Random(100);
 			int mark = r < plus ? 2 : r < plus + (100 - plus) / 2 ? 1 : 0;
 			NEGOTIATE_RESULT_TH[i] = mark;
