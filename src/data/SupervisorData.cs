@@ -1,4 +1,6 @@
-// data.SupervisorData: one coach of supervisor.txt. The hired one is udat_.selectSupervisorId_ (state_ STATE_CONTRACT).
+// data.SupervisorData: one coach of supervisor.txt. state_: STATE_FINDED once he may be hired (FLAG_INIT, or the
+// script "get a coach", AppData script 10); the hire list (SubForm 60) shows those. The hired one is
+// udat_.selectSupervisorId_.
 // Saved by Serialize (save_.bins[5]).
 using bririlin.unity.util;
 using java.io;
@@ -12,8 +14,8 @@ public class SupervisorData : BaseData
 {
 	public const int FLAG_INIT = 1;			// hireable from the start
 
-	public const int STATE_FREE = 0;
-	public const int STATE_CONTRACT = 1;	// DebugForm.cs:3014 ChangeState(1) hires
+	public const int STATE_UNFINDED = 0;
+	public const int STATE_FINDED = 1;		// hireable: SubForm.cs:107 lists state 1, AppData script 10 and DebugForm.cs:3014 set it
 
 	public const int LV_MAX = 10;
 	public const int RESEARCH_NUM = 3;		// research point kinds (UserData.RESEARCHP_ICON)
@@ -94,7 +96,7 @@ public class SupervisorData : BaseData
 
 	public void NewGame()
 	{
-		state_ = STATE_FREE;
+		state_ = BitUtil.Check(flag_, FLAG_INIT) ? STATE_FINDED : STATE_UNFINDED;
 		stateCnt_ = 0;
 		lv_ = AppData.Clamp(initLv_, 1, LV_MAX);
 		exp_ = 0;
@@ -145,26 +147,19 @@ public class SupervisorData : BaseData
 		}
 	}
 
-	/** Hires coach id (continued: keep months and level; otherwise start a new contract), fires the old one.
-	 *  pay: pay the first month's salary now. */
+	/** Hires coach id (continued: the same coach signs again, keeping his months; otherwise a new contract),
+	 *  in place of the old one (who stays in the hire list). pay: pay the first month's salary now. */
 	public static void ContractSupervisor(int id, bool continued, bool pay)
 	{
 		AppData ap = AppData.GetInstance();
 		UserData ud = UserData.GetInstance();
-		for (int i = 0; i < ap.svisorData_.Length; i++)
-		{
-			if (ap.svisorData_[i].state_ == STATE_CONTRACT && ap.svisorData_[i].id_ != id)
-			{
-				ap.svisorData_[i].ChangeState(STATE_FREE);
-			}
-		}
 		SupervisorData sd = ap.svisorData_[id];
 		if (!continued)
 		{
 			sd.workMonth_ = 0;
 			sd.winTotal_ = 0;
 		}
-		sd.ChangeState(STATE_CONTRACT);
+		sd.ChangeState(STATE_FINDED);
 		ud.selectSupervisorId_ = id;
 		if (pay)
 		{

@@ -31,6 +31,7 @@ namespace form
 		public Vector3D touchCameraDecimal_ = new Vector3D();
 		private bool allDraw_ = true;
 		private int clockFrame_;					// frames toward the game clock's next second
+		private bool yearEnd_;						// the year-end screens are up; the new year begins once they are done
 		private java.lang.JThread connThread_;
 
 		public GameForm() : base(1)
@@ -179,12 +180,23 @@ namespace form
 		}
 
 		/** The game clock: save_.ints[4] counts the week's seconds (WEEK_SECOND of them, MONTH_FRAME / 4 frames a
-		 *  week); at a week's end the date (ints[3] week, [2] month, [1] year) moves on. True if a match starts. */
+		 *  week); at a week's end the date (ints[3] week, [2] month, [1] year) moves on. The year's last week ends
+		 *  with the year-end screens (the date still the old year's); once they are done the new year begins.
+		 *  True if a screen opened. */
 		private bool Update_time()
 		{
-			if (++clockFrame_ < main.AppData.MONTH_FRAME / 4 / main.AppData.WEEK_SECOND) return false;
-			clockFrame_ = 0;
-			if (++apdat_.save_.ints[4] < main.AppData.WEEK_SECOND) return false;
+			if (!yearEnd_)
+			{
+				if (++clockFrame_ < main.AppData.MONTH_FRAME / 4 / main.AppData.WEEK_SECOND) return false;
+				clockFrame_ = 0;
+				if (++apdat_.save_.ints[4] < main.AppData.WEEK_SECOND) return false;
+				if (apdat_.save_.ints[3] == 3 && apdat_.save_.ints[2] == 11)
+				{
+					apdat_.save_.ints[4] = main.AppData.WEEK_SECOND - 1;	// saved now, the year's end comes again
+					yearEnd_ = true;
+					return StartYearEnd();
+				}
+			}
 			apdat_.save_.ints[4] = 0;
 			if (++apdat_.save_.ints[3] >= 4)
 			{
@@ -193,10 +205,25 @@ namespace form
 				{
 					apdat_.save_.ints[2] = 0;
 					apdat_.save_.ints[1]++;
+					yearEnd_ = false;
+					udat_.NewYear();
 				}
 			}
 			Update_weekEnd(apdat_.save_.ints[3] == 0);
 			return Update_matchWeek();
+		}
+
+		/** The year's screens, one after another (each pops to the next): the club's year (79), the news flash
+		 *  (103), the world MVP ceremony (104, UserData.ChElectWorldMVP), the year's best players (105), the
+		 *  coach's and the scouts' year (106: their experience) and the coach's contract (61: extend or change). */
+		private bool StartYearEnd()
+		{
+			Push(new SubForm(SubForm.TYPE_SUPERVISOR_YEAREND));
+			Push(new SubForm(SubForm.TYPE_YEAR_SUPERVISOR));
+			Push(new SubForm(SubForm.TYPE_YEAR_BEST_ELEVEN));
+			udat_.ChElectWorldMVP(false);
+			Push(new SubForm(SubForm.TYPE_YEAR_STUDIO));
+			return Push(new SubForm(SubForm.TYPE_TEAM_INFO));
 		}
 
 		// ---- the town's life: the training ground, the facilities, the week's and the month's accounts ----

@@ -28,7 +28,12 @@ namespace form
 			int prev = state_;
 			state_ = next;
 			stateCnt_ = 0;
-			if (next == STATE_MAIN && prev == STATE_EDIT)
+			SetSoftLabel(main.AppData.softLabels_[softLabels_[next][0]], main.AppData.softLabels_[softLabels_[next][1]]);
+			if (next == STATE_EDIT)
+			{
+				udat_.SetEditForPos(false);		// the line-up: cursor on the start row
+			}
+			else if (next == STATE_MAIN && prev == STATE_EDIT)
 			{
 				SetStartSoccerForm();		// the line-up is set: players on the pitch, kick-off, music
 			}

@@ -367,6 +367,7 @@ namespace form
 			t[TYPE_DIALOG] = new int[] { 0, 0 };
 			t[12] = new int[] { 0, 0 };
 			t[TYPE_WAIT] = new int[] { 0, 0 };
+			t[22] = new int[] { 14, 2 };		// 変更: swap the chosen player (SubForm 23)
 			t[25] = new int[] { 10, 2 };
 			t[26] = new int[] { 9, 2 };
 			t[27] = new int[] { 9, 2 };
@@ -1075,6 +1076,12 @@ namespace form
 			}
 			else if (IsMenu())
 			{
+				if (type_ == 8 && apdat_.sysSave_.ints[74] == 0 && java.lang.StringEx.Length(apdat_.sysSave_.strs[16]) > 0)
+				{
+					// the game's data was just sent (データ引き継ぎ, Update_migration): it can't be played here any more;
+					// the title shows its code until it is received or the migration is cancelled
+					return formMan_.ChangeCurrentForm(apdat_.frmTitle_, false);
+				}
 				int[] menu = FrameMenu();
 				if (menu != null)
 				{
@@ -1147,6 +1154,7 @@ namespace form
 						FormationData fd = (FormationData)udat_.editTest_formation.ElementAt(udat_.et_cur[1]);
 						udat_.selectFormationId_ = fd.id_;
 						udat_.SetEditForPos(false);
+						FormationData.UpdateStamemRole();		// the eleven take the new formation's roles
 						return Pop();
 					}
 				}
@@ -1157,6 +1165,16 @@ namespace form
 			}
 			else if (type_ == 22 || type_ == 23)
 			{
+				if (type_ == 22 && subForm_ != null)
+				{
+					// back from a swap (23): the list in the squad's new order
+					subForm_ = null;
+					ary1 = new Vector();
+					for (int i = 0; i < udat_.memberPDataist_.Size(); i++)
+					{
+						ary1.AddElement(udat_.memberPDataist_.ElementAt(i));
+					}
+				}
 				int num = ary1.Size();
 				if (num > 0)
 				{
@@ -1184,8 +1202,16 @@ namespace form
 						{
 							udat_.memberPDataist_.SetElementAt(p, a);
 							udat_.memberPDataist_.SetElementAt(playerData_, b);
+							FormationData.UpdateStamemRole();
 						}
 						return Pop();
+					}
+					if (type_ == 22 && apdat_.IsPushSoftLabel(14))
+					{
+						// 変更: the chosen player changes places with a bench player (SubForm 23 lists them)
+						subForm_ = new SubForm(23);
+						subForm_.playerData_ = (PlayerData)ary1.ElementAt(select_);
+						return Push(subForm_);
 					}
 				}
 				if (IsBack())
@@ -1634,7 +1660,7 @@ namespace form
 				apdat_.DrawBox(g, 24, top, 215, top + h);
 				if (textLay_ != null)
 				{
-					textLay_.Draw(g, 120f, (float)(top + 12));
+					textLay_.Draw(g, 30f, (float)(top + 12));	// the 180-wide box of InitDialog: its lines centred on 120
 				}
 				if (type_ == 12 && value1_ == 0)
 				{
@@ -1697,6 +1723,10 @@ namespace form
 					int y = 56 + 18 * i;
 					g.SetColor(k == udat_.et_cur[1] ? SC_WINDOW_RED : SC_WINDOW_BLACK);
 					g.DrawString(fd.name_, 40, y);
+					if (fd.id_ == udat_.selectFormationId_)
+					{
+						g.DrawString(LT("使用中"), 200, y, Graphics.RIGHT);
+					}
 					GameView.AddTouch(g, 3, 30, y - 2, 180, 18, KEY_SELECT);
 				}
 			}
@@ -1719,6 +1749,8 @@ namespace form
 					}
 					g.SetColor(SC_WINDOW_BLACK);
 					g.DrawString(p.GetFullName(), 22, y);
+					int order = udat_.memberPDataist_.IndexOf(p);		// the eleven by their role, then the bench
+					if (type_ != TYPE_TRAINING_P) g.DrawString(order >= 0 && order < 11 ? Team.ROLE_NAME[AppData.Clamp(p.role_, 0, Team.ROLE_NAME.Length - 1)] : LT("控え"), 150, y, Graphics.RIGHT);
 					// the training's player list: soft key 8 switches between the level and the experience and tiredness
 					g.DrawString(type_ == TYPE_TRAINING_P && value1_ == 1 ? LT("経験") + p.exp_ + " " + LT("疲労") + p.GetTired() : "Lv" + p.lv_, 218, y, Graphics.RIGHT);
 				}

@@ -92,7 +92,7 @@ namespace form
 					AddMenu(24, 1);
 					AddMenu(10, 1);
 					AddMenu(11, 1);
-                    if (apdat_.sysSave_.ints[15] == 1)
+                    if (true)
 					{
                         AddMenu(31, 1);
 					}

@@ -5,6 +5,10 @@
 // createPlayerSuitablePosition_/createPlayerUpParam and pops with the mode (0 hard, 1 normal); then
 // AppData.NewGame makes and saves the game. Continue: AppData.LoadGame. Both end with SubForm
 // TYPE_CHANGE_GAMEFORM, which switches to the club screen apdat_.frmGame_.
+// Data migration (SubForm TYPE_MIGRATION, "データ引き継ぎ": send this game's data to the server, or receive another
+// device's with its code): while this device's data waits to be received (sysSave_.ints[74] 0, the code in
+// strs[16], refreshed by the boot's migration_state) the title shows the code and offers only to cancel it; once
+// received elsewhere (1) the game can't be continued here, a new game clears the migration.
 using bririlin.unity.ui;
 using data;
 
@@ -21,7 +25,9 @@ namespace form
 		private const int MENU_NEW = 0;
 		private const int MENU_CONTINUE = 1;
 		private const int MENU_CARRYOVER = 2;
-		private static readonly string[] MENU_STR = { "はじめから", "つづきから", "引き継いではじめる" };
+		private const int MENU_MIGRATION = 3;
+		private const int MENU_MIGRATION_CANCEL = 4;
+		private static readonly string[] MENU_STR = { "はじめから", "つづきから", "引き継いではじめる", "データ引き継ぎ", "移行をキャンセル" };
 		private const int TOUCH_MENU = 0x20000;
 		private const int KEY_UP = 1 << 17;
 		private const int KEY_DOWN = 1 << 19;
@@ -53,14 +59,32 @@ namespace form
 			return apdat_.sysSave_.ints[8];
 		}
 
+		// 0 this device's data waits to be received, 1 it was received elsewhere, -1 no migration
+		private int Migration()
+		{
+			return java.lang.StringEx.Length(apdat_.sysSave_.strs[16]) > 0 ? apdat_.sysSave_.ints[74] : -1;
+		}
+
 		private void MakeMenu()
 		{
-			bool exist = apdat_.ExistSaveData(Slot());
+			bool exist = apdat_.ExistSaveData(Slot()) && Migration() != 1;
 			bool carry = exist && apdat_.sysSave_.ints[13] > 0;
-			menu_ = exist ? (carry ? new int[] { MENU_NEW, MENU_CONTINUE, MENU_CARRYOVER } : new int[] { MENU_NEW, MENU_CONTINUE }) : new int[] { MENU_NEW };
-			if (exist) {
-				select_ = 1;
+			menu_ = exist ? (carry ? new int[] { MENU_NEW, MENU_CONTINUE, MENU_CARRYOVER, MENU_MIGRATION } : new int[] { MENU_NEW, MENU_CONTINUE, MENU_MIGRATION }) : new int[] { MENU_NEW, MENU_MIGRATION };
+			if (Migration() == 0) {
+				menu_ = new int[] { MENU_MIGRATION_CANCEL };
 			}
+			select_ = exist && Migration() != 0 ? 1 : 0;
+		}
+
+		// back from the migration screen or its cancel (FormManager.ChangeCurrentForm keeps this form): the
+		// migration may have changed what the menu offers
+		public override bool Resume()
+		{
+			base.Resume();
+			if (dialog_ == null && newGame_ == null) {
+				MakeMenu();
+			}
+			return true;
 		}
 
 		public override bool Update()
@@ -101,6 +125,11 @@ namespace form
 					return Push(dialog_);
 				}
 				return StartNewGame(false);
+			case MENU_MIGRATION:
+				return Push(new SubForm(SubForm.TYPE_MIGRATION));
+			case MENU_MIGRATION_CANCEL:
+				SubForm.Proc_cancelMigration();
+				return true;
 			case MENU_CONTINUE:
 				if (!apdat_.LoadGame(Slot())) {
 					return Push(dialog_ = SubForm.MakeDialog(LT("セーブデータを<br>読み込めませんでした")));
@@ -133,6 +162,11 @@ namespace form
 		private bool EndNewGame(int mode)
 		{
 			setGameMode_ = mode == 0 ? 1 : 0;
+			if (Migration() == 1) {
+				// the old data went to another device: this device starts afresh
+				apdat_.sysSave_.ints[74] = -1;
+				apdat_.sysSave_.strs[16] = "";
+			}
 			if (!apdat_.NewGame(Slot(), apdat_.tData_[0].name_)) {
 				// a banned word in the team name: back to the team sheet
 				newGame_ = new SubForm(SubForm.TYPE_NEWGAME2);
@@ -176,8 +210,13 @@ namespace form
 				g.DrawString(LT(MENU_STR[menu_[i]]), 120, y + 4, Graphics.HCENTER);
 				surface.GameView.AddTouch(g, 11, 50, y, 140, 20, TOUCH_MENU | i);
 			}
-			if (menu_.Length > 1) {
-				g.SetColor(SubForm.SC_WINDOW_WHITE);
+			g.SetColor(SubForm.SC_WINDOW_WHITE);
+			if (Migration() == 0) {
+				g.DrawString(LT("データ移行中です"), 120, 90, Graphics.HCENTER);
+				g.DrawString(LT("ﾃﾞｰﾀｺｰﾄﾞ") + " " + apdat_.sysSave_.strs[16], 120, 106, Graphics.HCENTER);
+			} else if (Migration() == 1) {
+				g.DrawString(LT("データは移行済みです"), 120, 90, Graphics.HCENTER);
+			} else if (System.Array.IndexOf(menu_, MENU_CONTINUE) >= 0) {
 				g.DrawString(apdat_.sysSave_.strs[2 + Slot()], 120, y + 4, Graphics.HCENTER);
 			}
 		}

@@ -937,18 +937,24 @@ public class UserData
 		SetMatchInfoJoin(2);
 	}
 
-	/** Cup progress after a match: next opponent on a win, out on a loss, done after the last opponent. */
+	/** Cup progress after a match: next opponent on a win, out on a loss (the cup's trophy: taken part), done
+	 * after the last opponent: the cup's gold trophy and its victory event (SubForm 111) over the match. */
 	public void Qm_update()
 	{
 		QuestMatchData qm = AppData.GetInstance().qmData_[selectQmId_];
 		int res = GetMatchResult();
+		qm.SetGetTrophy(QuestMatchData.TROPHY_JOIN);
 		if (res == 0)
 		{
 			battleQmIndex_++;
 			if (battleQmIndex_ >= qm.matchEnemy_.Length)
 			{
 				victoryNum_[1]++;
+				qm.SetGetTrophy(QuestMatchData.TROPHY_GOLD);
 				SetMatchInfoJoin(2);
+				SubForm sf = new SubForm(SubForm.TYPE_EVENT_QUESTMATCH_VICTORY);
+				sf.qmData_ = qm;
+				AppData.GetInstance().Push(sf);
 			}
 		}
 		else
@@ -1039,17 +1045,23 @@ public class UserData
 		isUpdateNBBData = false;
 	}
 
-	/** Year-end world MVP: the best squad player by level (force: always someone). */
+	/** Year-end world MVP: the ceremony (SubForm 104) opens; the club's best squad player by level wins it if he
+	 *  is good enough (force: he wins), else another club's player does. The ceremony gives him the award. */
 	public bool ChElectWorldMVP(bool force)
 	{
 		PlayerData best = BestMember();
-		if (best == null) return false;
-		if (force || best.lv_ >= 50)
-		{
-			best.SetPopularGet(0);
-			return true;
-		}
-		return false;
+		bool win = best != null && (force || best.lv_ >= 50);
+		SubForm sf = new SubForm(SubForm.TYPE_YEAR_WORLDMVP);
+		sf.value2_ = win ? 1 : 0;
+		sf.playerData_ = best != null ? best : GetCaptainData();
+		AppData.GetInstance().Push(sf);
+		return win;
+	}
+
+	/** A new year has begun: the coach's year counters (SubForm 106) start again. */
+	public void NewYear()
+	{
+		for (int i = 0; i < svEva_.Length; i++) svEva_[i] = 0;
 	}
 
 	/** National-team call-up of the best squad player. */
@@ -1235,29 +1247,135 @@ public class UserData
 	// ================================================================
 	// formation edit
 	// ================================================================
-	/** Formation edit cursor: the member order follows the formation's positions. */
+	// The line-up edit (SoccerForm STATE_EDIT): the squad in its order (rows 0-10 the eleven on the formation's
+	// positions, the rest the bench) and a last row that starts the match. Select picks a row, a second select on
+	// another row swaps the two players (as SubForm 23 swaps a starter and a bench player); select on the last
+	// row starts. Touch: a row's area sets the cursor, a second tap selects (GameView touch values). The first
+	// rows shown: scrollValue_ (SoccerForm.GetTouchValue answers it for 0x40000 in this state).
+	private const int EDIT_ROWS = 10;				// rows shown at once
+	private const int EDIT_ROW_H = 15;
+	private const int EDIT_TOP = 47;				// the first row's y (in the 240x240 box)
+	private const int TOUCH_EDIT = 0x50000;			// touch value type: 0x50000 | row (SoccerForm keeps 0x20000 and 0x40000)
+	private int et_pick_ = -1;						// the row picked for a swap (-1 none)
+
+	/** Puts the edit cursor back (keep: leave it where it is): on the start row, the list from the top, nothing picked. */
 	public void SetEditForPos(bool keep)
 	{
-		if (!keep) et_cur[0] = 0;
+		if (keep) return;
+		et_cur[0] = memberPDataist_.Size();
+		et_pick_ = -1;
+		scrollValue_ = 0;
+		AppData.GetInstance().frmSoccer_?.SetTouchValue(TOUCH_EDIT, -1);
 	}
 
-	/** The edit screen's per-frame step; true when something changed. */
+	/** The edit screen's per-frame step: moves, picks and swaps; true when the line-up is done (start the match). */
 	public bool Update_edit(bool fromMatch)
 	{
-		if (memberPDataist_.Size() < TeamData.MEMBER_NUM) return false;
-		TeamData my = AppData.GetInstance().tData_[0];
-		my.SetWarParamPhysical();
-		return true;
+		Canvas canvas = Canvas.GetInstance();
+		int num = memberPDataist_.Size() + 1;			// the players and the start row
+		int cur = AppData.Clamp(et_cur[0], 0, num - 1);
+		SoccerForm sf = apdat_.frmSoccer_;
+		int tapped = sf != null ? sf.GetTouchValue(TOUCH_EDIT, 0) : -1;
+		if (tapped >= 0 && tapped < num && tapped != cur)
+		{
+			cur = tapped;
+		}
+		if (canvas.CheckKeyRepeat(1 << 17)) cur = (cur - 1 + num) % num;
+		if (canvas.CheckKeyRepeat(1 << 19)) cur = (cur + 1) % num;
+		if (cur != et_cur[0] && sf != null) sf.SetTouchValue(TOUCH_EDIT, cur);
+		et_cur[0] = cur;
+		if (cur < num - 1) scrollValue_ = AppData.Clamp(scrollValue_, AppData.ClampMin(cur - EDIT_ROWS + 1, 0), cur);
+		if (!canvas.CheckKeyPulse(1 << 20)) return false;
+		if (cur == num - 1)
+		{
+			et_pick_ = -1;
+			FormationData.UpdateStamemRole();
+			apdat_.tData_[0].SetWarParamPhysical();
+			return true;
+		}
+		if (et_pick_ < 0 || et_pick_ >= num - 1)
+		{
+			et_pick_ = cur;
+		}
+		else if (et_pick_ == cur)
+		{
+			et_pick_ = -1;
+		}
+		else
+		{
+			object a = memberPDataist_.ElementAt(et_pick_);
+			memberPDataist_.SetElementAt(memberPDataist_.ElementAt(cur), et_pick_);
+			memberPDataist_.SetElementAt(a, cur);
+			et_pick_ = -1;
+			FormationData.UpdateStamemRole();
+			apdat_.PlaySe(6);
+		}
+		return false;
 	}
 
+	/** The edit screen in the 240x240 box: the rows (position, name, level or condition), the start row. */
 	public void Draw_edit(Graphics g, bool fromMatch, bool cursor)
 	{
-		g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
-		for (int i = 0; i < memberPDataist_.Size() && i < TeamData.MEMBER_NUM; i++)
+		int num = memberPDataist_.Size();
+		FormationData fd = apdat_.formationData_[AppData.Clamp(selectFormationId_, 0, apdat_.formationData_.Length - 1)];
+		apdat_.DrawWindow(g, 228, 206, 8, et_pick_ >= 0 ? MyFormBase.LT("入れ替える選手") : MyFormBase.LT("メンバー編集") + " " + fd.name_);
+		for (int i = 0; i < EDIT_ROWS; i++)
 		{
-			PlayerData pd = (PlayerData)memberPDataist_.ElementAt(i);
-			g.DrawString(pd.GetFullName(), 20, 30 + i * 16);
+			int k = scrollValue_ + i;
+			if (k >= num) break;
+			PlayerData pd = (PlayerData)memberPDataist_.ElementAt(k);
+			int y = EDIT_TOP + EDIT_ROW_H * i;
+			if (k == et_pick_)
+			{
+				g.SetColor(Graphics.GetColorOfRGB(255, 160, 120));
+				g.FillRect(12, y - 1, 212, EDIT_ROW_H - 1);
+			}
+			else if (k == et_cur[0])
+			{
+				g.SetColor(Graphics.GetColorOfRGB(255, 236, 128));
+				g.FillRect(12, y - 1, 212, EDIT_ROW_H - 1);
+			}
+			if (k == TeamData.MEMBER_NUM)
+			{
+				g.SetColor(Graphics.GetColorOfRGB(89, 103, 91));		// the bench starts here
+				g.DrawLine(12, y - 2, 224, y - 2);
+			}
+			g.SetColor(k < TeamData.MEMBER_NUM ? Graphics.GetColorOfRGB(0, 100, 255) : Graphics.GetColorOfRGB(128, 128, 128));
+			g.DrawString(k < TeamData.MEMBER_NUM ? PlayerData.POSITION_NAME[EditSlotRole(fd, k)] : MyFormBase.LT("控"), 16, y);
+			g.SetColor(Graphics.GetColorOfRGB(48, 48, 48));
+			g.DrawString(pd.GetFullName(), 42, y);
+			string cond = pd.isInjury_ ? MyFormBase.LT("ケガ") : pd.card_[3] != 0 ? MyFormBase.LT("停止") : "Lv" + pd.lv_;
+			g.SetColor(pd.isInjury_ || pd.card_[3] != 0 ? Graphics.GetColorOfRGB(255, 100, 25) : Graphics.GetColorOfRGB(48, 48, 48));
+			g.DrawString(cond, 216, y, Graphics.RIGHT);
+			surface.GameView.AddTouch(g, 3, 12, y - 1, 212, EDIT_ROW_H - 1, TOUCH_EDIT | k);
 		}
+		if (num > EDIT_ROWS)
+		{
+			apdat_.DrawVerticalScroll2(g, 226, EDIT_TOP, 3, EDIT_ROWS * EDIT_ROW_H, scrollValue_, num - EDIT_ROWS, EDIT_ROWS);
+		}
+		// the start row
+		int by = EDIT_TOP + EDIT_ROW_H * EDIT_ROWS + 4;
+		bool on = et_cur[0] >= num;
+		g.SetColor(on ? Graphics.GetColorOfRGB(255, 100, 25) : Graphics.GetColorOfRGB(89, 103, 91));
+		g.FillRect(70, by, 100, 18);
+		g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+		string start = !fromMatch ? MyFormBase.LT("決定") : apdat_.frmSoccer_ != null && apdat_.frmSoccer_.isFromTime_Edit_ ? MyFormBase.LT("試合再開") : MyFormBase.LT("試合開始");
+		g.DrawString(start, 120, by + 3, Graphics.HCENTER);
+		surface.GameView.AddTouch(g, 3, 70, by, 100, 18, TOUCH_EDIT | num);
+		if (cursor && (apdat_.frmSoccer_ == null || apdat_.frmSoccer_.loopCounter_ % 20 < 10))
+		{
+			int cy = on ? by + 5 : EDIT_TOP + EDIT_ROW_H * (et_cur[0] - scrollValue_) + 3;
+			g.SetColor(Graphics.GetColorOfRGB(255, 100, 25));
+			g.FillRect(4, cy, 6, 8);
+		}
+	}
+
+	/** The role of line-up slot k on formation fd (as FormationData.UpdateStamemRole): GK, DF, MF or FW. */
+	private static int EditSlotRole(FormationData fd, int k)
+	{
+		if (k == 0) return 0;
+		int y = fd.formation_[k][1];
+		return y <= 2 ? 3 : y <= 5 ? 2 : y <= 8 ? 1 : 0;
 	}
 
 	// ================================================================

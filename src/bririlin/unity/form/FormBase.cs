@@ -10,6 +10,7 @@ namespace bririlin.unity.form
 	public class FormBase
 	{
 		internal FormManagerBase manager_;	// the stack the form is on, null when it is on none
+		internal FormManagerBase lastManager_;	// the stack it was last put on
 		internal bool inited_;				// Init has run since the form entered the stack
 		private readonly int id_;
 		private readonly Dictionary<int, int> touchValues_ = new Dictionary<int, int>();
@@ -60,10 +61,12 @@ namespace bririlin.unity.form
 			return true;
 		}
 
-		// puts a form above this one on this form's stack
+		// puts a form above this one on this form's stack (once this form has taken itself off, on the stack it
+		// was on: e.g. a screen that closes on a failed connection and leaves its message, SubForm Update_migration)
 		public bool Push(FormBase form)
 		{
-			return manager_ != null && manager_.Push(form);
+			FormManagerBase m = manager_ ?? lastManager_;
+			return m != null && m.Push(form);
 		}
 
 		// takes this form off its stack

@@ -99,7 +99,10 @@ namespace bririlin.unity.form
 		}
 
 		// makes form the only form; with reinit false a form already on the stack stays as it is
-		// (no Finish, no new Init) and resumes, else every form leaves and form starts afresh
+		// (no Finish, no new Init) and resumes, else every form leaves and form starts afresh.
+		// Kept with it: forms still waiting their turn under the running top form that asks for the
+		// change (pushed before it and never shown, e.g. the item a released player leaves behind,
+		// SubForm 25 then 113); they show over form in their order
 		public bool ChangeCurrentForm(FormBase form, bool reinit = false)
 		{
 			if (form == null) {
@@ -107,10 +110,18 @@ namespace bririlin.unity.form
 			}
 			bool keep;
 			List<FormBase> gone = new List<FormBase>();
+			List<FormBase> queued = new List<FormBase>();
 			lock (forms_) {
 				keep = !reinit && forms_.Contains(form);
+				int at = forms_.IndexOf(form);
+				int running = forms_.Count - 1;
+				while (running > at && !forms_[running].inited_) {
+					running--;
+				}
 				for (int i = forms_.Count - 1; i >= 0; i--) {
-					if (!keep || forms_[i] != form) {
+					if (keep && i > at && i < running && !forms_[i].inited_) {
+						queued.Insert(0, forms_[i]);
+					} else if (!keep || forms_[i] != form) {
 						gone.Add(forms_[i]);
 					}
 				}
@@ -119,11 +130,12 @@ namespace bririlin.unity.form
 					Enter(form);
 				}
 				forms_.Add(form);
+				forms_.AddRange(queued);
 			}
 			foreach (FormBase f in gone) {
 				Leave(f);
 			}
-			if (keep && form.inited_) {
+			if (keep && form.inited_ && queued.Count == 0) {
 				form.Resume();
 			}
 			return true;
@@ -146,6 +158,7 @@ namespace bririlin.unity.form
 		private void Enter(FormBase form)
 		{
 			form.manager_ = this;
+			form.lastManager_ = this;
 			form.inited_ = false;
 			started_ = true;
 		}
