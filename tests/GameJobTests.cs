@@ -10,7 +10,7 @@ namespace Game.Tests
 {
 	public class GameJobTests
 	{
-		private static string Play(string saveDir, string script, int extraFrames = 20)
+		private static string Play(string saveDir, string script, int extraFrames = 20, params string[] settings)
 		{
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet") {
 				RedirectStandardInput = true,
@@ -25,6 +25,9 @@ namespace Game.Tests
 			psi.Environment["GAME_SAVE_DIR"] = saveDir;
 			psi.Environment.Remove("GAME_RES_DIR");	// another test may have pointed it elsewhere
 			psi.Environment["GAME_RANDOM_SEED"] = "1";	// negotiations and the match repeat
+			for (int i = 0; i + 1 < settings.Length; i += 2) {
+				psi.Environment[settings[i]] = settings[i + 1];
+			}
 			using (Process p = Process.Start(psi)) {
 				p.StandardInput.Write(script);
 				p.StandardInput.Close();
@@ -86,8 +89,7 @@ namespace Game.Tests
 		{
 			string dir = NewSaveDir();
 			// menu -> システム -> セーブ, then OK
-			string saved = Play(dir, NEW_GAME + "key select\nwait 5\nkey down\nkey down\nkey down\nkey down\nkey down\n"
-				+ "key select\nwait 5\nkey down\nkey down\nkey select\nwait 10\nkey select\nwait 5\n");
+			string saved = Play(dir, NEW_GAME_SAVED);
 			Assert.Contains("\"Saved\"", saved);
 			string output = Play(dir, "wait 30\nkey select\nwait 10\n");
 			int title = output.IndexOf("\"Continue\"");
@@ -149,6 +151,71 @@ namespace Game.Tests
 		public void ItemRecoversAPlayersTiredness()
 		{
 			Assert.Contains("の疲労が回復した！", PlayJob("item"));
+		}
+	
+
+		[Fact]
+		public void LineUpSwapPutsABenchPlayerOnThePitch()
+		{
+			// before the kick-off: the last bench player (森) is swapped with the last forward (row 10)
+			string output = After(PlayJob("lineup"), "\"入れ替える選手\"");
+			Assert.Contains("KICK OFF", After(output, "\"森 ﾕｳｷ\" 42,157"));
+		}
+
+		[Fact]
+		public void SeasonEndsThenACupIsWon()
+		{
+			// five league rounds to 終節, then the cup's two matches to its victory screen
+			Assert.Contains("優勝しました!!", After(PlayJob("cup"), "\"終節\""));
+		}
+
+		[Fact]
+		public void SquadFormationAndSwapAreKept()
+		{
+			// 4-3-3 is chosen and marked in use; the keeper (上田) is swapped with the bench's 林, who heads the list
+			string output = PlayJob("squad");
+			Assert.Contains("\"使用中\" 164,94", output);
+			Assert.Contains("\"林 ｺｳｷ\" 22,70", After(output, "\"上田 ｼｭﾝ\" 22,70"));
+		}
+
+		[Fact]
+		public void YearEndsWithItsReviewAndANewCoachIsHired()
+		{
+			// the year's end screens, the coach's contract screen -> 入替え -> hire, the new year pays him
+			string output = After(After(PlayJob("coach"), "ﾜｰﾙﾄﾞMVP賞"), "黒田 ｺｰﾁ監督と契約");
+			Assert.Contains("\"2年1月1週\"", output);
+			Assert.Contains("監督の給料 80万", output);
+		}
+	
+
+		// a new club, saved from the menu (システム -> セーブ)
+		private const string NEW_GAME_SAVED = NEW_GAME + "key select\nwait 5\nkey down\nkey down\nkey down\nkey down\n"
+			+ "key down\nkey select\nwait 5\nkey down\nkey down\nkey select\nwait 10\nkey select\nwait 5\n";
+
+		[Fact]
+		public void MigrationCarriesTheClubToAnEmptySave()
+		{
+			// the server keeps the sent data in its state folder, as it would between two devices
+			string server = NewSaveDir(), first = NewSaveDir();
+			Play(first, NEW_GAME_SAVED, 10, "GAME_SERVER_STATE", server);
+			// title -> データ引き継ぎ -> send -> はい: the title shows the data code
+			string sent = Play(first, "wait 30\nkey down\nkey select\nwait 20\nkey select\nwait 10\nkey select\nwait 2000\n", 20, "GAME_SERVER_STATE", server);
+			Match code = Regex.Match(sent, "ﾃﾞｰﾀｺｰﾄﾞ ([0-9]+)");
+			Assert.True(code.Success, sent);
+			// another save: title -> データ引き継ぎ -> receive -> the code; the app restarts and continues the club
+			string received = Play(NewSaveDir(), "wait 30\nkey down\nkey select\nwait 20\nkey down\nkey select\nwait 10\ntext "
+				+ code.Groups[1].Value + "\nwait 6000\nkey select\nwait 40\n", 20, "GAME_SERVER_STATE", server);
+			Assert.Contains("\"ソウルFC\" 4,4", After(received, "Restarting the app."));
+		}
+
+		[Fact]
+		public void WithTheServerDownTheSaveStillContinues()
+		{
+			string dir = NewSaveDir();
+			Play(dir, NEW_GAME_SAVED);
+			// no request gets a reply: the boot goes on offline
+			string output = Play(dir, "wait 60\nkey select\nwait 40\n", 20, "GAME_SERVER_DOWN", "*");
+			Assert.Contains("\"ソウルFC\" 4,4", After(output, "\"Continue\""));
 		}
 	}
 }

@@ -92,7 +92,7 @@ namespace form
 					AddMenu(24, 1);
 					AddMenu(10, 1);
 					AddMenu(11, 1);
-                    if (true)
+                    if (apdat_.sysSave_.ints[15] == 1)
 					{
                         AddMenu(31, 1);
 					}

@@ -7,6 +7,10 @@
 // connects there whatever host a URL names) and GAME_SERVER_HOST=its base URL (GameDefines.PHP_Server_Name, read
 // when GameDefines is first used: start the server before that).
 // The publisher's TCP login/game servers (NetReceiver/NetSender) are not here.
+// Settings: GAME_SERVER_STATE, a folder: the migrations are kept in its file "migrations" too, so that a later
+// run (another device) started with the same folder finds them (unset: in memory only). GAME_SERVER_DOWN, route
+// names split by commas (e.g. "migration_start.cgi", "*" for all): those requests get no reply (the connection
+// is dropped), as when the server cannot be reached.
 //
 // Routes (path; the query is the game's; answers are UTF-8 text unless said):
 //   /version.php, /version_android_en.php   "OK\n<latest version>\n"
@@ -57,6 +61,8 @@ namespace stubs
 		private readonly Dictionary<string, List<string>> userLines_ = new Dictionary<string, List<string>>();
 		private readonly Dictionary<string, Migration> migrations_ = new Dictionary<string, Migration>();
 		private readonly Dictionary<string, string[]> langPacks_ = new Dictionary<string, string[]>();	// file -> { lver|hash, text }
+		private readonly string stateFile_;		// GAME_SERVER_STATE/migrations, or null
+		private readonly string[] down_;		// GAME_SERVER_DOWN: the routes not answered
 
 		private class Migration
 		{
@@ -71,6 +77,33 @@ namespace stubs
 			nextUserId_ = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
 			listener_ = new TcpListener(IPAddress.Loopback, 0);
 			thread_ = new Thread(Accept) { IsBackground = true, Name = "GameServer" };
+			string state = Environment.GetEnvironmentVariable("GAME_SERVER_STATE");
+			if (!string.IsNullOrEmpty(state)) {
+				stateFile_ = Path.Combine(state, "migrations");
+				if (File.Exists(stateFile_)) {
+					foreach (string line in File.ReadAllLines(stateFile_)) {
+						string[] f = line.Split(' ');
+						if (f.Length == 3) {
+							migrations_[f[0]] = new Migration { state_ = int.Parse(f[1]), data_ = f[2].Length == 0 ? null : Convert.FromBase64String(f[2]) };
+						}
+					}
+				}
+			}
+			down_ = (Environment.GetEnvironmentVariable("GAME_SERVER_DOWN") ?? "").Split(',', StringSplitOptions.RemoveEmptyEntries | StringSplitOptions.TrimEntries);
+		}
+
+		// the migrations to the state file: a line each, "code state base64(data)"
+		private void SaveMigrations()
+		{
+			if (stateFile_ == null) {
+				return;
+			}
+			StringBuilder sb = new StringBuilder();
+			foreach (KeyValuePair<string, Migration> m in migrations_) {
+				sb.Append(m.Key).Append(' ').Append(m.Value.state_).Append(' ').Append(m.Value.data_ == null ? "" : Convert.ToBase64String(m.Value.data_)).Append('\n');
+			}
+			Directory.CreateDirectory(Path.GetDirectoryName(stateFile_));
+			File.WriteAllText(stateFile_, sb.ToString());
 		}
 
 		public static GameServer Start()
@@ -228,6 +261,9 @@ namespace stubs
 				int cgi = path.LastIndexOf("/cgi/");
 				route = cgi < 0 ? "" : path.Substring(cgi + 5);
 			}
+			if (Array.IndexOf(down_, route) >= 0 || Array.IndexOf(down_, "*") >= 0) {
+				throw new IOException("GAME_SERVER_DOWN: " + route);	// Serve drops the connection: no reply
+			}
 			string user = query["userid"] ?? "";
 			string text;
 			lock (this) {
@@ -270,6 +306,7 @@ namespace stubs
 					}
 					string code = NewCode();
 					migrations_[code] = new Migration { data_ = body, state_ = 0 };
+					SaveMigrations();
 					text = code;
 					break;
 				case "migration_read.cgi":
@@ -286,6 +323,7 @@ namespace stubs
 					}
 					m.state_ = 1;
 					m.data_ = null;
+					SaveMigrations();
 					text = "1";
 					break;
 				case "migration_cancel.cgi":
@@ -294,6 +332,7 @@ namespace stubs
 					if (c != null && c.state_ == 0 && route == "migration_cancel.cgi") {
 						c.state_ = -1;
 						c.data_ = null;
+						SaveMigrations();
 					}
 					text = (c == null ? -1 : c.state_).ToString();
 					break;
