@@ -34,7 +34,7 @@ namespace form
 				bool ok;
 				if (type_ == TYPE_APPLY)
 				{
-					ok = friend_ != null && fd.CgiApplyFriend_test(0);
+					ok = friend_ != null && fd.CgiApplyFriend(friend_.friendId_);
 				}
 				else if (type_ == TYPE_REGIST)
 				{

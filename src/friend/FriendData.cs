@@ -1,8 +1,10 @@
 // friend.FriendData: the friend / net-battle bookkeeping (singleton): my friend id and name (friSave_.strs[0]/[1]),
 // minutes played (friSave_.ints[FRISAVEI_MINUTE_MY]), the friend and apply lists, the friend icons (resFriend_),
 // the last server error, and the calls to the friend server (CGI).
-// The friend server is not part of this program: every Cgi* call records ERROR_ID_CONNECT and registers nothing,
-// the lists stay as saved. The save lives in record store 0, record FRIEND_RECORD (decision: records 0-3 are
+// The friend server is the game company's CGI server (cfg.MyConfig.URL_FRIEND_*, bririlin.unity.io.Http); every
+// reply is UTF-8 text: a first line "OK", or "NG|<ERROR_ID_*>" for a refusal, then the answer's lines; a friend
+// line is "id|name|state|nbRank|time"; team data (regist_teamData / friend_getTeamData) is posted/read as binary.
+// No reply records ERROR_ID_CONNECT. The save lives in record store 0, record FRIEND_RECORD (decision: records 0-3 are
 // the system save and the three game slots).
 using bririlin.unity.io;
 using bririlin.unity.util;
@@ -119,48 +121,191 @@ public class FriendData
 		return null;
 	}
 
-	/** Asks the server for the friend and apply lists; without the server the saved lists stay. */
+	/** Asks the server for the friend list (state 0) and the applications (1: to me, 2: mine). */
 	public bool RefreshFriendList()
 	{
-		return Cgi();
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_LIST + MyQuery(), null);
+		if (r == null) return false;
+		friendList_.RemoveAllElements();
+		applyList_.RemoveAllElements();
+		for (int i = 1; i < r.Length; i++)
+		{
+			Friend f = ParseFriend(r[i]);
+			if (f != null) (f.state_ == 0 ? friendList_ : applyList_).AddElement(f);
+		}
+		SaveFriendData();
+		return true;
 	}
 
-	/** Asks the server for random opponents for the world map; without the server there are none. */
+	/** Random registered clubs (not me) for the world map's net-battle spots. */
 	public bool UpdateRandomFriend()
 	{
 		randomList_.RemoveAllElements();
-		return Cgi();
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_RANDOM + MyQuery(), null);
+		if (r == null) return false;
+		for (int i = 1; i < r.Length; i++)
+		{
+			Friend f = ParseFriend(r[i]);
+			if (f != null) randomList_.AddElement(f);
+		}
+		return true;
 	}
 
+	/** The club with this friend id, or null (ERROR_ID_NOT_FOUND / CONNECT). */
+	public Friend CgiSearchFriend(string friendId)
+	{
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_SEARCH + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null);
+		return r == null || r.Length < 2 ? null : ParseFriend(r[1]);
+	}
+
+	/** Registers the club (name, minutes played; -1 marks a bad save); the first time the server gives the friend id. */
 	public bool CgiRegistFriendData(string name, int minutes)
 	{
-		return Cgi();
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_REGIST + MyQuery() + main.AppData.MakeQuery("&name=", name) + "&minute=" + minutes, null);
+		if (r == null || r.Length < 3) return false;
+		friSave_.strs[FRISAVES_FRIENDID] = r[1];
+		friSave_.strs[FRISAVES_NAME] = r[2];
+		main.AppData.GetInstance().SetCheckFriendId(r[1]);
+		SaveFriendData();
+		return true;
 	}
 
-	public bool CgiRegistMatch(string enemyFriendId, int enemyResult, bool isEnemyUpdate, string myFriendId, int myResult, bool isMyUpdate)
+	public bool CgiApplyFriend(string friendId)
 	{
-		return Cgi();
+		return Cgi(cfg.MyConfig.URL_FRIEND_APPLY + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
 	}
 
-	public bool CgiRegistCreateData()
-	{
-		return Cgi();
-	}
-
-	public bool CgiRegistTeamData()
-	{
-		return Cgi();
-	}
-
+	// the debug screen's test clubs: friend id 100000 + num
 	public bool CgiApplyFriend_test(int num)
 	{
-		return Cgi();
+		return CgiApplyFriend((100000 + num).ToString());
 	}
 
-	private bool Cgi()
+	public bool CgiApproveFriend(string friendId)
 	{
-		SetErrorCode(ERROR_ID_CONNECT);
-		return false;
+		return Cgi(cfg.MyConfig.URL_FRIEND_APPROVE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
+	}
+
+	public bool CgiRefuseFriend(string friendId)
+	{
+		return Cgi(cfg.MyConfig.URL_FRIEND_REFUSE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
+	}
+
+	/** A net-battle result: each side's id, result (1 win) and whether its record is updated. */
+	public bool CgiRegistMatch(string enemyFriendId, int enemyResult, bool isEnemyUpdate, string myFriendId, int myResult, bool isMyUpdate)
+	{
+		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_MATCH + MyQuery()
+			+ main.AppData.MakeQuery("&fid1=", enemyFriendId) + "&r1=" + enemyResult + "&u1=" + (isEnemyUpdate ? 1 : 0)
+			+ main.AppData.MakeQuery("&fid2=", myFriendId) + "&r2=" + myResult + "&u2=" + (isMyUpdate ? 1 : 0), null) != null;
+	}
+
+	/** Uploads the created player (captain data: with names). */
+	public bool CgiRegistCreateData()
+	{
+		data.PlayerData pd = game.UserData.GetInstance().GetCreatePlayerData();
+		if (pd == null) return false;
+		ByteArrayOutputStream os = new ByteArrayOutputStream();
+		ToServerPlayerData(pd, 0).Serialize(os, true);
+		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_CREATEDATA + MyQuery(), os.ToByteArray()) != null;
+	}
+
+	/** Uploads the squad (the starting eleven first) as net-battle data: count, then each player (the first with names). */
+	public bool CgiRegistTeamData()
+	{
+		Vector m = game.UserData.GetInstance().memberPDataist_;
+		ByteArrayOutputStream os = new ByteArrayOutputStream();
+		StreamUtil.WriteShort(os, (short)m.Size());
+		for (int i = 0; i < m.Size(); i++)
+		{
+			ToServerPlayerData((data.PlayerData)m.ElementAt(i), i).Serialize(os, i == 0);
+		}
+		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_TEAMDATA + MyQuery(), os.ToByteArray()) != null;
+	}
+
+	/** A friend's uploaded squad into team (its serverPlayerData_: then IsNetBattleData); false if none. */
+	public bool CgiGetTeamData(string friendId, data.TeamData team)
+	{
+		byte[] b = CgiBytes(cfg.MyConfig.URL_FRIEND_GET_TEAMDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId));
+		if (b == null || b.Length < 2) return false;
+		ByteArrayInputStream bi = new ByteArrayInputStream(b);
+		int n = StreamUtil.ReadShort(bi);
+		friend.ServerPlayerData[] sp = new friend.ServerPlayerData[n];
+		for (int i = 0; i < n; i++)
+		{
+			sp[i] = new friend.ServerPlayerData(i);
+			sp[i].Deserialize(bi, i == 0);
+		}
+		team.serverPlayerData_ = sp;
+		return true;
+	}
+
+	private static friend.ServerPlayerData ToServerPlayerData(data.PlayerData pd, int id)
+	{
+		friend.ServerPlayerData sp = new friend.ServerPlayerData(id);
+		sp.faceImg_ = pd.faceImg_;
+		sp.role_ = pd.role_;
+		System.Array.Copy(pd.param_base_, sp.param_base_, System.Math.Min(pd.param_base_.Length, sp.param_base_.Length));
+		sp.lv_ = pd.lv_;
+		if (pd.skillEquip_ != null) System.Array.Copy(pd.skillEquip_, sp.skillEquip_, System.Math.Min(pd.skillEquip_.Length, sp.skillEquip_.Length));
+		if (pd.initEnvironment_ != null) System.Array.Copy(pd.initEnvironment_, sp.initEnvironment_, System.Math.Min(pd.initEnvironment_.Length, sp.initEnvironment_.Length));
+		sp.name1_ = pd.GetName1();
+		sp.name2_ = pd.GetName2();
+		return sp;
+	}
+
+	// "&userid=<net user id>&fid=<my friend id>"
+	private string MyQuery()
+	{
+		return main.AppData.MakeQuery("&userid=", main.AppData.GetInstance().GetNetUserId()) + main.AppData.MakeQuery("&fid=", friSave_.strs[FRISAVES_FRIENDID]);
+	}
+
+	private static Friend ParseFriend(string line)
+	{
+		string[] f = line.Split('|');
+		if (f.Length < 5) return null;
+		return new Friend(f[0], f[1], int.Parse(f[2]), int.Parse(f[3]), long.Parse(f[4]));
+	}
+
+	// the reply's lines (the first "OK"), or null with the error code set
+	private static string[] Cgi(string url, byte[] post)
+	{
+		byte[] b;
+		try
+		{
+			b = Http.Connect(url, post, false);
+		}
+		catch (System.Exception e)
+		{
+			Log.Info(e);
+			SetErrorCode(ERROR_ID_CONNECT);
+			return null;
+		}
+		string[] lines = System.Text.Encoding.UTF8.GetString(b).Replace("\r", "").Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
+		if (lines.Length == 0 || lines[0] != "OK")
+		{
+			int code = ERROR_ID_CONNECT;
+			if (lines.Length > 0 && lines[0].StartsWith("NG|")) int.TryParse(lines[0].Substring(3), out code);
+			SetErrorCode(code);
+			return null;
+		}
+		SetErrorCode(ERROR_ID_NONE);
+		return lines;
+	}
+
+	private static byte[] CgiBytes(string url)
+	{
+		try
+		{
+			byte[] b = Http.Connect(url, null, false);
+			SetErrorCode(ERROR_ID_NONE);
+			return b;
+		}
+		catch (System.Exception e)
+		{
+			Log.Info(e);
+			SetErrorCode(Http.GetErrorCode() == 404 ? ERROR_ID_NOT_FOUND : ERROR_ID_CONNECT);
+			return null;
+		}
 	}
 
 	public form.FriendForm GetCurrentForm()

@@ -32,6 +32,15 @@
 //   .../cgi/langpack_web.cgi?org=&cpy=      the held texts of the two files (404 when neither is held)
 //   .../cgi/lineup.cgi                       "" (no apps to promote)
 //   .../cgi/payment_record.cgi, regist_purchase.cgi (post: lines)   kept per user; the number of lines taken
+//   .../cgi/friend/*.php (&fid= the asker's friend id, &target= another's): the friend server (friend.FriendData):
+//     "OK\n" + lines, or "NG|<code>\n" (2 bad name, 3 friends full, 4 not found, 5 already); a club line is
+//     "id|name|state|nbRank|time" (state: 0 friend, 1 applying to the asker, 2 the asker applied, -1 none).
+//     regist_friend (name=, minute=) "OK\nid\nname" (a new numeric id when fid= is not known); friend_get: the
+//     asker's links; friend_search: the target; friend_apply / _approve / _refuse: links change; friend_random,
+//     friend_randomTeamData: up to 5 clubs not the asker nor its friends (the latter: with a team uploaded);
+//     regist_teamData / regist_createData (post: binary) kept; friend_getTeamData / _getCreateData: the target's
+//     binary (404 none); regist_match (fid1 r1 u1 fid2 r2 u2) wins/losses; friend_getMatchData "wins|losses".
+//     Kept in GAME_SERVER_STATE's file "friends" too.
 using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
@@ -266,6 +275,17 @@ namespace stubs
 			}
 			string user = query["userid"] ?? "";
 			string text;
+			if (route.StartsWith("friend/")) {
+				lock (this) {
+					byte[] reply = Friend(route.Substring(7), query, body, ref type);
+					if (reply == null) {
+						status = 404;
+						return new byte[0];
+					}
+					Count(route);
+					return reply;
+				}
+			}
 			lock (this) {
 				switch (route) {
 				case "version.php":
@@ -366,6 +386,249 @@ namespace stubs
 				Count(route);
 			}
 			return Encoding.UTF8.GetBytes(text);
+		}
+
+		// ---- the friend server (friend/*.php): clubs by friend id, their links, uploaded team/created-player data
+
+		private class FriendUser
+		{
+			public string id_, user_, name_;
+			public int minute_, wins_, losses_;
+			public long time_;
+			public Dictionary<string, int> links_ = new Dictionary<string, int>();	// other id -> 0 friend, 1 applying to me, 2 I applied
+			public byte[] team_, create_;
+		}
+
+		private readonly Dictionary<string, FriendUser> friends_ = new Dictionary<string, FriendUser>();
+		private bool friendsLoaded_;
+		private const int FRIEND_MAX = 10;	// friend.FriendData.FRIEND_MAX
+
+		// the reply: "OK\n" and lines, "NG|<code>\n" (friend.FriendData.ERROR_ID_*: 2 name, 3 full, 4 not found,
+		// 5 already), binary for the team/created data; null: 404
+		private byte[] Friend(string route, NameValueCollection query, byte[] body, ref string type)
+		{
+			LoadFriends();
+			FriendUser me = FindFriend(query["fid"]);
+			FriendUser target = FindFriend(query["target"]);
+			StringBuilder sb = new StringBuilder("OK\n");
+			switch (route) {
+			case "regist_friend.php":
+				string name = (query["name"] ?? "").Trim();
+				if (name.Length == 0 || name.Contains('|')) {
+					return Ng(2);
+				}
+				if (me == null) {
+					me = new FriendUser { id_ = NewFriendId(), user_ = query["userid"] ?? "" };
+					friends_[me.id_] = me;
+				}
+				me.name_ = name;
+				int.TryParse(query["minute"], out me.minute_);
+				me.time_ = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+				sb.Append(me.id_).Append('\n').Append(me.name_).Append('\n');
+				break;
+			case "friend_get.php":
+				if (me == null) {
+					return Ng(4);
+				}
+				foreach (KeyValuePair<string, int> l in me.links_) {
+					sb.Append(FriendLine(friends_[l.Key], l.Value));
+				}
+				break;
+			case "friend_search.php":
+				if (me == null || target == null || target == me) {
+					return Ng(4);
+				}
+				int st;
+				sb.Append(FriendLine(target, me.links_.TryGetValue(target.id_, out st) ? st : -1));
+				break;
+			case "friend_apply.php":
+				if (me == null || target == null || target == me) {
+					return Ng(4);
+				}
+				int s0;
+				if (me.links_.TryGetValue(target.id_, out s0) && s0 != 1) {
+					return Ng(5);
+				}
+				if (Friends(me) >= FRIEND_MAX || Friends(target) >= FRIEND_MAX) {
+					return Ng(3);
+				}
+				bool both = s0 == 1 && me.links_.ContainsKey(target.id_);	// it had applied to me: friends now
+				me.links_[target.id_] = both ? 0 : 2;
+				target.links_[me.id_] = both ? 0 : 1;
+				break;
+			case "friend_approve.php":
+			case "friend_refuse.php":
+				int s1;
+				if (me == null || target == null || !me.links_.TryGetValue(target.id_, out s1) || s1 == 0) {
+					return Ng(4);
+				}
+				if (route == "friend_refuse.php") {
+					me.links_.Remove(target.id_);
+					target.links_.Remove(me.id_);
+				} else if (s1 != 1) {
+					return Ng(4);	// my own application: only the other side approves
+				} else if (Friends(me) >= FRIEND_MAX || Friends(target) >= FRIEND_MAX) {
+					return Ng(3);
+				} else {
+					me.links_[target.id_] = 0;
+					target.links_[me.id_] = 0;
+				}
+				break;
+			case "friend_random.php":
+			case "friend_randomTeamData.php":
+				// up to 5 registered clubs, not the asker nor its friends (randomTeamData: those with a team uploaded)
+				List<FriendUser> pick = new List<FriendUser>();
+				foreach (FriendUser u in friends_.Values) {
+					int s2;
+					if (u != me && !(me != null && me.links_.TryGetValue(u.id_, out s2) && s2 == 0)
+							&& (route == "friend_random.php" || u.team_ != null)) {
+						pick.Add(u);
+					}
+				}
+				for (int i = 0; i < pick.Count && i < 5; i++) {
+					int j = i + System.Security.Cryptography.RandomNumberGenerator.GetInt32(pick.Count - i);
+					FriendUser t = pick[j];
+					pick[j] = pick[i];
+					sb.Append(FriendLine(t, -1));
+				}
+				break;
+			case "regist_teamData.php":
+			case "regist_createData.php":
+				if (me == null || body.Length == 0) {
+					return Ng(4);
+				}
+				if (route == "regist_teamData.php") {
+					me.team_ = body;
+				} else {
+					me.create_ = body;
+				}
+				sb.Append(body.Length).Append('\n');
+				break;
+			case "friend_getTeamData.php":
+			case "friend_getCreateData.php":
+				byte[] held = target == null ? null : route == "friend_getTeamData.php" ? target.team_ : target.create_;
+				if (held != null) {
+					type = "application/octet-stream";
+				}
+				return held;
+			case "regist_match.php":
+				foreach (string k in new string[] { "1", "2" }) {
+					FriendUser u = FindFriend(query["fid" + k]);
+					if (u != null && query["u" + k] == "1") {
+						if (query["r" + k] == "1") {
+							u.wins_++;
+						} else {
+							u.losses_++;
+						}
+					}
+				}
+				break;
+			case "friend_getMatchData.php":
+				if (target == null) {
+					return Ng(4);
+				}
+				sb.Append(target.wins_).Append('|').Append(target.losses_).Append('\n');
+				break;
+			case "regist_nbDlError.php":
+				break;
+			default:
+				return null;
+			}
+			SaveFriends();
+			return Encoding.UTF8.GetBytes(sb.ToString());
+		}
+
+		private static byte[] Ng(int code)
+		{
+			return Encoding.UTF8.GetBytes("NG|" + code + "\n");
+		}
+
+		// "id|name|state|nbRank|time" (friend.Friend; nbRank: wins / 3, at most 6)
+		private static string FriendLine(FriendUser u, int state)
+		{
+			return u.id_ + "|" + u.name_ + "|" + state + "|" + Math.Min(6, u.wins_ / 3) + "|" + u.time_ + "\n";
+		}
+
+		private FriendUser FindFriend(string id)
+		{
+			FriendUser u;
+			return id != null && friends_.TryGetValue(id, out u) ? u : null;
+		}
+
+		private static int Friends(FriendUser u)
+		{
+			int n = 0;
+			foreach (int s in u.links_.Values) {
+				if (s == 0) {
+					n++;
+				}
+			}
+			return n;
+		}
+
+		// numeric ids (the game checks them as longs), from 1000001
+		private string NewFriendId()
+		{
+			long id = 1000000;
+			foreach (string k in friends_.Keys) {
+				id = Math.Max(id, long.Parse(k));
+			}
+			return (id + 1).ToString();
+		}
+
+		// GAME_SERVER_STATE/friends: a line a club, "id user base64(name) minute wins losses time links base64(team) base64(create)"
+		// with links "id:state,..." ("-" for none, empty data as "-")
+		private string FriendsFile()
+		{
+			return stateFile_ == null ? null : Path.Combine(Path.GetDirectoryName(stateFile_), "friends");
+		}
+
+		private void LoadFriends()
+		{
+			string file = FriendsFile();
+			if (friendsLoaded_ || file == null || !File.Exists(file)) {
+				friendsLoaded_ = true;
+				return;
+			}
+			friendsLoaded_ = true;
+			foreach (string line in File.ReadAllLines(file)) {
+				string[] f = line.Split(' ');
+				if (f.Length != 10) {
+					continue;
+				}
+				FriendUser u = new FriendUser { id_ = f[0], user_ = f[1] == "-" ? "" : f[1], name_ = Encoding.UTF8.GetString(Convert.FromBase64String(f[2])),
+					minute_ = int.Parse(f[3]), wins_ = int.Parse(f[4]), losses_ = int.Parse(f[5]), time_ = long.Parse(f[6]),
+					team_ = f[8] == "-" ? null : Convert.FromBase64String(f[8]), create_ = f[9] == "-" ? null : Convert.FromBase64String(f[9]) };
+				if (f[7] != "-") {
+					foreach (string l in f[7].Split(',')) {
+						string[] kv = l.Split(':');
+						u.links_[kv[0]] = int.Parse(kv[1]);
+					}
+				}
+				friends_[u.id_] = u;
+			}
+		}
+
+		private void SaveFriends()
+		{
+			string file = FriendsFile();
+			if (file == null) {
+				return;
+			}
+			StringBuilder sb = new StringBuilder();
+			foreach (FriendUser u in friends_.Values) {
+				List<string> links = new List<string>();
+				foreach (KeyValuePair<string, int> l in u.links_) {
+					links.Add(l.Key + ":" + l.Value);
+				}
+				sb.Append(u.id_).Append(' ').Append(u.user_.Length == 0 ? "-" : u.user_).Append(' ').Append(Convert.ToBase64String(Encoding.UTF8.GetBytes(u.name_ ?? "")))
+					.Append(' ').Append(u.minute_).Append(' ').Append(u.wins_).Append(' ').Append(u.losses_).Append(' ').Append(u.time_)
+					.Append(' ').Append(links.Count == 0 ? "-" : string.Join(",", links))
+					.Append(' ').Append(u.team_ == null ? "-" : Convert.ToBase64String(u.team_))
+					.Append(' ').Append(u.create_ == null ? "-" : Convert.ToBase64String(u.create_)).Append('\n');
+			}
+			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			File.WriteAllText(file, sb.ToString());
 		}
 
 		private int Count(string name)
