@@ -1,5 +1,5 @@
-// The start: what Unity would do for the game's scene, and no more. It starts the game's server
-// stand-in on loopback, makes the scene's objects (the one carrying main.Main, and weixinbg, Image
+// The start: what Unity would do for the game's scene, and no more. It starts the game's servers
+// (stand-ins, on loopback), makes the scene's objects (the one carrying main.Main, and weixinbg, Image
 // and liyibg that Main.OnCreate finds by name), runs the engine stand-in's frame loop, feeds the
 // input script to its input and prints what the screen shows whenever the drawn text changes.
 // Script lines: key select|up|down|left|right|soft1|soft2|0-9, tap X Y, text WORDS, wait N, quit.
@@ -115,6 +115,7 @@ namespace play
 			TextReader script = args.Length > 0 && args[0] != "-" ? new StreamReader(args[0]) : Console.In;
 			int extra = args.Length > 1 ? int.Parse(args[1]) : 100;
 			stubs.GameServer.Start();
+			stubs.PublisherServer.Start();
 			Runner r = new Runner(Console.Out);
 			r.Load();
 			r.Run(script, extra);

@@ -15,5 +15,9 @@ public static class Starter
 		Globals g = Singleton<Globals>.Instance;
 		g.MGSNetManager = go.AddComponent<GSNetManager>();
 		g.MCYReceiver = go.AddComponent<CYReceiver>();
+		// no SDK signs in here (BootForm's login waits for one): with a login server set, log in at once
+		if (!ThirdPartyPlatform.useSDKLogin && ThirdPartyPlatform.LoginAdress.Length > 0) {
+			ThirdPartyPlatform.AtlanticLogin();
+		}
 	}
 }

@@ -1819,6 +1819,10 @@ namespace form
 				}
 				apdat_.DrawVerticalScroll2(g, 229, 50, 3, 152, scrollValue_, ary1.Size() - 1, 6);
 			}
+			else if (type_ == Type_Mail)
+			{
+				DrawMail(g);
+			}
 			else
 			{
 				_draw4_4(g);
