@@ -217,5 +217,13 @@ namespace Game.Tests
 			string output = Play(dir, "wait 60\nkey select\nwait 40\n", 20, "GAME_SERVER_DOWN", "*");
 			Assert.Contains("\"ソウルFC\" 4,4", After(output, "\"Continue\""));
 		}
+	
+
+		[Fact]
+		public void MailAttachmentGivesItsCoins()
+		{
+			// 記録 -> メール: the publisher stand-in's welcome mail; open it, take (获取) the 1000 coins
+			Assert.Contains("コイン1000枚ゲット!!", After(PlayJob("mail"), "\"欢迎\""));
+		}
 	}
 }

@@ -1015,7 +1015,97 @@ namespace form
 			err_method = "update()";
 			frame_++;
 			frame2_++;
+			if (type_ == Type_Mail)
+			{
+				return Update_mail();
+			}
 			return Update1();
+		}
+
+		private int mailTouch_ = -1;
+
+		/** the mailbox (DrawMail): the cursor, back, and the answer to "take the attachment" (MailsDataGet, shown
+		 *  by Draw's spinner while -1). The draw acts on select (open a mail, take/delete, back). */
+		private bool Update_mail()
+		{
+			if (MailManager.MailsDataGet == -1)
+			{
+				return true;
+			}
+			System.Collections.Generic.List<Mail> list = Globals.Instance.MMailManager.InBoxMailList;
+			if (MailManager.MailsDataGet == 1)
+			{
+				// the items of the answer (ids as AboutAffix names them): 101 coins; 100 medals have no holder in the game
+				// (left untaken); any other id, the item of item.txt with that id
+				MailManager.MailsDataGet = 0;
+				Globals.Instance.MMailManager.RemoveInBoxMail(MailManager.GetMailID);	// taken with deleteAfter: the server deleted it
+				string msg = string.Empty;
+				foreach (MailManager.PlayerMailGoods goods in MailManager.MailsData)
+				{
+					ItemData item = System.Array.Find(apdat_.itemData_, x => x.id_ == goods.goodsID);
+					if (goods.goodsID == 101)
+					{
+						apdat_.AddCoin(goods.goodsNum, 0);
+						msg += (msg.Length > 0 ? "<br>" : "") + LT("コイン<0>枚ゲット!!", goods.goodsNum);
+					}
+					else if (goods.goodsID != 100 && item != null)
+					{
+						item.AddItem(goods.goodsNum);
+						msg += (msg.Length > 0 ? "<br>" : "") + LT("ｱｲﾃﾑ「<0>」を<1>個ゲット!!", item.name_ + "\t" + goods.goodsNum);
+					}
+				}
+				MailManager.MailsData.Clear();
+				select_ = AppData.Clamp(select_, 0, System.Math.Max(0, list.Count - 1));
+				if (msg.Length > 0)
+				{
+					return Push(MakeEvent(msg, string.Empty));
+				}
+			}
+			else if (MailManager.MailsDataGet == 2)
+			{
+				MailManager.MailsDataGet = 0;
+				return Push(MakeDialog("附件领取失败"));
+			}
+			int t = GetTouchValue(KEY_UP, 0);		// touch areas 0x20000 | index (DrawMail)
+			if (t != mailTouch_)
+			{
+				mailTouch_ = t;
+				if (t >= 0)
+				{
+					select_ = t;
+				}
+			}
+			if (view_id == view_MailList)
+			{
+				int n = list.Count;
+				if (n > 0 && canvas_.CheckKeyRepeat(KEY_UP))
+				{
+					select_ = (select_ - 1 + n) % n;
+				}
+				if (n > 0 && canvas_.CheckKeyRepeat(KEY_DOWN))
+				{
+					select_ = (select_ + 1) % n;
+				}
+				select_ = AppData.Clamp(select_, 0, System.Math.Max(0, n - 1));
+				scrollValue_ = AppData.Clamp(scrollValue_, System.Math.Max(0, select_ - 3), select_);
+				if (IsBack())
+				{
+					return Pop();
+				}
+			}
+			else
+			{
+				if (canvas_.CheckKeyRepeat(KEY_LEFT) || canvas_.CheckKeyRepeat(KEY_RIGHT))
+				{
+					select_ = 1 - select_;
+				}
+				if (IsBack())
+				{
+					view_id = view_MailList;
+					select_ = System.Math.Max(0, list.IndexOf(mail_clicked));
+				}
+			}
+			return true;
 		}
 
 		/** Back (soft key 2 or its label) was pressed. */

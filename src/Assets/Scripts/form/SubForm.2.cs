@@ -74,16 +74,17 @@ namespace form
                     }
                     int buttonid = 131072 | i;
                     surface.GameView.AddTouch(g, 11, x, y + 8 + (space * index), 164, 38, buttonid);
-                    if (canvas_.CheckKeyPulse(1048576))
+                    if (canvas_.CheckKeyPulse(1048576) && select_ == i && Active())
                     {
                         view_id = 1;
                         mail_clicked = list[select_];
                         mail_clicked.IsRead = true;
+                        select_ = mail_LeftBtn;
                     }
                 }
             }
 
-            if (view_id == view_OpenMail)
+            else if (view_id == view_OpenMail)
             {
                 DrawMailBox(g, mail_clicked, 40, 65, 180, 150);
             }
@@ -120,7 +121,7 @@ namespace form
                 g.DrawString(cmdStr[i], x_ofs + dw * i + 10, y_ofs + 2);
 
                 surface.GameView.AddTouch(g, 11, 65 + dw * i, 182, 45, 20, buttonid);
-                if (canvas_.CheckKeyPulse(1048576))
+                if (canvas_.CheckKeyPulse(1048576) && select_ == i && Active())
                 {
                     if (select_ == mail_LeftBtn)
                     {
