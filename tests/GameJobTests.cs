@@ -225,5 +225,18 @@ namespace Game.Tests
 			// 記録 -> メール: the publisher stand-in's welcome mail; open it, take (获取) the 1000 coins
 			Assert.Contains("コイン1000枚ゲット!!", After(PlayJob("mail"), "\"欢迎\""));
 		}
+	
+
+		[Fact]
+		public void SaveOnTheLineUpContinuesToTheSameMatch()
+		{
+			// saved on the pre-match line-up (soft1), Continue reopens that line-up against the same opponent
+			string dir = NewSaveDir();
+			string saved = Play(dir, NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "midmatch.txt")));
+			Assert.Contains("\"Saved\"", After(saved, "\"ｻｸﾗ\""));
+			string output = After(Play(dir, "wait 30\nkey select\nwait 120\n"), "\"Continue\"");
+			Assert.Contains("\"ｻｸﾗ\"", output);
+			Assert.Contains("\"試合開始\"", output);
+		}
 	}
 }

@@ -42,6 +42,7 @@ namespace form
 		{
 			base.Init();
 			udat_ = UserData.GetInstance();
+			UserData.isSoccerForm_ = false;		// out of the match: saves here are club-screen saves (place 0)
 			// the town's map chips (record 10) and map objects (record 7; a match's SoccerForm.Finish frees these)
 			if (apdat_.resMapChipMain_ == null)
 			{

@@ -1205,6 +1205,7 @@ namespace form
 				formMan_.DrawAllForms();
 				if (value1_ == 0 && frame_ >= 2)
 				{
+					apdat_.SetSavePlace();		// 1 in a match (SoccerForm.Init set isSoccerForm_): Continue resumes it
 					apdat_.SaveGame();
 					value1_ = 1;
 					InitDialog(LT("セーブしました"), null);
@@ -1693,7 +1694,7 @@ namespace form
 					if (canvas_.CheckKeyPulse(KEY_SELECT))
 					{
 						ItemData id = (ItemData)ary1.ElementAt(select_);
-						dialog_ = MakeDialog(LT("<0>を<br><1>で購入しますか", id.name_ + "\t" + YEN("<0>", id.price_)), BUTTONSTR_HAI_IIE, 0);
+						dialog_ = MakeDialog(LT("<0>を<br><1>で購入しますか", id.name_ + "\t" + YEN("", id.price_)), BUTTONSTR_HAI_IIE, 0);
 						return Push(dialog_);
 					}
 				}
@@ -1903,7 +1904,7 @@ namespace form
 					}
 					g.SetColor(id.isSale_ ? SC_WINDOW_RED : SC_WINDOW_BLACK);
 					g.DrawString(id.name_, 22, y);
-					g.DrawString(YEN("<0>", id.price_), 218, y + 10, Graphics.RIGHT);
+					g.DrawString(YEN("", id.price_), 218, y + 10, Graphics.RIGHT);
 					g.SetColor(SC_WINDOW_GRAY);
 					g.DrawString(LT("所持<0>", id.haveNum_), 22, y + 10);
 				}

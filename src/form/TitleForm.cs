@@ -134,7 +134,7 @@ namespace form
 				if (!apdat_.LoadGame(Slot())) {
 					return Push(dialog_ = SubForm.MakeDialog(LT("セーブデータを<br>読み込めませんでした")));
 				}
-				return ToGameForm();
+				return udat_.savePlace_ == 1 ? ToSoccerForm() : ToGameForm();
 			default:
 				if (!apdat_.LoadGame(Slot())) {
 					return Push(dialog_ = SubForm.MakeDialog(LT("セーブデータを<br>読み込めませんでした")));
@@ -181,6 +181,18 @@ namespace form
 		{
 			GameDefines.LoadGameFinish = true;
 			return Push(new SubForm(SubForm.TYPE_CHANGE_GAMEFORM));
+		}
+
+		// a save made in a match (save place 1, on the line-up): the same opponent again (SetBattleData), the match
+		// set up as SoccerForm.Init does it, then SoccerForm opens on the line-up (isLoad_)
+		private bool ToSoccerForm()
+		{
+			GameDefines.LoadGameFinish = true;
+			apdat_.frmGame_.SetBattleData();
+			udat_.gm_.StartSoccerMatch();
+			apdat_.frmSoccer_.SetCustomerNum();
+			apdat_.frmSoccer_.isLoad_ = true;
+			return formMan_.ChangeCurrentForm(apdat_.frmSoccer_, true);
 		}
 
 		public override void Draw(Graphics g)
