@@ -3,7 +3,7 @@
 // the last server error, and the calls to the friend server (CGI).
 // The friend server is the game company's CGI server (cfg.MyConfig.URL_FRIEND_*, bririlin.unity.io.Http); every
 // reply is UTF-8 text: a first line "OK", or "NG|<ERROR_ID_*>" for a refusal, then the answer's lines; a friend
-// line is "id|name|state|nbRank|time"; team data (regist_teamData / friend_getTeamData) is posted/read as binary.
+// line is "id|name|state|nbRank|time"; team and created-player data are posted as binary.
 // No reply records ERROR_ID_CONNECT. The save lives in record store 0, record FRIEND_RECORD (decision: records 0-3 are
 // the system save and the three game slots).
 using bririlin.unity.io;
@@ -151,13 +151,6 @@ public class FriendData
 		return true;
 	}
 
-	/** The club with this friend id, or null (ERROR_ID_NOT_FOUND / CONNECT). */
-	public Friend CgiSearchFriend(string friendId)
-	{
-		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_SEARCH + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null);
-		return r == null || r.Length < 2 ? null : ParseFriend(r[1]);
-	}
-
 	/** Registers the club (name, minutes played; -1 marks a bad save); the first time the server gives the friend id. */
 	public bool CgiRegistFriendData(string name, int minutes)
 	{
@@ -179,16 +172,6 @@ public class FriendData
 	public bool CgiApplyFriend_test(int num)
 	{
 		return CgiApplyFriend((100000 + num).ToString());
-	}
-
-	public bool CgiApproveFriend(string friendId)
-	{
-		return Cgi(cfg.MyConfig.URL_FRIEND_APPROVE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
-	}
-
-	public bool CgiRefuseFriend(string friendId)
-	{
-		return Cgi(cfg.MyConfig.URL_FRIEND_REFUSE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
 	}
 
 	/** A net-battle result: each side's id, result (1 win) and whether its record is updated. */
@@ -220,23 +203,6 @@ public class FriendData
 			ToServerPlayerData((data.PlayerData)m.ElementAt(i), i).Serialize(os, i == 0);
 		}
 		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_TEAMDATA + MyQuery(), os.ToByteArray()) != null;
-	}
-
-	/** A friend's uploaded squad into team (its serverPlayerData_: then IsNetBattleData); false if none. */
-	public bool CgiGetTeamData(string friendId, data.TeamData team)
-	{
-		byte[] b = CgiBytes(cfg.MyConfig.URL_FRIEND_GET_TEAMDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId));
-		if (b == null || b.Length < 2) return false;
-		ByteArrayInputStream bi = new ByteArrayInputStream(b);
-		int n = StreamUtil.ReadShort(bi);
-		friend.ServerPlayerData[] sp = new friend.ServerPlayerData[n];
-		for (int i = 0; i < n; i++)
-		{
-			sp[i] = new friend.ServerPlayerData(i);
-			sp[i].Deserialize(bi, i == 0);
-		}
-		team.serverPlayerData_ = sp;
-		return true;
 	}
 
 	private static friend.ServerPlayerData ToServerPlayerData(data.PlayerData pd, int id)
@@ -290,22 +256,6 @@ public class FriendData
 		}
 		SetErrorCode(ERROR_ID_NONE);
 		return lines;
-	}
-
-	private static byte[] CgiBytes(string url)
-	{
-		try
-		{
-			byte[] b = Http.Connect(url, null, false);
-			SetErrorCode(ERROR_ID_NONE);
-			return b;
-		}
-		catch (System.Exception e)
-		{
-			Log.Info(e);
-			SetErrorCode(Http.GetErrorCode() == 404 ? ERROR_ID_NOT_FOUND : ERROR_ID_CONNECT);
-			return null;
-		}
 	}
 
 	public form.FriendForm GetCurrentForm()

@@ -51,7 +51,6 @@ namespace stubs
 
 		private readonly TcpListener listener_;
 		private readonly Thread thread_;
-		private volatile bool running_;
 		private int port_;
 		private long nextRoleId_ = 1000001;
 		private long nextMailId_ = 1;
@@ -89,20 +88,9 @@ namespace stubs
 			PublisherServer server = new PublisherServer();
 			server.listener_.Start();
 			server.port_ = ((IPEndPoint)server.listener_.LocalEndpoint).Port;
-			server.running_ = true;
 			server.thread_.Start();
 			Environment.SetEnvironmentVariable("GAME_PUBLISHER_LOGIN", server.GetAddress());
 			return server;
-		}
-
-		public void Stop()
-		{
-			running_ = false;
-			listener_.Stop();
-			thread_.Join();
-			if (Environment.GetEnvironmentVariable("GAME_PUBLISHER_LOGIN") == GetAddress()) {
-				Environment.SetEnvironmentVariable("GAME_PUBLISHER_LOGIN", null);
-			}
 		}
 
 		public string GetAddress()
@@ -112,15 +100,9 @@ namespace stubs
 
 		private void Accept()
 		{
-			while (running_) {
-				try {
-					TcpClient c = listener_.AcceptTcpClient();
-					new Thread(Serve) { IsBackground = true }.Start(c);
-				} catch (Exception) {
-					if (!running_) {
-						return;
-					}
-				}
+			while (true) {
+				TcpClient c = listener_.AcceptTcpClient();
+				new Thread(Serve) { IsBackground = true }.Start(c);
 			}
 		}
 

@@ -60,11 +60,6 @@ namespace UnityEngine
 			Engine.Advance(co);
 			return co;
 		}
-
-		public void StopAllCoroutines()
-		{
-			coroutines_.Clear();
-		}
 	}
 
 	public class GameObject : Object
@@ -328,7 +323,6 @@ namespace UnityEngine
 
 		private static List<Item> drawing_ = new List<Item>();
 		private static List<Item> shown_ = new List<Item>();
-		private static int frames_;
 
 		public static void Add(string kind, string text, int x, int y, int w, int h, int value)
 		{
@@ -343,18 +337,12 @@ namespace UnityEngine
 			lock (drawing_) {
 				shown_ = drawing_;
 				drawing_ = new List<Item>();
-				frames_++;
 			}
 		}
 
 		public static List<Item> GetShown()
 		{
 			return shown_;
-		}
-
-		public static int GetPresentedFrames()
-		{
-			return frames_;
 		}
 	}
 }

@@ -25,11 +25,6 @@ namespace system.coin
 			time_ = time;
 			expire_ = expire;
 		}
-
-		public int GetCount()
-		{
-			return count_.Get();
-		}
 	}
 
 	public class MyCoin

@@ -77,11 +77,6 @@ namespace bririlin.unity.ui
 			}
 		}
 
-		internal static bool IsLocalize()
-		{
-			return localize_;
-		}
-
 		// one piece of text in one colour; br_: a line break comes before it
 		internal sealed class Run
 		{

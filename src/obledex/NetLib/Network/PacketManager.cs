@@ -58,11 +58,6 @@ namespace obledex.NetLib.Network
 			cache_.Enqueue(new KeyValuePair<PacketOpcode, object>(opcode, msg));
 		}
 
-		public int GetCacheCount()
-		{
-			return cache_.Count;
-		}
-
 		public void SendCacheRequestQueue()
 		{
 			GSNetManager net = Singleton<Globals>.Instance.MGSNetManager;
