@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Game.Tests
 {
-	public class GameJobTests
+	public partial class GameJobTests
 	{
 		private static string Play(string saveDir, string script, int extraFrames = 20, params string[] settings)
 		{
