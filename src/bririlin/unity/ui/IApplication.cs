@@ -73,6 +73,7 @@ namespace bririlin.unity.ui
 				return;
 			}
 			OnUpdate();
+			bririlin.unity.graphics.Offscreen.RenderAll();
 			OnDraw();
 			Canvas.GetInstance().PresentFrame();
 		}
