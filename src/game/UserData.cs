@@ -99,14 +99,14 @@ public class UserData
 	public const int RESEARCH_NUM = 3;
 	public static readonly int[] RESEARCHP_ICON = new int[] { 0, 1, 2 };
 
-	// money records (AppData.AddMoney/SubMoney recordId: 0 matches, 1 facilities, 2 sponsors, 3 players, 4 salaries, 5 other)
+	// money records (AppData.AddMoney/SubMoney recordId: 0 matches, 1 facilities, 2 sponsors, 3 players, 4 salaries and 5 other: その他)
 	public const int RECORD_MATCH = 0;
 	public const int RECORD_TENANT = 1;
 	public const int RECORD_SPONSOR = 2;
 	public const int RECORD_PLAYER = 3;
 	public const int RECORD_SALARY = 4;
 	public const int RECORD_ELSE = 5;
-	public static readonly string[] RECORD_NAME = new string[] { "試合", "施設", "スポンサー", "選手", "給料", "その他" };
+	public static readonly string[] RECORD_NAME = new string[] { "試合", "施設", "スポンサー", "選手", "その他" };
 
 	public enum SV_ID { WIN = 0, DRAW = 1, LOSE = 2, FAN = 3, POPULAR = 4, END = 5 }
 
