@@ -380,8 +380,6 @@ namespace form
 			t[TYPE_QUESTMATCH_LIST_NEW] = new int[] { 26, 2 };
 			t[TYPE_TENANT_INFO] = new int[] { 11, 2 };
 			t[TYPE_TICKET_PRICE] = new int[] { 24, 2 };
-			t[TYPE_WORLDMAP] = new int[] { 19, 2 };
-			t[TYPE_WORLDMAP_LEAGUESELECT] = new int[] { 19, 2 };
 			t[TYPE_EVENT_GETEXP_ALL] = new int[] { 0, 20 };
 			t[TYPE_ANNOUNCE_NETBATTLE] = new int[] { 27, 2 };
 			for (int i = TYPE_FADE_OUT; i <= TYPE_FADE_IN; i++)
