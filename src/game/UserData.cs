@@ -547,7 +547,7 @@ public class UserData
 
 	public int GetJoinFanActId()
 	{
-		return selectFanAct_;
+		return hfp_[0] > 0 ? selectFanAct_ : -1;
 	}
 
 	/** Copies a friend's player into the trade offer (friend download). */
