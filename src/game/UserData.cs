@@ -304,6 +304,7 @@ public class UserData
 		s[34] = "<x>を強化しました";			// the training ground (SubForm.5.cs:640)
 		s[35] = "<x>を強化しました";			// the stadium (SubForm.5.cs:638)
 		s[40] = "<x>を手に入れました";
+		s[42] = "<x>選手を解雇しました";	// scripts/form/SubForm.cs:32 (a player released)
 		s[45] = "<x>";
 		return s;
 	}
