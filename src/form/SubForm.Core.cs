@@ -1350,9 +1350,15 @@ namespace form
 		}
 
 		/** TYPE_USER_SEND, the inquiry form (drawn by the KAIROSCRIPT slice): rows value1_ 0 name, 1 inquiry, 2 send;
-		 *  the name and the text come through the text panel. No request for sending it exists in the game's code. */
+		 *  the name and the text come through the text panel; 送信 with a name hands them to the mailer (processStep_ 1 while th_ runs). */
 		private bool Update_userSend()
 		{
+			if (processStep_ == 1)
+			{
+				if (th_ != null) return true;
+				Pop();
+				return Push(MakeDialog(LT("お問合せを送信しました")));
+			}
 			if (canvas_.CheckKeyRepeat(KEY_UP))
 			{
 				value1_ = (value1_ - 1 + 3) % 3;
@@ -1378,6 +1384,12 @@ namespace form
 					textLay_.SetText(sendAsk_);
 					textLay_.Flush();
 				});
+			}
+			else if (canvas_.CheckKeyPulse(KEY_SELECT) && value1_ == 2 && sendName_.Length > 0)
+			{
+				processStep_ = 1;
+				th_ = new JThread(delegate () { native.AppPlugin.LaunchMailer(LT("お問合せ") + " " + sendName_, sendAsk_); th_ = null; });
+				th_.Start();
 			}
 			else if (IsBack())
 			{
