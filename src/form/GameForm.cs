@@ -158,6 +158,7 @@ namespace form
 				result.fanActData_ = fanAct;
 				return Push(result);
 			}
+			if (UpdateFanNum()) return true;
 			if (Update_time()) return true;
 			if (canvas_.CheckKeyPulse(1 << 20) || apdat_.IsPushSoftLabel(4) || canvas_.CheckKeyPulse(1 << 21))
 			{
@@ -176,6 +177,26 @@ namespace form
 				if (!apdat_.CheckTermScript(ed.termsScript_)) continue;
 				apdat_.ExecEvent(i, null, null);
 				return true;
+			}
+			return false;
+		}
+
+		/** The fans have passed a fan count of fanBonus.txt (term mode 17) not reached before: it is reached and its
+		 *  screen (43) opens, which pays its coins when it closes. True if it opened. */
+		private bool UpdateFanNum()
+		{
+			int fan = FanActData.GetFanDispParam(udat_.fanParam_[FanActData.FAID_FAN], FanActData.FAID_FAN);
+			for (int i = 0; i < apdat_.historyData_.Length; i++)
+			{
+				HistoryData hd = apdat_.historyData_[i];
+				if (hd.termMode_ != HistoryData.TERM_MODE_NUM_FAN || hd.state_ == HistoryData.STATE_ACHIEVE || fan < hd.termModeValue_) continue;
+				hd.ChangeState(HistoryData.STATE_ACHIEVE);
+				hd.achiveDay_[HistoryData.ACHIVE_YEAR] = apdat_.save_.ints[1];
+				hd.achiveDay_[HistoryData.ACHIVE_MONTH] = apdat_.save_.ints[2];
+				hd.achiveDay_[HistoryData.ACHIVE_WEEK] = apdat_.save_.ints[3];
+				SubForm sf = new SubForm(SubForm.TYPE_FAN_BONUS_FANNUM);
+				sf.historyData_ = hd;
+				return Push(sf);
 			}
 			return false;
 		}
