@@ -1,7 +1,7 @@
 // system.coin.MyCoin: the premium-currency ("coin") balance.
 // Free coins (bonuses, rewards) belong to the game save; paid coins (bought through billing) are kept per device in
-// the service's system data as CoinSets (order id, count, purchase time, expiry). Coins are used free-first, then
-// paid oldest-first. Every movement goes into a ledger that SendPaymentRecord sends to the game's server
+// the service's system data as CoinSets (order id, count, purchase time, expiry). Coins are used paid-first (oldest
+// first), then free. Every movement goes into a ledger that SendPaymentRecord sends to the game's server
 // (payment_record.cgi, one entry a line: time TAB type TAB amount TAB paid(1/0) TAB order id TAB params).
 using System.Collections.Generic;
 using System.Text;
@@ -126,7 +126,8 @@ namespace system.coin
 		}
 
 		/// <summary>
-		/// Uses coins (free ones first, then paid ones, oldest first); never more than there are.
+		/// Uses coins (paid ones first, oldest first, then free ones: "購入したｺｲﾝから先に消費", BootForm.cs:1969);
+		/// never more than there are.
 		/// </summary>
 		public void UseCoin(int sub, int logType, params int[] logParams)
 		{
@@ -137,13 +138,6 @@ namespace system.coin
 			long now = ClockTime.GetTime();
 			lock (this)
 			{
-				int free = System.Math.Min(sub, freeCoin_.Get());
-				if (free > 0)
-				{
-					freeCoin_.Set(freeCoin_.Get() - free);
-					AddRecord(now, logType, -free, false, null, logParams);
-					sub -= free;
-				}
 				while (sub > 0 && coinList_.Count > 0)
 				{
 					CoinSet set = coinList_[0];
@@ -155,6 +149,12 @@ namespace system.coin
 					{
 						coinList_.RemoveAt(0);
 					}
+				}
+				int free = System.Math.Min(sub, freeCoin_.Get());
+				if (free > 0)
+				{
+					freeCoin_.Set(freeCoin_.Get() - free);
+					AddRecord(now, logType, -free, false, null, logParams);
 				}
 			}
 		}
