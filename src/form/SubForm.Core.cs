@@ -14,6 +14,7 @@ using bririlin.unity.m3d4.util3d;
 using surface;
 using Graphics = bririlin.unity.ui.Graphics;
 using TouchOption = bririlin.unity.surface.TouchOption;
+using BillingForm = system.form.BillingForm;
 
 namespace form
 {
@@ -220,7 +221,8 @@ namespace form
 		};
 		public static readonly string[] PARAM_EXPLAIN1 = { "スピード", "スタミナ", "パワー", "テクニック", "キック", "ガッツ" };
 		public static readonly string[] PARAM_EXPLAIN2 = { "走る速さ", "疲れにくさ", "競り合いの強さ", "ボール扱い", "パスとシュート", "気持ちの強さ" };
-		public static readonly string[] SHOP_NAME = { "ショップ", "コイン", "アイテム" };
+		public static readonly string[] SHOP_NAME = { "ショップ", "コイン", "アイテム", "ﾗｯｷｰﾀｰｹﾞｯﾄ" };
+		public static readonly int[][] SHOP_TOP = { new int[] { 64, 2 }, new int[] { 256, 1 }, new int[] { 1024, 3 } };	// the shop top's entries: {event flag (script 45/47/49), SHOP_NAME}
 		public static readonly string[] TROPHY_NAME = { "", "ブロンズ", "シルバー", "ゴールド", "プラチナ" };
 		public static readonly string[] UNIFORM_NAME = { "ホーム", "アウェイ", "サード", "スペシャル" };
 		public static readonly string[] REPORT_NAME = { "練習報告", "スカウト報告", "スポンサー報告", "施設報告", "年間報告" };
@@ -531,10 +533,26 @@ namespace form
 			result_ = -1;
 		}
 
-		/** Coins are short: says so (the coin shop is the store's, outside the game). */
+		/** Coins are short: says so and offers the coin shop (a dialog whose はい opens BillingForm(2), value1_ 1). */
 		public void PushGoCoinShopDialog()
 		{
-			Push(MakeDialog(LT("コインが足りません")));
+			SubForm sf = MakeDialog(LT("コインが足りません<br>コインショップへ行きますか"), BUTTONSTR_HAI_IIE, 0);
+			sf.value1_ = 1;
+			Push(sf);
+		}
+
+		/** The shop top's entries the event flags have opened (indexes of SHOP_TOP). */
+		private Vector GetShopTopList()
+		{
+			Vector v = new Vector();
+			for (int i = 0; i < SHOP_TOP.Length; i++)
+			{
+				if (udat_.ChEventFlg(SHOP_TOP[i][0]))
+				{
+					v.AddElement(i);
+				}
+			}
+			return v;
 		}
 
 		// ================================================================ effects (shared by SubForm screens and SoccerForm)
@@ -1156,7 +1174,8 @@ namespace form
 				if (canvas_.CheckKeyPulse(KEY_SELECT))
 				{
 					result_ = n == 0 ? 0 : select_;
-					return Pop();
+					Pop();
+					return value1_ == 1 && result_ == 0 ? Push(new BillingForm(BillingForm.TYPE_COIN)) : true;
 				}
 				if (IsBack())
 				{
@@ -1399,7 +1418,7 @@ namespace form
 			case 2: next = 5; break;
 			case 3: next = 18; break;
 			case 4: next = 7; break;
-			case 5: next = TYPE_LUCKYTARGET; break;
+			case 5: next = TYPE_SHOPPING_TOP; break;
 			case 6: next = 8; break;
 			case 7: next = Type_Mail; break;
 			case 8: next = TYPE_MARKET_NOTES; break;
@@ -1634,19 +1653,29 @@ namespace form
 			else if (type_ == TYPE_SHOPPING_TOP)
 			{
 				formMan_.DrawAllForms();
-				if (canvas_.CheckKeyRepeat(KEY_UP) || canvas_.CheckKeyRepeat(KEY_DOWN))
+				Vector shops = GetShopTopList();
+				int num = shops.Size();
+				if (canvas_.CheckKeyRepeat(KEY_UP))
 				{
-					select_ = 1 - select_;
+					select_ = (select_ - 1 + num) % num;
+				}
+				if (canvas_.CheckKeyRepeat(KEY_DOWN))
+				{
+					select_ = (select_ + 1) % num;
 				}
 				if (canvas_.CheckKeyPulse(KEY_SELECT))
 				{
-					if (select_ == 0)
+					int shop = (int)shops.ElementAt(select_);
+					if (shop == 0)
 					{
 						return Push(new SubForm(TYPE_SHOPPING_ITEMSELECT));
 					}
-					shopping_top = true;
-					PushGoCoinShopDialog();
-					return false;
+					if (shop == 1)
+					{
+						shopping_top = true;
+						return Push(new BillingForm(BillingForm.TYPE_COIN));
+					}
+					return Push(new SubForm(TYPE_LUCKYTARGET));
 				}
 				if (IsBack())
 				{
@@ -1876,12 +1905,13 @@ namespace form
 			}
 			else if (type_ == TYPE_SHOPPING_TOP)
 			{
+				Vector shops = GetShopTopList();
 				apdat_.DrawWindow(g, 160, 100, 0, SHOP_NAME[0]);
-				for (int i = 0; i < 2; i++)
+				for (int i = 0; i < shops.Size(); i++)
 				{
 					int y = 100 + 22 * i;
 					g.SetColor(i == select_ ? SC_WINDOW_RED : SC_WINDOW_BLACK);
-					g.DrawString(SHOP_NAME[2 - i], 120, y, Graphics.HCENTER);
+					g.DrawString(SHOP_NAME[SHOP_TOP[(int)shops.ElementAt(i)][1]], 120, y, Graphics.HCENTER);
 					GameView.AddTouch(g, 3, 50, y - 3, 140, 20, KEY_SELECT);
 				}
 			}
