@@ -598,9 +598,19 @@ namespace form
 			}
 		}
 
+		/** The sparkles of each negotiation phase (arys[phase]: {delay, 1 when the phase's mark is "+", SPEF_POS index}),
+		 *  drawn by the sponsor and trade talk screens; after UserData.SetNegotiateResult. */
 		public void CreateSponsorGetEffect()
 		{
-			AddEffectAnime(AppData.EFID_WIN_GETPANELITEM_EFF, 120, 120, 40, 0);
+			arys = new Vector[UserData.NEGOTIATE_RESULT_TH.Length];
+			for (int i = 0; i < arys.Length; i++)
+			{
+				arys[i] = new Vector();
+				for (int p = 0; p < SPEF_POS.Length; p++)
+				{
+					arys[i].AddElement(new int[] { p * 5, UserData.NEGOTIATE_RESULT_TH[i] == 2 ? 1 : 0, p });
+				}
+			}
 		}
 
 		// ================================================================ announcements

@@ -30,6 +30,7 @@ namespace form
 						if(udat_.ChResearchPoint(2, tradeData_.costCoin_) == false){//覚醒ポイント不足
 							
 							apdat_.ExecEvent(201, null, null);
+							PushGoCoinShopDialog();
 							
 							valueAry[2] =	2;//選手交渉不成立
 							return false;
