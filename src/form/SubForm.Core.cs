@@ -382,6 +382,7 @@ namespace form
 			t[TYPE_QUESTMATCH_LIST_NEW] = new int[] { 26, 2 };
 			t[TYPE_TENANT_INFO] = new int[] { 11, 2 };
 			t[TYPE_TICKET_PRICE] = new int[] { 24, 2 };
+			t[TYPE_LUCKYTARGET] = new int[] { 25, 2 };		// 一覧: the prize list (99)
 			t[TYPE_WORLDMAP] = new int[] { 19, 2 };
 			t[TYPE_WORLDMAP_LEAGUESELECT] = new int[] { 19, 2 };
 			t[TYPE_EVENT_GETEXP_ALL] = new int[] { 0, 20 };
@@ -534,11 +535,11 @@ namespace form
 		}
 
 		/** Coins are short: says so and offers the coin shop (a dialog whose はい opens BillingForm(2), value1_ 1). */
-		public void PushGoCoinShopDialog()
+		public static void PushGoCoinShopDialog()
 		{
 			SubForm sf = MakeDialog(LT("コインが足りません<br>コインショップへ行きますか"), BUTTONSTR_HAI_IIE, 0);
 			sf.value1_ = 1;
-			Push(sf);
+			AppData.GetInstance().Push(sf);
 		}
 
 		/** The shop top's entries the event flags have opened (indexes of SHOP_TOP). */
@@ -822,10 +823,15 @@ namespace form
 	public partial class SubForm
 	{
 		// ================================================================ drawing helpers
-		/** Icon of a kind: 3 item, 5 training, 6 money, 7 research points, 11 trophy, else category. */
+		/** Icon of a kind: 3 item, 5 training, 6 money, 7 research points, 11 trophy, 13 a player's face (index: his
+		 *  uid, the prize list 99), else category. */
 		public static void Draw_icon(Graphics g, int x, int y, int kind, int index)
 		{
 			AppData ap = AppData.GetInstance();
+			if (kind == 13)
+			{
+				index = UserData.GetPlayerDataFromUid(index).GetFaceImg();
+			}
 			ap.DrawSeb(g, x, y, ap.resCom_.seb[138], ap.resCom_.img[DEF_WSIZE_W4], kind * 16 + index);
 		}
 

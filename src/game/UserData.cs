@@ -211,7 +211,7 @@ public class UserData
 	public Vector busDispList;
 	public Vector editTest_formation;
 	public int[] et_cur;
-	public int[] kt_;					// ticket screen: [0] price step [1] frame [2] type [3],[4] button animations
+	public int[] kt_;					// the lucky target (Init_kt); [3],[4] the ticket price screen's buttons
 	public int scrollValue_;
 	public long eventFlg_;
 	public bool isUpdateNBBData;
@@ -1379,23 +1379,164 @@ public class UserData
 	}
 
 	// ================================================================
-	// ticket screen animation (kt_)
+	// the lucky target (SubForm 96, 97 the trial): a ticket of KT_COIN coins (the trial is free), one kick at the
+	// board's targets (x 11..231, y 88..201, where SubForm draws the effects); the target hit is the stage (rank)
+	// of the prize: an item (rank_generalItem_), a formation or a scouting candidate (rankKickTarget_, not yet
+	// found); a won candidate joins the trade list (SubForm 98).
+	// kt_: [0] step (0 ticket, 1 aim, 2 kick, 3 prize) [1] frame of the step [2] type [3],[4] the ticket price
+	// screen's buttons (SubForm.5.cs:844) [5] the mark's x on the board [6] the stage won
 	// ================================================================
+	public const int KT_COIN = 10;
+	public static readonly int[] KT_RANK = { 1, 2, 3, 2, 1 };	// the targets, left to right
+	private const int KT_W = 44;		// a target's width
+	private string ktPrize_;			// the prize's name
+
 	public void Init_kt(int type)
 	{
-		kt_ = new int[5];
+		kt_ = new int[7];
 		kt_[2] = type;
 	}
 
+	/** One frame of the lucky target; true when it closes. */
 	public bool Update_kt(int type)
 	{
+		Canvas canvas = Canvas.GetInstance();
 		kt_[1]++;
-		return kt_[1] >= 30;
+		if (kt_[0] == 0)
+		{
+			if (apdat_.IsPushSoftLabel(25))
+			{
+				apdat_.Push(new SubForm(SubForm.TYPE_LUCKYTARGET_PRIZELIST));
+				return false;
+			}
+			if (apdat_.IsPushSoftLabel(2) || canvas.CheckKeyPulse(1 << 22))
+			{
+				return true;
+			}
+			if (!canvas.CheckKeyPulse(1 << 20))
+			{
+				return false;
+			}
+			if (type == SubForm.TYPE_LUCKYTARGET)
+			{
+				if (!ChResearchPoint(2, KT_COIN))
+				{
+					apdat_.ExecEvent(AppDefine.EID_LACK_COIN);
+					SubForm.PushGoCoinShopDialog();
+					return false;
+				}
+				apdat_.SubCoin(KT_COIN, 21);	// log type: guess (20 trade, 22-25 the other coin uses)
+			}
+			kt_[0] = 1;
+			kt_[1] = 0;
+		}
+		else if (kt_[0] == 1)
+		{
+			int w = KT_W * KT_RANK.Length;
+			kt_[5] = kt_[1] * 6 % (w * 2);		// the mark sweeps the board to and fro
+			if (kt_[5] >= w) kt_[5] = w * 2 - 1 - kt_[5];
+			if (canvas.CheckKeyPulse(1 << 20))
+			{
+				kt_[6] = KT_RANK[kt_[5] / KT_W];
+				kt_[0] = 2;
+				kt_[1] = 0;
+				apdat_.PlaySe(6);
+			}
+		}
+		else if (kt_[0] == 2)
+		{
+			if (kt_[1] >= 20)
+			{
+				SubForm.AddEffectAnime(AppData.EFID_WIN_GETPANELITEM_EFF, 11 + kt_[5] / KT_W * KT_W + KT_W / 2, 120);
+				ktPrize_ = GetKtPrize(kt_[6]);
+				kt_[0] = 3;
+				kt_[1] = 0;
+			}
+		}
+		else if (kt_[1] > 10 && canvas.CheckKeyPulse(1 << 20))
+		{
+			return true;
+		}
+		return false;
 	}
 
+	/** Gives a prize of the stage: one of its items, formations and candidates not yet found; its name. */
+	private string GetKtPrize(int rank)
+	{
+		Vector v = new Vector();
+		for (int i = 0; i < apdat_.itemData_.Length; i++)
+		{
+			if (apdat_.itemData_[i].rank_generalItem_ == rank) v.AddElement(apdat_.itemData_[i]);
+		}
+		for (int i = 0; i < apdat_.formationData_.Length; i++)
+		{
+			if (apdat_.formationData_[i].rankKickTarget_ == rank && apdat_.formationData_[i].state_ == FormationData.STATE_UNFINDED) v.AddElement(apdat_.formationData_[i]);
+		}
+		for (int i = 0; i < apdat_.tradeData_.Length; i++)
+		{
+			if (apdat_.tradeData_[i].rankKickTarget_ == rank && apdat_.tradeData_[i].state_ == TradeData.STATE_UNFINDED) v.AddElement(apdat_.tradeData_[i]);
+		}
+		object prize = v.Size() > 0 ? v.ElementAt(GameUtil.Random(v.Size())) : GetItemFromRank(rank);
+		if (prize is TradeData)
+		{
+			TradeData td = (TradeData)prize;
+			td.ChangeState(TradeData.STATE_FINDED);
+			OnEventFlg(16);		// the trade menu (as script 17)
+			SubForm sf = new SubForm(SubForm.TYPE_LUCKYTARGET_GETCHARA);
+			sf.playerData_ = GetPlayerDataFromUid(td.playerData_uid_);
+			apdat_.Push(sf);
+			return sf.playerData_.GetName1() + sf.playerData_.GetName2();
+		}
+		if (prize is FormationData)
+		{
+			((FormationData)prize).state_ = FormationData.STATE_FINDED;
+			return ((FormationData)prize).name_;
+		}
+		ItemData id = (ItemData)prize;
+		id.AddItem();
+		id.state_ = 1;		// found: the prize list marks it
+		return id.name_;
+	}
+
+	/** The lucky target in the 240x240 box: the board, the targets, the mark, the ball, the ticket or the prize. */
 	public void Draw_kt(Graphics g, int frame, int type, bool back)
 	{
-		Draw_ticketPrice(g, 200, 100, 0);
+		apdat_.DrawWindow(g, 228, 206, 0, type == SubForm.TYPE_LUCKYTARGET ? "ﾗｯｷｰﾀｰｹﾞｯﾄ" : "お試しﾀｰｹﾞｯﾄ");
+		g.SetColor(Graphics.GetColorOfRGB(40, 120, 60));
+		g.FillRect(11, 88, 220, 113);
+		for (int i = 0; i < KT_RANK.Length; i++)
+		{
+			int x = 11 + KT_W * i;
+			g.SetColor(Graphics.GetColorOfRGB(255, 255 - 60 * KT_RANK[i], 80));
+			g.FillRect(x + 4, 100, KT_W - 8, 36);
+			g.SetColor(Graphics.GetColorOfRGB(48, 48, 48));
+			g.DrawString("" + KT_RANK[i], x + KT_W / 2, 110, Graphics.HCENTER);
+		}
+		g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+		if (kt_[0] == 1 || kt_[0] == 2)
+		{
+			g.DrawString("▼", 11 + kt_[5], 88, Graphics.HCENTER);
+		}
+		if (kt_[0] == 2)
+		{
+			g.DrawString("●", GameUtil.RateConvert(kt_[1], 0, 20, 120, 11 + kt_[5], true), GameUtil.RateConvert(kt_[1], 0, 20, 185, 118, true), Graphics.HCENTER);
+		}
+		g.SetColor(Graphics.GetColorOfRGB(48, 48, 48));
+		if (kt_[0] == 0)
+		{
+			g.DrawString(type == SubForm.TYPE_LUCKYTARGET ? MyFormBase.LT("1回 コイン<0>枚", KT_COIN) : MyFormBase.LT("1回 無料"), 120, 40, Graphics.HCENTER);
+			g.DrawString(MyFormBase.LT("所持コイン <0>枚", GetResearchPoint(2)), 120, 58, Graphics.HCENTER);
+			g.DrawString(MyFormBase.LT("決定でキック"), 120, 205, Graphics.HCENTER);
+		}
+		else if (kt_[0] == 1)
+		{
+			g.DrawString(MyFormBase.LT("ねらって決定!"), 120, 205, Graphics.HCENTER);
+		}
+		else if (kt_[0] == 3)
+		{
+			g.DrawString(MyFormBase.LT("ステージ<0>!", kt_[6]), 120, 40, Graphics.HCENTER);
+			g.DrawString(MyFormBase.LT("<0>を手に入れました", ktPrize_), 120, 205, Graphics.HCENTER);
+		}
 	}
 
 	// ================================================================

@@ -54,7 +54,7 @@ namespace form
 						this.select_ = 0;
 						this.scrollValue_ = 0;
 					}
-					int count = this.arys[this.page_].Size();
+					int count = System.Math.Max(this.arys[this.page_].Size(), 1);
 					if (canvas_.CheckKeyRepeat(131072))
 					{
 						this.select_ = (this.select_ - 1 + count) % count;
