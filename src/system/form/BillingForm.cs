@@ -112,6 +112,11 @@ namespace system.form
 				g.DrawString(item_.GetName(), x, y);
 				g.DrawString(item_.price_ ?? "", x, y + 18);
 			}
+			if (type_ == TYPE_COIN)
+			{
+				g.SetColor(Graphics.GetColorOfRGB(255, 255, 255));
+				g.DrawString(LT("所持コイン <0>枚", apdat_.GetCoin()), x, y + 18 * packs_.Size() + 6);
+			}
 			bririlin.unity.surface.GameView.AddTouch(20);
 		}
 	}
