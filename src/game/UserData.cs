@@ -1522,10 +1522,10 @@ public class UserData
 			g.DrawString("●", GameUtil.RateConvert(kt_[1], 0, 20, 120, 11 + kt_[5], true), GameUtil.RateConvert(kt_[1], 0, 20, 185, 118, true), Graphics.HCENTER);
 		}
 		g.SetColor(Graphics.GetColorOfRGB(48, 48, 48));
+		g.DrawString(MyFormBase.LT("所持コイン <0>枚", GetResearchPoint(2)), 120, 58, Graphics.HCENTER);
 		if (kt_[0] == 0)
 		{
 			g.DrawString(type == SubForm.TYPE_LUCKYTARGET ? MyFormBase.LT("1回 コイン<0>枚", KT_COIN) : MyFormBase.LT("1回 無料"), 120, 40, Graphics.HCENTER);
-			g.DrawString(MyFormBase.LT("所持コイン <0>枚", GetResearchPoint(2)), 120, 58, Graphics.HCENTER);
 			g.DrawString(MyFormBase.LT("決定でキック"), 120, 205, Graphics.HCENTER);
 		}
 		else if (kt_[0] == 1)
