@@ -14,6 +14,7 @@ using bririlin.unity.m3d4.util3d;
 using surface;
 using Graphics = bririlin.unity.ui.Graphics;
 using TouchOption = bririlin.unity.surface.TouchOption;
+using BillingForm = system.form.BillingForm;
 
 namespace form
 {
@@ -220,7 +221,8 @@ namespace form
 		};
 		public static readonly string[] PARAM_EXPLAIN1 = { "スピード", "スタミナ", "パワー", "テクニック", "キック", "ガッツ" };
 		public static readonly string[] PARAM_EXPLAIN2 = { "走る速さ", "疲れにくさ", "競り合いの強さ", "ボール扱い", "パスとシュート", "気持ちの強さ" };
-		public static readonly string[] SHOP_NAME = { "ショップ", "コイン", "アイテム" };
+		public static readonly string[] SHOP_NAME = { "ショップ", "コイン", "アイテム", "ﾗｯｷｰﾀｰｹﾞｯﾄ" };
+		public static readonly int[][] SHOP_TOP = { new int[] { 64, 2 }, new int[] { 256, 1 }, new int[] { 1024, 3 } };	// the shop top's entries: {event flag (script 45/47/49), SHOP_NAME}
 		public static readonly string[] TROPHY_NAME = { "", "ブロンズ", "シルバー", "ゴールド", "プラチナ" };
 		public static readonly string[] UNIFORM_NAME = { "ホーム", "アウェイ", "サード", "スペシャル" };
 		public static readonly string[] REPORT_NAME = { "練習報告", "スカウト報告", "スポンサー報告", "施設報告", "年間報告" };
@@ -380,6 +382,7 @@ namespace form
 			t[TYPE_QUESTMATCH_LIST_NEW] = new int[] { 26, 2 };
 			t[TYPE_TENANT_INFO] = new int[] { 11, 2 };
 			t[TYPE_TICKET_PRICE] = new int[] { 24, 2 };
+			t[TYPE_LUCKYTARGET] = new int[] { 25, 2 };		// 一覧: the prize list (99)
 			t[TYPE_EVENT_GETEXP_ALL] = new int[] { 0, 20 };
 			t[TYPE_ANNOUNCE_NETBATTLE] = new int[] { 27, 2 };
 			for (int i = TYPE_FADE_OUT; i <= TYPE_FADE_IN; i++)
@@ -529,10 +532,26 @@ namespace form
 			result_ = -1;
 		}
 
-		/** Coins are short: says so (the coin shop is the store's, outside the game). */
-		public void PushGoCoinShopDialog()
+		/** Coins are short: says so and offers the coin shop (a dialog whose はい opens BillingForm(2), value1_ 1). */
+		public static void PushGoCoinShopDialog()
 		{
-			Push(MakeDialog(LT("コインが足りません")));
+			SubForm sf = MakeDialog(LT("コインが足りません<br>コインショップへ行きますか"), BUTTONSTR_HAI_IIE, 0);
+			sf.value1_ = 1;
+			AppData.GetInstance().Push(sf);
+		}
+
+		/** The shop top's entries the event flags have opened (indexes of SHOP_TOP). */
+		private Vector GetShopTopList()
+		{
+			Vector v = new Vector();
+			for (int i = 0; i < SHOP_TOP.Length; i++)
+			{
+				if (udat_.ChEventFlg(SHOP_TOP[i][0]))
+				{
+					v.AddElement(i);
+				}
+			}
+			return v;
 		}
 
 		// ================================================================ effects (shared by SubForm screens and SoccerForm)
@@ -578,9 +597,19 @@ namespace form
 			}
 		}
 
+		/** The sparkles of each negotiation phase (arys[phase]: {delay, 1 when the phase's mark is "+", SPEF_POS index}),
+		 *  drawn by the sponsor and trade talk screens; after UserData.SetNegotiateResult. */
 		public void CreateSponsorGetEffect()
 		{
-			AddEffectAnime(AppData.EFID_WIN_GETPANELITEM_EFF, 120, 120, 40, 0);
+			arys = new Vector[UserData.NEGOTIATE_RESULT_TH.Length];
+			for (int i = 0; i < arys.Length; i++)
+			{
+				arys[i] = new Vector();
+				for (int p = 0; p < SPEF_POS.Length; p++)
+				{
+					arys[i].AddElement(new int[] { p * 5, UserData.NEGOTIATE_RESULT_TH[i] == 2 ? 1 : 0, p });
+				}
+			}
 		}
 
 		// ================================================================ announcements
@@ -792,10 +821,15 @@ namespace form
 	public partial class SubForm
 	{
 		// ================================================================ drawing helpers
-		/** Icon of a kind: 3 item, 5 training, 6 money, 7 research points, 11 trophy, else category. */
+		/** Icon of a kind: 3 item, 5 training, 6 money, 7 research points, 11 trophy, 13 a player's face (index: his
+		 *  uid, the prize list 99), else category. */
 		public static void Draw_icon(Graphics g, int x, int y, int kind, int index)
 		{
 			AppData ap = AppData.GetInstance();
+			if (kind == 13)
+			{
+				index = UserData.GetPlayerDataFromUid(index).GetFaceImg();
+			}
 			ap.DrawSeb(g, x, y, ap.resCom_.seb[138], ap.resCom_.img[DEF_WSIZE_W4], kind * 16 + index);
 		}
 
@@ -1154,7 +1188,8 @@ namespace form
 				if (canvas_.CheckKeyPulse(KEY_SELECT))
 				{
 					result_ = n == 0 ? 0 : select_;
-					return Pop();
+					Pop();
+					return value1_ == 1 && result_ == 0 ? Push(new BillingForm(BillingForm.TYPE_COIN)) : true;
 				}
 				if (IsBack())
 				{
@@ -1409,7 +1444,7 @@ namespace form
 			case 2: next = 5; break;
 			case 3: next = 18; break;
 			case 4: next = 7; break;
-			case 5: next = TYPE_LUCKYTARGET; break;
+			case 5: next = TYPE_SHOPPING_TOP; break;
 			case 6: next = 8; break;
 			case 7: next = Type_Mail; break;
 			case 8: next = TYPE_MARKET_NOTES; break;
@@ -1644,19 +1679,29 @@ namespace form
 			else if (type_ == TYPE_SHOPPING_TOP)
 			{
 				formMan_.DrawAllForms();
-				if (canvas_.CheckKeyRepeat(KEY_UP) || canvas_.CheckKeyRepeat(KEY_DOWN))
+				Vector shops = GetShopTopList();
+				int num = shops.Size();
+				if (canvas_.CheckKeyRepeat(KEY_UP))
 				{
-					select_ = 1 - select_;
+					select_ = (select_ - 1 + num) % num;
+				}
+				if (canvas_.CheckKeyRepeat(KEY_DOWN))
+				{
+					select_ = (select_ + 1) % num;
 				}
 				if (canvas_.CheckKeyPulse(KEY_SELECT))
 				{
-					if (select_ == 0)
+					int shop = (int)shops.ElementAt(select_);
+					if (shop == 0)
 					{
 						return Push(new SubForm(TYPE_SHOPPING_ITEMSELECT));
 					}
-					shopping_top = true;
-					PushGoCoinShopDialog();
-					return false;
+					if (shop == 1)
+					{
+						shopping_top = true;
+						return Push(new BillingForm(BillingForm.TYPE_COIN));
+					}
+					return Push(new SubForm(TYPE_LUCKYTARGET));
 				}
 				if (IsBack())
 				{
@@ -1886,12 +1931,13 @@ namespace form
 			}
 			else if (type_ == TYPE_SHOPPING_TOP)
 			{
+				Vector shops = GetShopTopList();
 				apdat_.DrawWindow(g, 160, 100, 0, SHOP_NAME[0]);
-				for (int i = 0; i < 2; i++)
+				for (int i = 0; i < shops.Size(); i++)
 				{
 					int y = 100 + 22 * i;
 					g.SetColor(i == select_ ? SC_WINDOW_RED : SC_WINDOW_BLACK);
-					g.DrawString(SHOP_NAME[2 - i], 120, y, Graphics.HCENTER);
+					g.DrawString(SHOP_NAME[SHOP_TOP[(int)shops.ElementAt(i)][1]], 120, y, Graphics.HCENTER);
 					GameView.AddTouch(g, 3, 50, y - 3, 140, 20, KEY_SELECT);
 				}
 			}
