@@ -292,9 +292,15 @@ public class UserData
 		for (int i = 0; i < s.Length; i++) s[i] = "<x>";
 		s[1] = "<x>の収入がありました";
 		s[2] = "<x>の支出がありました";
+		s[3] = "スカウトの候補が増えました";	// ExecuteScript 18 (a trade group found)
 		s[4] = "スカウトの候補が見つかりました";	// ExecuteScript 17 (a trade found)
+		s[6] = "<x>に参加できるようになりました";	// 19 (a league found)
+		s[7] = "新しいカップ戦が現れました";	// 16 (a cup found)
 		s[23] = "新しいスポンサー候補が現れました";	// 15 (a sponsor found)
+		s[24] = "<x>ができるようになりました";	// 14 (a training found)
+		s[25] = "<x>が建てられるようになりました";	// 12 (a facility found)
 		s[26] = "<x>ができるようになりました";	// 13 (a fan activity found)
+		s[27] = "新しい監督候補が見つかりました";	// 10 (a coach found)
 		s[36] = "<x>を始めました";	// SubForm.3.cs:319 (a fan activity starts)
 		s[28] = "<x>とスポンサー契約しました";	// SubForm.3.cs:900 (a sponsor signed)
 		s[29] = "<x>がLv<y>になりました";
@@ -304,7 +310,7 @@ public class UserData
 		s[34] = "<x>を強化しました";			// the training ground (SubForm.5.cs:640)
 		s[35] = "<x>を強化しました";			// the stadium (SubForm.5.cs:638)
 		s[40] = "<x>を手に入れました";
-		s[45] = "<x>";
+		s[45] = "<0>がオープンしました";	// 45/47/49 (a shop opens)
 		return s;
 	}
 
