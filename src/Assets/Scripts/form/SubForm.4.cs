@@ -460,13 +460,13 @@ namespace form
 					if(tid != sd.id_) {
 						SupervisorData.ContractSupervisor(sd.id_, false, true);
 						SubForm sub = apdat_.ExecEvent(TYPE_CHANGE_GAMEFORM);
-						sub?.humanCharaType_ = 3;
-						sub?.humanCharaIndex_ = sd.id_;
+						sub.humanCharaType_ = 3;
+						sub.humanCharaIndex_ = sd.id_;
 					} else {
 						SupervisorData.ContractSupervisor(sd.id_, true, true);
 						SubForm sub = apdat_.ExecEvent(TYPE_CHANGE_GAMEFORM_FROMWORLDMAP);
-						sub?.humanCharaType_ = 3;
-						sub?.humanCharaIndex_ = sd.id_;
+						sub.humanCharaType_ = 3;
+						sub.humanCharaIndex_ = sd.id_;
 					}
 					result_ = 1;
 					return Pop();
@@ -499,8 +499,8 @@ namespace form
 					} else {
 						SupervisorData.ContractSupervisor(tsd.id_, true, true);
 						SubForm sub = apdat_.ExecEvent(TYPE_CHANGE_GAMEFORM_FROMWORLDMAP);
-						sub?.humanCharaType_ = 3;
-						sub?.humanCharaIndex_ = tsd.id_;
+						sub.humanCharaType_ = 3;
+						sub.humanCharaIndex_ = tsd.id_;
 						return Pop();
 					}
 				}
