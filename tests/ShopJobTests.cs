@@ -1,6 +1,7 @@
 // The shops of 特典 (the item shop, the coin shop, the lucky target) and buy now with coins, from the program's
 // start. 特典 appears once the shops' event flags are on (script commands 45/47/49): the scripts wait for the
-// club's 2nd month, then take it as the main menu's 5th entry.
+// month its shop opens (1年3月 the item shop, 4月 the coin shop, 5月 the lucky target), then take it as the main
+// menu's 5th entry.
 using System.Text.RegularExpressions;
 using Xunit;
 
