@@ -979,6 +979,7 @@ public class UserData
 			pd.isJoinMatch_ = pd.matchJoinTime_ > 0;		// was on the pitch (GameManager.UpdateJoinTime)
 			if (!pd.isJoinMatch_) continue;
 			pd.matchNum_++;
+			pd.AddTired(pd.GetUseMatchStamina() - pd.staminaMatch_);	// the stamina his play used (StartSoccerMatch gave him the first)
 			int goals = 0;
 			for (int k = 0; k < gm_.scorerListUserTeam.Size(); k++)
 			{
@@ -1572,10 +1573,10 @@ public class UserData
 		return AppData.ClampMin(exp, 1);
 	}
 
-	/** Tiredness from one training action. */
+	/** Tiredness from one training action: 5% of the player's maximum, 8% under the stamina policy. */
 	public int GetTrainigTired(TPlayer tp)
 	{
-		return selectTrainingPolicy_ == 3 ? 8 : 5;
+		return tp.GetPlayerData().GetTiredMax() * (selectTrainingPolicy_ == 3 ? 8 : 5) / 100;
 	}
 
 	/** Whether a training-ground player is using a facility (those waiting for one, restTPlayers_, are handed out again). */
