@@ -184,7 +184,7 @@ public class UserData
 	public bool isNetBattleForceLoose_;
 	public Vector matchDispList;		// PlayerData shown on the match intro
 	public Vector matchDispListEnemy;	// ServerPlayerData of a net-battle opponent
-	public Vector tpplay_battleRecode;	// int[]{year, month, enemyTeamId, myScore, enemyScore}
+	public Vector tpplay_battleRecode;	// int[]{match no., enemyTeamId*10000 + myScore*100 + enemyScore, shoot-out*10000 + myPk*100 + enemyPk}
 
 	// club
 	public int teamEvaRank_;
@@ -997,7 +997,8 @@ public class UserData
 			: -GameUtil.RateConvert(diff, -2000, 2000, 40, 5, true);
 		my.AddTeamEva(add);
 		teamEvaRank_ = GetRankIndex(my.warPotential_);
-		tpplay_battleRecode.InsertElementAt(new int[] { ap.save_.ints[1], ap.save_.ints[2], gm_.teamId_[1], gm_.score_[0], gm_.score_[1] }, 0);
+		tpplay_battleRecode.InsertElementAt(new int[] { matchResult_[0] + matchResult_[1] + matchResult_[2],
+			gm_.teamId_[1] * 10000 + gm_.score_[0] * 100 + gm_.score_[1], (IsPkBattleMatchResult() ? 10000 : 0) + gm_.score_[2] * 100 + gm_.score_[3] }, 0);
 		while (tpplay_battleRecode.Size() > 50) tpplay_battleRecode.RemoveElementAt(tpplay_battleRecode.Size() - 1);
 	}
 
