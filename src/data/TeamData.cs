@@ -242,7 +242,7 @@ public class TeamData : BaseData
 			int goals = lg[UserData.LEAGUE_GOAL] * 2 / 5;	// a CPU club's top scorer: about 40% of its goals (guess)
 			if (goals > 0)
 			{
-				Insert(ranking, list, ap.tData_[tid].name2_, new int[] { goals, tid, -1 });
+				Insert(ranking, list, ap.tData_[tid].goalGetter_[0], new int[] { goals, tid, -1 });
 			}
 		}
 	}
