@@ -143,10 +143,12 @@ public class TeamData : BaseData
 
 	public void AddTeamEva(int add)
 	{
+		int old = udat_.GetRankIndex(warPotential_);
 		SetTeamEva(warPotential_ + add);
 		if (id_ == 0)
 		{
 			udat_.teamEvaRank_ = udat_.GetRankIndex(warPotential_);
+			if (udat_.teamEvaRank_ > old) apdat_.Push(new form.SubForm(110));		// the club's rank-up (its screen shows the rank before and now)
 		}
 	}
 
