@@ -35,7 +35,8 @@ namespace form
 			}
 			else if (next == STATE_MAIN && prev == STATE_EDIT)
 			{
-				SetStartSoccerForm();		// the line-up is set: players on the pitch, kick-off, music
+				SetStartSoccerForm();		// the line-up is set: players on the pitch, kick-off (or the time-out's restart), music
+				isFromTime_Edit_ = false;
 			}
 			else if (next == STATE_STADIUM)
 			{

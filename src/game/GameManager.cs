@@ -157,23 +157,26 @@ public class GameManager
 	/** Puts both clubs on the pitch; the user's club is teams_[UserSide()]. */
 	private void MakeTeams(bool initKickOff)
 	{
+		UserData.GetInstance().teams_ = new Team[2];
+		for (int side = 0; side < 2; side++) MakeTeam(side, initKickOff);
+	}
+
+	/** Puts one club on the pitch as teams_[side]. */
+	private void MakeTeam(int side, bool initKickOff)
+	{
 		main.AppData ap = main.AppData.GetInstance();
 		UserData udat = UserData.GetInstance();
-		udat.teams_ = new Team[2];
-		for (int side = 0; side < 2; side++)
+		bool user = side == UserSide();
+		TeamData td = ap.tData_[teamId_[user ? 0 : 1]];
+		PlayerData[] pds = user ? UserMembers() : CpuMembers(td);
+		for (int i = 0; i < pds.Length; i++)
 		{
-			bool user = side == UserSide();
-			TeamData td = ap.tData_[teamId_[user ? 0 : 1]];
-			PlayerData[] pds = user ? UserMembers() : CpuMembers(td);
-			for (int i = 0; i < pds.Length; i++)
-			{
-				pds[i].SetGameParamData(pds[i].paramPhysical_, initKickOff, !initKickOff, td, i);
-			}
-			Team t = new Team(side);
-			t.Setting(pds, user ? udat.selectFormationId_ : td.formation_, user ? udat.selectUniform_ : td.uniform_);
-			t.amefto_pz = user ? Team.AMEFTO_PZ[statusAmeftoMode_] : Team.AMEFTO_PZ[0];
-			udat.teams_[side] = t;
+			pds[i].SetGameParamData(pds[i].paramPhysical_, initKickOff, !initKickOff, td, i);
 		}
+		Team t = new Team(side);
+		t.Setting(pds, user ? udat.selectFormationId_ : td.formation_, user ? udat.selectUniform_ : td.uniform_);
+		t.amefto_pz = user ? Team.AMEFTO_PZ[statusAmeftoMode_] : Team.AMEFTO_PZ[0];
+		udat.teams_[side] = t;
 	}
 
 	private PlayerData[] UserMembers()
@@ -220,18 +223,21 @@ public class GameManager
 		StartKickOff(restartTeam_);
 	}
 
-	/** Back to the pitch after a time-out edit: the new eleven take over where play stopped. */
+	/** Back to the pitch after a time-out edit: the user's new eleven take over where play stopped, and the
+	 *  restart that was waiting is taken. */
 	public void StartSoccerForm_fromTimeEdit(bool setMembers)
 	{
 		UserData udat = UserData.GetInstance();
 		if (setMembers)
 		{
 			Team old = udat.teams_[UserSide()];
-			MakeTeams(false);
+			SetDefaultMembers();
+			MakeTeam(UserSide(), false);
 			Team t = udat.teams_[UserSide()];
 			for (int i = 0; i < t.players_.Length && i < old.players_.Length; i++) t.players_[i].pos_.Set(old.players_[i].pos_);
 		}
-		SetRestart(UserData.GAMESTATE_THROWIN, restartTeam_, udat.ball_.pos_);
+		if (state_ == UserData.GAMESTATE_KICKOFF_0 || state_ == UserData.GAMESTATE_KICKOFF_1) StartKickOff(restartTeam_);
+		else SetRestart(state_, restartTeam_, udat.ball_.pos_);
 	}
 
 	// ---------------------------------------------------------------- states
@@ -363,6 +369,15 @@ public class GameManager
 		else if (state_ == UserData.GAMESTATE_KICKOFF_0 || state_ == UserData.GAMESTATE_KICKOFF_1 || state_ == UserData.GAMESTATE_THROWIN
 			|| state_ == UserData.GAMESTATE_GOALKICK || state_ == UserData.GAMESTATE_CORNERKICK)
 		{
+			form.SoccerForm sf = udat.apdat_.frmSoccer_;
+			if (sf.isTime_)
+			{
+				// ﾀｲﾑ was pressed: play has stopped, the line-up opens; StartSoccerForm_fromTimeEdit takes this restart after it
+				sf.isTime_ = false;
+				sf.isFromTime_Edit_ = true;
+				sf.ChangeState(form.SoccerForm.STATE_EDIT);
+				return;
+			}
 			int[] wait = RestartWait();
 			if (stateCnt_ >= wait[wait.Length - 1] && ball.owner_ != null)
 			{
