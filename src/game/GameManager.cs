@@ -256,6 +256,7 @@ public class GameManager
 			{
 				PlayerData pd = st.players_[st.lastKickeer_].GetPlayerData();
 				pd.SetActScore(PlayerData.ACTSCORE_SHOOT_SCCESS);
+				pd.AddAuraPoint(1, true);
 				if (userGoal) scorerListUserTeam.AddElement(new JInteger(pd.uid_));
 			}
 			if (ball.owner_ != null) ball.ReleaseBall(ball.owner_);
@@ -603,6 +604,7 @@ public class GameManager
 				{
 					int ret = PlayerData.GetCatchProc(p, ball.v_len_, true, false);
 					if (ret == 0) continue;
+					p.GetPlayerData().AddAuraPoint(1, true);		// a save (parried or caught)
 					if (ret == 1)
 					{
 						ball.v_.x_ = -ball.v_.x_ * 0.4f + GameUtil.Random(6) - 3;
@@ -624,6 +626,7 @@ public class GameManager
 				{
 					ball.SetPassMode(Ball.PASSMODE_NONE);
 					p.GetPlayerData().SetActScore(PlayerData.ACTSCORE_BALL_GET);
+					if (mine && ball.lastOwner_ != p) ball.lastOwner_.GetPlayerData().AddAuraPoint(1, true);	// a pass that reached a team-mate
 				}
 				return;
 			}
