@@ -15,6 +15,7 @@ namespace form
 		public const int STATE_BOXEFFECT = 18;		// a box effect covers the pitch (the camera holds still)
 		public const int GAMEOBJ_BALL = 12;			// AppData.DrawZSortObjects kind 12: the ball sprite
 
+		private static readonly string[] RESEARCH_NAME = new string[] { "ｽﾎﾟｰﾂ研究", "ｹﾞｰﾑ研究", "ｺｲﾝ" };
 		private static readonly string[] INCOME_NAME = new string[] { "入場料", "グッズ", "賞金", "スポンサー", "選手年俸", "その他" };
 
 		public override bool Update()
@@ -44,6 +45,7 @@ namespace form
 			}
 			else if (next == STATE_MATCHEND)
 			{
+				scrollValue_ = 0;		// the growth screen's last page lists the players from here
 				matchJoinList.RemoveAllElements();
 				for (int i = 0; i < udat_.gm_.stamenMemerList_.Size(); i++)
 				{
@@ -55,6 +57,14 @@ namespace form
 				SetMatchScore();
 				SetMatchExp();
 				UpMatchPopular();
+				for (int i = 0; i < matchJoinList.Size(); i++)
+				{
+					// research points by his match score's grade (none under the first): the defence brings sports (0), the rest game (1)
+					PlayerData pd = (PlayerData)matchJoinList.ElementAt(i);
+					int rank = pd.GetMatchScoreRank(pd.actScore_);
+					pd.bonus_research[PlayerData.BONUS_R_ROOT] = rank == 0 ? -1 : pd.role_ >= PlayerData.POSITIONID_MF ? 1 : 0;
+					pd.bonus_research[PlayerData.BONUS_R_POINT] = rank;
+				}
 			}
 			else if (next == STATE_BONUS_FAN)
 			{
@@ -171,7 +181,8 @@ namespace form
 			}
 		}
 
-		/** The players of the match and the experience they got (five a page). */
+		/** The players of the match, the experience and research points they got (five a page; the last page
+		 *  lists them all, scrolled). */
 		public void Draw_newPlayerLv2(Graphics g)
 		{
 			int[] win = DrawWindow(g, 220, 160, LT("選手の成長"), 5, 6, 7, 0, MyFormBase.WNDFLAG_BOX);
@@ -180,12 +191,16 @@ namespace form
 			int y = win[MyFormBase.WNDRET_BOX_TOP] + 4;
 			for (int i = 0; i < 5; i++)
 			{
-				int t = pupAnimePage_ * 5 + i;
+				int t = (pupAnimePage_ < 3 ? pupAnimePage_ * 5 : scrollValue_) + i;
 				if (t >= matchJoinList.Size()) break;
 				PlayerData pd = (PlayerData)matchJoinList.ElementAt(t);
 				udat_.gm_.Draw_timeMessageWindow(g, y + i * 24, right - x + 8, i % 2, (x + right) / 2);
 				g.SetColor(Graphics.GetColorOfRGB(214, 241, 255));
 				g.DrawString(pd.GetName1() + pd.GetName2(), x, y + i * 24 + 4);
+				if (pd.bonus_research[PlayerData.BONUS_R_ROOT] != -1)
+				{
+					g.DrawString(LT(RESEARCH_NAME[pd.bonus_research[PlayerData.BONUS_R_ROOT]]) + "+" + pd.bonus_research[PlayerData.BONUS_R_POINT], x + 72, y + i * 24 + 4);
+				}
 				g.SetColor(Graphics.GetColorOfRGB(245, 255, 139));
 				g.DrawString("EXP +" + (pupAnimeCnt_ >= PUP_ANIME[3] ? pd.temp_addExp : pd.temp_addExp * pupAnimeCnt_ / PUP_ANIME[3]), right, y + i * 24 + 4, 1);
 			}
