@@ -1532,6 +1532,7 @@ public class UserData
 			bool rest = pd == null || pd.isInjury_ || pd.GetTired() * 100 >= pd.GetTiredMax() * 80 || room == null;
 			if (rest)
 			{
+				tp.StopTraining();		// a tired player leaves his training's commands (its ball) behind
 				TArea ta = tAreas_[0][0];
 				if (ta.tGroupAreas_.Length > 0)
 				{
