@@ -165,8 +165,10 @@ namespace Game.Tests
 		[Fact]
 		public void SeasonEndsThenACupIsWon()
 		{
-			// five league rounds to 終節, then the cup's two matches to its victory screen
-			Assert.Contains("優勝しました!!", After(PlayJob("cup"), "\"終節\""));
+			// five league rounds to 終節, then the cup's two matches to its victory screen (at seed 5 the club wins them)
+			string output = Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "cup.txt")), 10,
+				"GAME_RANDOM_SEED", "5");
+			Assert.Contains("優勝しました!!", After(output, "\"終節\""));
 		}
 
 		[Fact]

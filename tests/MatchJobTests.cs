@@ -1,0 +1,35 @@
+// The match's jobs from the program's start: tiredness and injuries, the time-out line-up, the results page.
+using System;
+using System.IO;
+using Xunit;
+
+namespace Game.Tests
+{
+	public partial class GameJobTests
+	{
+		[Fact]
+		public void MatchesTireThePlayersUntilOneIsInjured()
+		{
+			// two league rounds: after the second the worn-out forwards get the injury screen
+			string output = After(PlayJob("injury"), "\"ケガ人発生\"");
+			Assert.Matches("\"(鈴木 ｿｳﾀ|佐藤 ﾂﾊﾞｻ)がケガをしました\"", output);
+		}
+
+		[Fact]
+		public void TimeOutOpensTheLineUpAndTheSwapPlays()
+		{
+			// ﾀｲﾑ, then the line-up at the throw-in: 森 ﾕｳｷ swapped in, the throw-in taken, 森 on the ball
+			string output = After(After(PlayJob("timeout"), "\"試合再開\""), "\"入れ替える選手\"");
+			Assert.Contains("\"森ﾕｳｷ\" 47,265", After(output, "\"THROW IN\""));
+		}
+
+		[Fact]
+		public void TeamInfoListsTheMatchResult()
+		{
+			// the league match of match.txt (3-1 against ｻｸﾗ), then チーム情報's page 4
+			string output = After(Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "match.txt"))
+				+ File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "results.txt"))), "\"試合結果 4/4\"");
+			Assert.Contains("\"1\" 33,98\n  \"ｻｸﾗ\" 59,98\n  \"3-1\" 150,98\n  \"○\" 197,98", output);
+		}
+	}
+}
