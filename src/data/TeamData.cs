@@ -143,10 +143,12 @@ public class TeamData : BaseData
 
 	public void AddTeamEva(int add)
 	{
+		int old = udat_.GetRankIndex(warPotential_);
 		SetTeamEva(warPotential_ + add);
 		if (id_ == 0)
 		{
 			udat_.teamEvaRank_ = udat_.GetRankIndex(warPotential_);
+			if (udat_.teamEvaRank_ > old) apdat_.Push(new form.SubForm(110));		// the club's rank-up (its screen shows the rank before and now)
 		}
 	}
 
@@ -242,7 +244,7 @@ public class TeamData : BaseData
 			int goals = lg[UserData.LEAGUE_GOAL] * 2 / 5;	// a CPU club's top scorer: about 40% of its goals (guess)
 			if (goals > 0)
 			{
-				Insert(ranking, list, ap.tData_[tid].name2_, new int[] { goals, tid, -1 });
+				Insert(ranking, list, ap.tData_[tid].goalGetter_[0], new int[] { goals, tid, -1 });
 			}
 		}
 	}

@@ -184,7 +184,7 @@ public class UserData
 	public bool isNetBattleForceLoose_;
 	public Vector matchDispList;		// PlayerData shown on the match intro
 	public Vector matchDispListEnemy;	// ServerPlayerData of a net-battle opponent
-	public Vector tpplay_battleRecode;	// int[]{year, month, enemyTeamId, myScore, enemyScore}
+	public Vector tpplay_battleRecode;	// int[]{match no., enemyTeamId*10000 + myScore*100 + enemyScore, shoot-out*10000 + myPk*100 + enemyPk}
 
 	// club
 	public int teamEvaRank_;
@@ -986,6 +986,7 @@ public class UserData
 			pd.isJoinMatch_ = pd.matchJoinTime_ > 0;		// was on the pitch (GameManager.UpdateJoinTime)
 			if (!pd.isJoinMatch_) continue;
 			pd.matchNum_++;
+			pd.AddTired(pd.GetUseMatchStamina() - pd.staminaMatch_);	// the stamina his play used (StartSoccerMatch gave him the first)
 			int goals = 0;
 			for (int k = 0; k < gm_.scorerListUserTeam.Size(); k++)
 			{
@@ -1003,7 +1004,8 @@ public class UserData
 			: -GameUtil.RateConvert(diff, -2000, 2000, 40, 5, true);
 		my.AddTeamEva(add);
 		teamEvaRank_ = GetRankIndex(my.warPotential_);
-		tpplay_battleRecode.InsertElementAt(new int[] { ap.save_.ints[1], ap.save_.ints[2], gm_.teamId_[1], gm_.score_[0], gm_.score_[1] }, 0);
+		tpplay_battleRecode.InsertElementAt(new int[] { matchResult_[0] + matchResult_[1] + matchResult_[2],
+			gm_.teamId_[1] * 10000 + gm_.score_[0] * 100 + gm_.score_[1], (IsPkBattleMatchResult() ? 10000 : 0) + gm_.score_[2] * 100 + gm_.score_[3] }, 0);
 		while (tpplay_battleRecode.Size() > 50) tpplay_battleRecode.RemoveElementAt(tpplay_battleRecode.Size() - 1);
 	}
 
@@ -1678,6 +1680,7 @@ public class UserData
 			bool rest = pd == null || pd.isInjury_ || pd.GetTired() * 100 >= pd.GetTiredMax() * 80 || room == null;
 			if (rest)
 			{
+				tp.StopTraining();		// a tired player leaves his training's commands (its ball) behind
 				TArea ta = tAreas_[0][0];
 				if (ta.tGroupAreas_.Length > 0)
 				{
@@ -1720,10 +1723,10 @@ public class UserData
 		return AppData.ClampMin(exp, 1);
 	}
 
-	/** Tiredness from one training action. */
+	/** Tiredness from one training action: 5% of the player's maximum, 8% under the stamina policy. */
 	public int GetTrainigTired(TPlayer tp)
 	{
-		return selectTrainingPolicy_ == 3 ? 8 : 5;
+		return tp.GetPlayerData().GetTiredMax() * (selectTrainingPolicy_ == 3 ? 8 : 5) / 100;
 	}
 
 	/** Whether a training-ground player is using a facility (those waiting for one, restTPlayers_, are handed out again). */
