@@ -21,9 +21,9 @@ public class Player
 	public const int DIRECT_MAX = 4;
 
 	// flag_ bits (1<<20 aura: PlayerData.AuraUpdate; 1<<21 sent off, 1<<22 booked: SoccerForm.SetStatusPlayer)
-	public const int FLG_HAVEBALL = 1 << 0;
+	public const int FLG_HAVEBALL = 1 << 2;		// TBall.ReceiveBall sets 4 where Ball.ReceiveBall sets FLG_HAVEBALL
 	public const int FLG_DIREFREE = 1 << 1;
-	public const int FLG_ENA_RECEIVE = 1 << 2;
+	public const int FLG_ENA_RECEIVE = 1 << 0;
 	public const int FLG_SAVING = 1 << 3;
 	public const int FLG_SLIDING = 1 << 4;
 	public const int FLG_TACKLING = 1 << 5;
@@ -212,10 +212,11 @@ public class Player
 		script_.AddElement(cmd);
 	}
 
-	/** Inserts right after the command being run (Script sets insertScriptIndex_ to 1 while running). */
+	/** Inserts right after the command being run (Script sets insertScriptIndex_ to 1 while running, -1 after:
+	 *  then in front, e.g. the other player of a pass, TPlayer SCR_TRA_BALLWAIT). */
 	public void AddCommandFirst(int[] cmd)
 	{
-		int at = System.Math.Min(insertScriptIndex_, script_.Size());
+		int at = System.Math.Max(0, System.Math.Min(insertScriptIndex_, script_.Size()));
 		script_.InsertElementAt(cmd, at);
 		insertScriptIndex_ = at + 1;
 	}

@@ -71,6 +71,9 @@ public class UserData
 	public const int TBALL_NUM = 12;
 	public const int TAREA_EXP_BONUS = 5;
 	public const int GROUP_MEMBER_MAX = 4;		// players in one training group (guess: the 4 lanes of dribble and hurdles)
+	// balls a group's player takes, per mode: lifting (70_30), dribble and shots one each (TGroupArea.GetBall);
+	// SAKAMOTO's two players pass one ball (TBall.SetPassDataTraining); running, shuffle, ladder and hurdles none
+	public static readonly int[] TAREA_PLAYER_BALL = new int[] { 1, 0, 1, 0, 0, 0, 0, 0, 1, 1 };
 
 	// collision boxes {offset x, offset z, w, h}: [0] a player, [1] a goal/target; reg 0 body, 1 feet, 2 ball, 3 goal
 	public static readonly int[][][] COLLISION_DATA = new int[][][] {
@@ -1454,6 +1457,13 @@ public class UserData
 	{
 		if (tAreas_.Length == 0) return;
 		trainig_appearWait = 0;
+		for (int r = 0; r < tAreas_.Length; r++)
+		{
+			for (int a = 0; a < tAreas_[r].Length; a++)
+			{
+				tAreas_[r][a].ChangeState(TArea.STATE_TRAINING_STOP);	// the players drop the last mode's script (TPlayer.StopTraining)
+			}
+		}
 		SetTrainingData3();
 		for (int r = 0; r < tAreas_.Length; r++)
 		{
@@ -1508,14 +1518,15 @@ public class UserData
 			TArea ta = (TArea)active.ElementAt(i);
 			for (int n = 0; n < ta.tGroupAreas_.Length; n++) groups.AddElement(ta.tGroupAreas_[n]);
 		}
-		// a group takes up to GROUP_MEMBER_MAX players and, but in quick training (one shared ball), a ball each
-		// (GetBall: 70_30 picks tBallList_[trainingId_[4]]); who finds no room rests at the facilities
+		// a group takes up to GROUP_MEMBER_MAX players (SAKAMOTO two) and the balls its mode uses (GetBall: 70_30
+		// picks tBallList_[trainingId_[4]]); who finds no room rests at the facilities
 		int ballsLeft = tBalls_.Length;
 		for (int i = 0; i < groups.Size(); i++)
 		{
 			if (((TGroupArea)groups.ElementAt(i)).tArea_.tMode_ == TAREA_MODE_SAKAMOTO) ballsLeft--;
 		}
 		int gi = 0;
+		Vector resting = new Vector();
 		for (int i = 0; i < tPlayers_.Length; i++)
 		{
 			TPlayer tp = tPlayers_[i];
@@ -1525,32 +1536,47 @@ public class UserData
 			for (int k = 0; k < groups.Size() && room == null; k++)
 			{
 				TGroupArea c = (TGroupArea)groups.ElementAt((gi + k) % groups.Size());
-				if (c.tPlayerList_.Size() < GROUP_MEMBER_MAX && (c.tArea_.tMode_ == TAREA_MODE_SAKAMOTO || ballsLeft > 0)) room = c;
+				if (c.tPlayerList_.Size() < (c.tArea_.tMode_ == TAREA_MODE_SAKAMOTO ? 2 : GROUP_MEMBER_MAX) && ballsLeft >= TAREA_PLAYER_BALL[c.tArea_.tMode_]) room = c;
 			}
 			bool rest = pd == null || pd.isInjury_ || pd.GetTired() * 100 >= pd.GetTiredMax() * 80 || room == null;
 			if (rest)
 			{
-				TArea ta = tAreas_[0][0];
-				if (ta.tGroupAreas_.Length > 0)
-				{
-					ta.tGroupAreas_[0].tPlayerList_.AddElement(tp);
-					tp.SetTrainingId(0, 0, 0, ta.tGroupAreas_[0].tPlayerList_.Size() - 1);
-					tp.tGroupArea_ = ta.tGroupAreas_[0];
-				}
+				resting.AddElement(tp);
 				continue;
 			}
 			TGroupArea g = room;
 			gi++;
-			if (g.tArea_.tMode_ != TAREA_MODE_SAKAMOTO) ballsLeft--;
+			ballsLeft -= TAREA_PLAYER_BALL[g.tArea_.tMode_];
 			g.tPlayerList_.AddElement(tp);
 			tp.SetTrainingId(g.tArea_.rootId_, g.tArea_.pId_, g.id_, g.tPlayerList_.Size() - 1);
 			tp.tGroupArea_ = g;
+		}
+		for (int i = 0; i < groups.Size(); i++)
+		{
+			TGroupArea g = (TGroupArea)groups.ElementAt(i);
+			if (g.tArea_.tMode_ == TAREA_MODE_SAKAMOTO && g.tPlayerList_.Size() == 1)		// a pass needs its two players
+			{
+				resting.AddElement(g.tPlayerList_.ElementAt(0));
+				g.tPlayerList_.RemoveAllElements();
+			}
+		}
+		TArea rest0 = tAreas_[0][0];
+		for (int i = 0; i < resting.Size() && rest0.tGroupAreas_.Length > 0; i++)
+		{
+			TPlayer tp = (TPlayer)resting.ElementAt(i);
+			rest0.tGroupAreas_[0].tPlayerList_.AddElement(tp);
+			tp.SetTrainingId(0, 0, 0, rest0.tGroupAreas_[0].tPlayerList_.Size() - 1);
+			tp.tGroupArea_ = rest0.tGroupAreas_[0];
+		}
+		for (int i = 0; i < tBalls_.Length; i++)
+		{
+			if (tBalls_[i].t_owner_ != null) tBalls_[i].ReleaseBall(tBalls_[i].t_owner_);		// nobody keeps a ball of the last hand-out
 		}
 		int bi = 0;
 		for (int i = 0; i < groups.Size() && bi < tBalls_.Length; i++)
 		{
 			TGroupArea g = (TGroupArea)groups.ElementAt(i);
-			int need = g.tArea_.tMode_ == TAREA_MODE_SAKAMOTO ? 1 : System.Math.Max(1, g.tPlayerList_.Size());
+			int need = g.tArea_.tMode_ == TAREA_MODE_SAKAMOTO ? 1 : g.tPlayerList_.Size() * TAREA_PLAYER_BALL[g.tArea_.tMode_];
 			for (int k = 0; k < need && bi < tBalls_.Length; k++, bi++)
 			{
 				g.tBallList_.AddElement(tBalls_[bi]);
