@@ -229,7 +229,7 @@ public class UserData
 	public Vector restTPlayers_;
 	public int tAreaLv_;
 	public int tAreaRootNum_;
-	public int[][] trainingCategory_;	// per TrainingData.elementIndex_: {level, progress}
+	public int[][] trainingCategory_;	// per TrainingData.elementIndex_: {level (from 1, as TrainingData.elementLv_), progress}
 	public int trainig_appearWait;
 
 	// display scratch
@@ -368,7 +368,7 @@ public class UserData
 		clear_point = new int[6][];
 		for (int i = 0; i < clear_point.Length; i++) clear_point[i] = new int[2];
 		trainingCategory_ = new int[8][];
-		for (int i = 0; i < trainingCategory_.Length; i++) trainingCategory_[i] = new int[2];
+		for (int i = 0; i < trainingCategory_.Length; i++) trainingCategory_[i] = new int[] { 1, 0 };
 		tAreaLv_ = 0;
 		tAreaRootNum_ = 1;
 		eventFlg_ = 0;
