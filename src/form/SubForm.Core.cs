@@ -274,7 +274,7 @@ namespace form
 		public float subFrame_site;
 		public int sponsor_income_;
 		public int sponsor_num_;
-		public bool isTrainingLvUp;
+		public static bool isTrainingLvUp;
 		public string err_method;
 		public string sendName_;
 		public string sendAsk_;
@@ -313,7 +313,7 @@ namespace form
 		public SponsorData sponsorData_;
 		public TradeData tradeData_;
 		public TrainingData trainingData_;
-		public TrainingData lvUpTrainingData;
+		public static TrainingData lvUpTrainingData;
 		public TrainingCombiData trainingCombiData_;
 		public QuestMatchData qmData_;
 		public HistoryData historyData_;
