@@ -148,7 +148,8 @@ public class SupervisorData : BaseData
 	}
 
 	/** Hires coach id (continued: the same coach signs again, keeping his months; otherwise a new contract),
-	 *  in place of the old one (who stays in the hire list). pay: pay the first month's salary now. */
+	 *  in place of the old one (who stays in the hire list). The salary is paid at each month's start
+	 *  (GameForm.Update_weekEnd), the first month's too: pay charges nothing here. */
 	public static void ContractSupervisor(int id, bool continued, bool pay)
 	{
 		AppData ap = AppData.GetInstance();
@@ -161,10 +162,6 @@ public class SupervisorData : BaseData
 		}
 		sd.ChangeState(STATE_FINDED);
 		ud.selectSupervisorId_ = id;
-		if (pay)
-		{
-			ap.SubMoney((long)sd.GetSallay(), UserData.RECORD_SALARY);
-		}
 	}
 
 	public void Serialize(OutputStream os)
