@@ -966,12 +966,12 @@ public class UserData
 		}
 	}
 
-	/** Club bookkeeping after a match: streaks, strength, record line. */
+	/** Club bookkeeping after a match: streaks, the coach's wins, strength, record line. */
 	public void Update_gameParam()
 	{
 		AppData ap = AppData.GetInstance();
 		int res = GetMatchResult();
-		if (res == 0) { game_winConsecutive_++; game_notWinConsecutiv_ = 0; }
+		if (res == 0) { game_winConsecutive_++; game_notWinConsecutiv_ = 0; ap.svisorData_[selectSupervisorId_].winTotal_++; }
 		else { game_winConsecutive_ = 0; game_notWinConsecutiv_++; }
 		if (gm_.score_[0] == 0) game_scoreLessConsecutive_++;
 		else game_scoreLessConsecutive_ = 0;
