@@ -24,6 +24,7 @@ public class SupervisorData : BaseData
 	public static readonly string[] TRAINING_POLICY_STR = new string[] { "バランス重視", "攻撃重視", "守備重視", "体力重視" };
 	// what the coach says when every player gets experience (TYPE_EVENT_GETEXP_ALL balloon)
 	public static readonly string[] ALLEXPGET_SV_MSG = new string[] { "よくがんばったな！", "この調子でいこう！", "みんな成長しているぞ！" };
+	public const int ALLEXPGET_EXP = 100;		// the EXP every player gets there (SubForm 112, opened at the coach's change, SubForm.4.cs)
 
 	public static AppData apdat_;
 	public static UserData udat_;

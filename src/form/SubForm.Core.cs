@@ -902,7 +902,7 @@ namespace form
 
 		private void Draw_expMeter(Graphics g, PlayerData pd, int x, int y)
 		{
-			Draw_expMeter(g, x, y, pd.exp_, PlayerData.GetNextLvUpExp(pd.lv_), pd.lv_ >= 30);
+			Draw_expMeter(g, x, y, pd.temp_exp, PlayerData.GetNextLvUpExp(pd.temp_lv), pd.temp_lv >= 30);	// as the screens (30, 112) count them up
 		}
 
 		private void Draw_expMeter(Graphics g, int x, int y, int exp, int expMax)

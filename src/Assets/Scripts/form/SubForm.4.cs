@@ -494,6 +494,9 @@ namespace form
 					SupervisorData tsd = apdat_.svisorData_[udat_.selectSupervisorId_];
 					if(select_ == 0) {
 						apdat_.ExecEvent(TYPE_EVENT_GETEXP_ALL);
+						SubForm expSub = new SubForm(TYPE_EVENT_GETEXP_ALL);
+						expSub.value2_ = SupervisorData.ALLEXPGET_EXP;
+						Push(expSub);
 						subForm_ = new SubForm(TYPE_SUPERVISOR_DATA + 1);
 						return Push(subForm_);
 					} else {
