@@ -24,6 +24,7 @@ public class SupervisorData : BaseData
 	public static readonly string[] TRAINING_POLICY_STR = new string[] { "バランス重視", "攻撃重視", "守備重視", "体力重視" };
 	// what the coach says when every player gets experience (TYPE_EVENT_GETEXP_ALL balloon)
 	public static readonly string[] ALLEXPGET_SV_MSG = new string[] { "よくがんばったな！", "この調子でいこう！", "みんな成長しているぞ！" };
+	public const int ALLEXPGET_EXP = 100;		// the EXP every player gets there (SubForm 112, opened at the coach's change, SubForm.4.cs)
 
 	public static AppData apdat_;
 	public static UserData udat_;
@@ -148,7 +149,8 @@ public class SupervisorData : BaseData
 	}
 
 	/** Hires coach id (continued: the same coach signs again, keeping his months; otherwise a new contract),
-	 *  in place of the old one (who stays in the hire list). pay: pay the first month's salary now. */
+	 *  in place of the old one (who stays in the hire list). The salary is paid at each month's start
+	 *  (GameForm.Update_weekEnd), the first month's too: pay charges nothing here. */
 	public static void ContractSupervisor(int id, bool continued, bool pay)
 	{
 		AppData ap = AppData.GetInstance();
@@ -161,10 +163,6 @@ public class SupervisorData : BaseData
 		}
 		sd.ChangeState(STATE_FINDED);
 		ud.selectSupervisorId_ = id;
-		if (pay)
-		{
-			ap.SubMoney((long)sd.GetSallay(), UserData.RECORD_SALARY);
-		}
 	}
 
 	public void Serialize(OutputStream os)

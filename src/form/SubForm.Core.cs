@@ -276,7 +276,7 @@ namespace form
 		public float subFrame_site;
 		public int sponsor_income_;
 		public int sponsor_num_;
-		public bool isTrainingLvUp;
+		public static bool isTrainingLvUp;
 		public string err_method;
 		public string sendName_;
 		public string sendAsk_;
@@ -315,7 +315,7 @@ namespace form
 		public SponsorData sponsorData_;
 		public TradeData tradeData_;
 		public TrainingData trainingData_;
-		public TrainingData lvUpTrainingData;
+		public static TrainingData lvUpTrainingData;
 		public TrainingCombiData trainingCombiData_;
 		public QuestMatchData qmData_;
 		public HistoryData historyData_;
@@ -934,7 +934,7 @@ namespace form
 
 		private void Draw_expMeter(Graphics g, PlayerData pd, int x, int y)
 		{
-			Draw_expMeter(g, x, y, pd.exp_, PlayerData.GetNextLvUpExp(pd.lv_), pd.lv_ >= 30);
+			Draw_expMeter(g, x, y, pd.temp_exp, PlayerData.GetNextLvUpExp(pd.temp_lv), pd.temp_lv >= 30);	// as the screens (30, 112) count them up
 		}
 
 		private void Draw_expMeter(Graphics g, int x, int y, int exp, int expMax)
