@@ -278,6 +278,11 @@ namespace form
 		private void Update_weekEnd(bool newMonth)
 		{
 			udat_.ChangeTraining();
+			for (int i = 0; i < udat_.memberPDataist_.Size(); i++)
+			{
+				PlayerData pd = (PlayerData)udat_.memberPDataist_.ElementAt(i);		// an injury heals week by week (SoccerForm: months * 4 * 10800)
+				if (pd.isInjury_ && (pd.injury_[PlayerData.INJURY_DAY_CNT] += 10800) >= pd.injury_[PlayerData.INJURY_DAY_MAX]) pd.isInjury_ = false;
+			}
 			if (!newMonth) return;
 			int m = apdat_.save_.ints[2];
 			for (int r = 0; r < udat_.records_[m].Length; r++)
