@@ -49,9 +49,13 @@ namespace Game.Tests
 			return dir;
 		}
 
-		// title -> new game: the club is named through the text panel, applied, and the club screen shows it
-		private const string NEW_GAME = "wait 30\nkey select\nwait 5\nkey select\ntext ソウルFC\nwait 3\n"
-			+ "key down\nkey down\nkey down\nkey down\nkey select\nwait 40\nkey select\nwait 40\n";
+		// title -> new game: the club is named through the text panel, applied, and the club screen shows it with the
+		// day's notice (the first boot of a day)
+		private const string NEW_GAME_NOTICE = "wait 30\nkey select\nwait 5\nkey select\ntext ソウルFC\nwait 3\n"
+			+ "key down\nkey down\nkey down\nkey down\nkey select\nwait 40\nkey select\nwait 8\n";
+
+		// ... and select closes the notice
+		private const string NEW_GAME = NEW_GAME_NOTICE + "key select\nwait 37\n";
 
 		// a new club, then the script tests/scripts/NAME.txt (the keys of one job, from the club screen)
 		private static string PlayJob(string name)

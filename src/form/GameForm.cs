@@ -24,8 +24,8 @@ namespace form
 		public int state_;
 		public int stateCnt_;
 		public int scale_ = 100;
-		public int[] matchParam_ = new int[2];		// net-battle coins won: [0] wins, [1] bonus
-		public bool chAnnounce_ = true;				// show the day's announcement once
+		public int[] matchParam_ = new int[4];		// net-battle coins won: [0] wins, [1] bonus ([2], [3] read by 122)
+		public bool chAnnounce_;					// the day's announcement was looked at (DebugForm clears it after changing the date)
 		public bool chNbBonusTrialLt_;				// a net-battle bonus trial is pending
 		public Vector3D touchCameraSpeed_ = new Vector3D();
 		public Vector3D touchCameraDecimal_ = new Vector3D();
@@ -139,6 +139,17 @@ namespace form
 			}
 			if (state_ == 2) return false;
 			if (connThread_ != null) return false;
+			if (!chAnnounce_)
+			{
+				// the day's announcement (121), on the first boot of a day: UpdateTimeData(2) marks a new day in sysSave_.ints[68]
+				chAnnounce_ = true;
+				if (apdat_.sysSave_.ints[68] == 1)
+				{
+					apdat_.sysSave_.ints[68] = 0;
+					apdat_.SaveSystem();
+					return Push(new SubForm(SubForm.TYPE_ANNOUNCE_NETBATTLE));
+				}
+			}
 			apdat_.camera.Update_pos();
 			UpdateTouchCamera();
 			Update_town();
