@@ -150,6 +150,10 @@ namespace form
 					return Push(new SubForm(SubForm.TYPE_ANNOUNCE_NETBATTLE));
 				}
 			}
+			if (apdat_.PlayBonusCount() && apdat_.sysSave_.ints[12] == 0)
+			{
+				return Push(new SubForm(91));		// PLAY_BONUS_WAIT minutes more on the club screen: the play-time bonus
+			}
 			apdat_.camera.Update_pos();
 			UpdateTouchCamera();
 			Update_town();

@@ -1623,7 +1623,42 @@ namespace form
 					return Pop();
 				}
 			}
-			else if (type_ == 91 || type_ == TYPE_REPORT || type_ == TYPE_GET_INJURY)
+			else if (type_ == 91)
+			{
+				// the play-time bonus (coins: value1_): the fade (page 0), the window (1), the coins (2, 3), then
+				// 受け取る (select_ 0) / また次回 (1, the count stays for the next time) on page 4
+				formMan_.DrawAllForms();
+				if (page_ < 4)
+				{
+					bool skip = canvas_.CheckKeyPulse(KEY_SELECT);
+					if (skip || frame_ >= new int[] { 25, STATUSBONUS_ANIME_P1[2], 10, 13 }[page_])
+					{
+						page_ = skip ? 4 : page_ + 1;
+						frame_ = 0;
+					}
+					return true;
+				}
+				int t = GetTouchValue(KEY_UP, 0);		// the buttons' touch areas 0x20000 | select_
+				if (t >= 0)
+				{
+					select_ = t;
+				}
+				if (canvas_.CheckKeyRepeat(KEY_LEFT) || canvas_.CheckKeyRepeat(KEY_RIGHT))
+				{
+					select_ = 1 - select_;
+					SetTouchValue(KEY_UP, select_);
+				}
+				if (canvas_.CheckKeyPulse(KEY_SELECT) && select_ == 0)
+				{
+					apdat_.AddCoin(value1_, 0);
+					apdat_.sysSave_.ints[11] = 0;
+				}
+				if (canvas_.CheckKeyPulse(KEY_SELECT) || IsBack())
+				{
+					return Pop();
+				}
+			}
+			else if (type_ == TYPE_REPORT || type_ == TYPE_GET_INJURY)
 			{
 				formMan_.DrawAllForms();
 				if (canvas_.CheckKeyPulse(KEY_SELECT) || IsBack())
