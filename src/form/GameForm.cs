@@ -2,6 +2,7 @@
 // the club's facilities and the training ground, lets the camera be moved (keys, drags), opens the in-game
 // menu (SubForm type 2) on select or the soft key, and starts a match: SetBattleData picks the opponent and
 // the line-up, then (once the menu that asked for it has closed) the screen switches to apdat_.frmSoccer_.
+// When the friend server has a new friend or application for the club, it opens the friend list (FriendForm 1).
 // state_: 0 town, 1 a match is about to start, 2 faded out (a screen change in progress).
 using java.lang;
 using bririlin.unity.m3d4.util3d;
@@ -108,10 +109,11 @@ namespace form
 			ChangeState(1);
 		}
 
-		/** Talks to the friend server for the club (2 team data, 3 created player, else the friend list). */
+		/** Talks to the friend server for the club (2 team data, 3 created player, else the friend list); nothing
+		 *  before the club has a friend id (FriendForm(0) gives it). */
 		public void SetConnThread(int type)
 		{
-			if (connThread_ != null) return;
+			if (connThread_ != null || !friend.FriendData.GetInstance().AlreadyGetFriendId()) return;
 			connThread_ = new java.lang.JThread(delegate ()
 			{
 				friend.FriendData fd = friend.FriendData.GetInstance();
@@ -150,6 +152,11 @@ namespace form
 				if (OpenTenant(tapped)) return true;
 			}
 			if (UpdateSystemEvent()) return false;
+			if (friend.FriendData.GetInstance().news_)
+			{
+				// the friend server has a new friend or application for the club: the friend list answers it
+				return Push(new FriendForm(FriendForm.TYPE_LIST));
+			}
 			FanActData fanAct = udat_.Update_fanAct();
 			if (fanAct != null)
 			{

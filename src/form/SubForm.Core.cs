@@ -692,7 +692,9 @@ namespace form
 		}
 
 		// ================================================================ threads
-		/** Network work of a sub-screen (0: net-battle opponents, 2: friend trade data, 3: a friend's team on the world map). */
+		/** Network work of a sub-screen (0: net-battle opponents, 2: friend trade data, 3: a friend's team on the world map).
+		 *  0 puts random clubs on the net-battle map's spots (state 1); 3 downloads the spot's club into the spot's team
+		 *  (state 2), or tells the server it could not. */
 		public void SetConnThread(int type)
 		{
 			loopCounter_ = 0;
@@ -706,7 +708,30 @@ namespace form
 					friend.FriendData fData = friend.FriendData.GetInstance();
 					if (type == 0)
 					{
+						WorldMapData.friendWorldMapData = new Vector();
+						for (int i = 0; i < apdat_.worldMapData_.Length; i++)
+						{
+							if (apdat_.worldMapData_[i].mapId_ == WorldMapData.WORLDMAPID_NETBATTLE)
+							{
+								WorldMapData.friendWorldMapData.AddElement(apdat_.worldMapData_[i]);
+							}
+						}
 						fData.UpdateRandomFriend();
+						for (int i = 0; i < fData.randomList_.Size(); i++)
+						{
+							WorldMapData spot = WorldMapData.GetSetableFriendWorldMapData();
+							if (spot == null)
+							{
+								break;
+							}
+							friend.Friend f = (friend.Friend)fData.randomList_.ElementAt(i);
+							spot.SetNetBattleFriendId(f.friendId_);
+							spot.SetNetBattleFriendName(f.name_);
+							spot.SetNetBattleFriend(f);
+							spot.ChangeNetBattleState(WorldMapData.NETBATTLESTATE_NEED_DOWNLOAD);
+							spot.isFriendDataUpdate_ = false;
+							WorldMapData.friendWorldMapData.RemoveElement(spot);
+						}
 					}
 					else if (type == 2)
 					{
@@ -718,11 +743,30 @@ namespace form
 					}
 					else if (type == 3)
 					{
-						fData.RefreshFriendList();
-						if (wmd != null)
+						TeamData team = apdat_.tData_[wmd.team_];
+						if (fData.CgiGetTeamData(wmd.netBattleFriendId_, team))
 						{
-							wmd.isFriendDataUpdate_ = true;
+							// the created player (with names: the captain data) takes its own place in the squad
+							friend.ServerPlayerData captain = fData.CgiGetCreateData(wmd.netBattleFriendId_);
+							for (int i = 0; captain != null && i < team.serverPlayerData_.Length; i++)
+							{
+								if (team.serverPlayerData_[i].faceImg_ == captain.faceImg_ && System.Linq.Enumerable.SequenceEqual(team.serverPlayerData_[i].param_base_, captain.param_base_))
+								{
+									captain.id_ = i;
+									team.serverPlayerData_[i] = captain;
+									break;
+								}
+							}
+							fData.CgiGetMatchData(wmd.netBattleFriendId_, team);
+							team.name_ = wmd.netBattleFriendName_;
+							team.nbRank_ = wmd.netBattleFriend_.nbRank_;
+							wmd.ChangeNetBattleState(WorldMapData.NETBATTLESTATE_NORMAL);
 						}
+						else
+						{
+							fData.CgiRegistNbDlError(wmd.netBattleFriendId_);
+						}
+						wmd.isFriendDataUpdate_ = true;
 					}
 				}
 				catch (System.Exception e)
@@ -1013,6 +1057,10 @@ namespace form
 			err_method = "update()";
 			frame_++;
 			frame2_++;
+			if (connThread_ != null)
+			{
+				return false;	// the friend server is being asked (SetConnThread): the screen waits for it
+			}
 			if (type_ == Type_Mail)
 			{
 				return Update_mail();

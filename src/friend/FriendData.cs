@@ -3,7 +3,7 @@
 // the last server error, and the calls to the friend server (CGI).
 // The friend server is the game company's CGI server (cfg.MyConfig.URL_FRIEND_*, bririlin.unity.io.Http); every
 // reply is UTF-8 text: a first line "OK", or "NG|<ERROR_ID_*>" for a refusal, then the answer's lines; a friend
-// line is "id|name|state|nbRank|time"; team and created-player data are posted as binary.
+// line is "id|name|state|nbRank|time"; team and created-player data are posted and read as binary.
 // No reply records ERROR_ID_CONNECT. The save lives in record store 0, record FRIEND_RECORD (decision: records 0-3 are
 // the system save and the three game slots).
 using bririlin.unity.io;
@@ -49,6 +49,7 @@ public class FriendData
 	public Vector friendList_;		// Friend
 	public Vector applyList_;		// Friend
 	public Vector randomList_;		// Friend (UpdateRandomFriend)
+	public bool news_;				// RefreshFriendList brought a new friend or application to me (the club screen shows them)
 	public bririlin.unity.ui.ResourceManager resFriend_;
 	private form.FriendForm currentForm_;
 
@@ -112,36 +113,45 @@ public class FriendData
 
 	public Friend GetFriend(string friendId)
 	{
-		if (friendId == null) return null;
-		for (int i = 0; i < friendList_.Size(); i++)
-		{
-			Friend f = (Friend)friendList_.ElementAt(i);
-			if (friendId.Equals(f.friendId_)) return f;
-		}
-		return null;
+		return friendId == null ? null : Find(friendList_, friendId);
 	}
 
-	/** Asks the server for the friend list (state 0) and the applications (1: to me, 2: mine). */
+	/** Asks the server for the friend list (state 0) and the applications (1: to me, 2: mine); news_ when a friend or
+	 *  an application to me is new since the last lists. */
 	public bool RefreshFriendList()
 	{
 		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_LIST + MyQuery(), null);
 		if (r == null) return false;
-		friendList_.RemoveAllElements();
-		applyList_.RemoveAllElements();
+		Vector oldFriends = friendList_;
+		Vector oldApplies = applyList_;
+		friendList_ = new Vector();
+		applyList_ = new Vector();
 		for (int i = 1; i < r.Length; i++)
 		{
 			Friend f = ParseFriend(r[i]);
-			if (f != null) (f.state_ == 0 ? friendList_ : applyList_).AddElement(f);
+			if (f == null) continue;
+			(f.state_ == 0 ? friendList_ : applyList_).AddElement(f);
+			if (f.state_ != 2 && Find(f.state_ == 0 ? oldFriends : oldApplies, f.friendId_) == null) news_ = true;
 		}
 		SaveFriendData();
 		return true;
 	}
 
-	/** Random registered clubs (not me) for the world map's net-battle spots. */
+	private static Friend Find(Vector list, string friendId)
+	{
+		for (int i = 0; i < list.Size(); i++)
+		{
+			Friend f = (Friend)list.ElementAt(i);
+			if (friendId.Equals(f.friendId_)) return f;
+		}
+		return null;
+	}
+
+	/** Random registered clubs with a team uploaded (not me nor my friends) for the world map's net-battle spots. */
 	public bool UpdateRandomFriend()
 	{
 		randomList_.RemoveAllElements();
-		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_RANDOM + MyQuery(), null);
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_RANDOMTEAMDATA + MyQuery(), null);
 		if (r == null) return false;
 		for (int i = 1; i < r.Length; i++)
 		{
@@ -168,6 +178,16 @@ public class FriendData
 		return Cgi(cfg.MyConfig.URL_FRIEND_APPLY + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
 	}
 
+	public bool CgiApproveFriend(string friendId)
+	{
+		return Cgi(cfg.MyConfig.URL_FRIEND_APPROVE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
+	}
+
+	public bool CgiRefuseFriend(string friendId)
+	{
+		return Cgi(cfg.MyConfig.URL_FRIEND_REFUSE + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null && RefreshFriendList();
+	}
+
 	// the debug screen's test clubs: friend id 100000 + num
 	public bool CgiApplyFriend_test(int num)
 	{
@@ -192,7 +212,8 @@ public class FriendData
 		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_CREATEDATA + MyQuery(), os.ToByteArray()) != null;
 	}
 
-	/** Uploads the squad (the starting eleven first) as net-battle data: count, then each player (the first with names). */
+	/** Uploads the squad (the starting eleven first) as net-battle data: count, then each player (no names: the created
+	 *  player, uploaded on its own, is the captain data), then the formation in use. */
 	public bool CgiRegistTeamData()
 	{
 		Vector m = game.UserData.GetInstance().memberPDataist_;
@@ -200,9 +221,56 @@ public class FriendData
 		StreamUtil.WriteShort(os, (short)m.Size());
 		for (int i = 0; i < m.Size(); i++)
 		{
-			ToServerPlayerData((data.PlayerData)m.ElementAt(i), i).Serialize(os, i == 0);
+			ToServerPlayerData((data.PlayerData)m.ElementAt(i), i).Serialize(os, false);
 		}
+		StreamUtil.WriteShort(os, (short)game.UserData.GetInstance().selectFormationId_);
 		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_TEAMDATA + MyQuery(), os.ToByteArray()) != null;
+	}
+
+	/** A club's uploaded squad and formation into team (its serverPlayerData_: then IsNetBattleData); false if none. */
+	public bool CgiGetTeamData(string friendId, data.TeamData team)
+	{
+		byte[] b = CgiBytes(cfg.MyConfig.URL_FRIEND_GET_TEAMDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId));
+		if (b == null || b.Length < 2) return false;
+		ByteArrayInputStream bi = new ByteArrayInputStream(b);
+		int n = StreamUtil.ReadShort(bi);
+		friend.ServerPlayerData[] sp = new friend.ServerPlayerData[n];
+		for (int i = 0; i < n; i++)
+		{
+			sp[i] = new friend.ServerPlayerData(i);
+			sp[i].Deserialize(bi, false);
+		}
+		team.formation_ = StreamUtil.ReadShort(bi);
+		team.formationAry_ = main.AppData.GetInstance().formationData_[team.formation_].formation_;
+		team.serverPlayerData_ = sp;
+		return true;
+	}
+
+	/** A club's created player (captain data: with names), or null. */
+	public friend.ServerPlayerData CgiGetCreateData(string friendId)
+	{
+		byte[] b = CgiBytes(cfg.MyConfig.URL_FRIEND_GET_CREATEDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId));
+		if (b == null || b.Length == 0) return null;
+		friend.ServerPlayerData sp = new friend.ServerPlayerData(0);
+		sp.Deserialize(new ByteArrayInputStream(b), true);
+		return sp;
+	}
+
+	/** A club's net-battle record ("wins|losses") into team's totals. */
+	public bool CgiGetMatchData(string friendId, data.TeamData team)
+	{
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_MATCHDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null);
+		if (r == null || r.Length < 2) return false;
+		string[] f = r[1].Split('|');
+		team.winTotal_ = int.Parse(f[0]);
+		team.loseTotal_ = int.Parse(f[1]);
+		return true;
+	}
+
+	/** Tells the server that a club's data could not be downloaded. */
+	public bool CgiRegistNbDlError(string friendId)
+	{
+		return Cgi(cfg.MyConfig.URL_FRIEND_REGIST_NBDLERROR + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null) != null;
 	}
 
 	private static friend.ServerPlayerData ToServerPlayerData(data.PlayerData pd, int id)
@@ -256,6 +324,22 @@ public class FriendData
 		}
 		SetErrorCode(ERROR_ID_NONE);
 		return lines;
+	}
+
+	private static byte[] CgiBytes(string url)
+	{
+		try
+		{
+			byte[] b = Http.Connect(url, null, false);
+			SetErrorCode(ERROR_ID_NONE);
+			return b;
+		}
+		catch (System.Exception e)
+		{
+			Log.Info(e);
+			SetErrorCode(Http.GetErrorCode() == 404 ? ERROR_ID_NOT_FOUND : ERROR_ID_CONNECT);
+			return null;
+		}
 	}
 
 	public form.FriendForm GetCurrentForm()

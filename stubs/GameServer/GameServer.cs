@@ -36,9 +36,11 @@
 //     "OK\n" + lines, or "NG|<code>\n" (2 bad name, 3 friends full, 4 not found, 5 already); a club line is
 //     "id|name|state|nbRank|time" (state: 0 friend, 1 applying to the asker, 2 the asker applied, -1 none).
 //     regist_friend (name=, minute=) "OK\nid\nname" (a new numeric id when fid= is not known); friend_get: the
-//     asker's links; friend_apply: links change (both friends when the target had applied to the asker);
-//     friend_random: up to 5 clubs not the asker nor its friends; regist_teamData / regist_createData (post:
-//     binary) kept; regist_match (fid1 r1 u1 fid2 r2 u2) wins/losses.
+//     asker's links; friend_apply / _approve / _refuse: links change (apply: both friends when the target had applied
+//     to the asker); friend_random, friend_randomTeamData: up to 5 clubs not the asker nor its friends (the latter:
+//     with a team uploaded); regist_teamData / regist_createData (post: binary) kept; friend_getTeamData /
+//     _getCreateData: the target's binary (404 none); regist_match (fid1 r1 u1 fid2 r2 u2; r 0 won, 1 not; u 1: that
+//     club's record counts it) wins/losses; friend_getMatchData "wins|losses" of the target; regist_nbDlError "OK".
 //     Kept in GAME_SERVER_STATE's file "friends" too.
 using System;
 using System.Collections.Generic;
@@ -243,7 +245,7 @@ namespace stubs
 			string text;
 			if (route.StartsWith("friend/")) {
 				lock (this) {
-					byte[] reply = Friend(route.Substring(7), query, body);
+					byte[] reply = Friend(route.Substring(7), query, body, ref type);
 					if (reply == null) {
 						status = 404;
 						return new byte[0];
@@ -369,9 +371,9 @@ namespace stubs
 		private bool friendsLoaded_;
 		private const int FRIEND_MAX = 10;	// friend.FriendData.FRIEND_MAX
 
-		// the reply: "OK\n" and lines, or "NG|<code>\n" (friend.FriendData.ERROR_ID_*: 2 name, 3 full, 4 not found,
-		// 5 already); null: 404
-		private byte[] Friend(string route, NameValueCollection query, byte[] body)
+		// the reply: "OK\n" and lines, "NG|<code>\n" (friend.FriendData.ERROR_ID_*: 2 name, 3 full, 4 not found,
+		// 5 already), binary for the team/created data; null: 404
+		private byte[] Friend(string route, NameValueCollection query, byte[] body, ref string type)
 		{
 			LoadFriends();
 			FriendUser me = FindFriend(query["fid"]);
@@ -415,12 +417,32 @@ namespace stubs
 				me.links_[target.id_] = both ? 0 : 2;
 				target.links_[me.id_] = both ? 0 : 1;
 				break;
+			case "friend_approve.php":
+			case "friend_refuse.php":
+				int s1;
+				if (me == null || target == null || !me.links_.TryGetValue(target.id_, out s1) || s1 == 0) {
+					return Ng(4);
+				}
+				if (route == "friend_refuse.php") {
+					me.links_.Remove(target.id_);
+					target.links_.Remove(me.id_);
+				} else if (s1 != 1) {
+					return Ng(4);	// my own application: only the other side approves
+				} else if (Friends(me) >= FRIEND_MAX || Friends(target) >= FRIEND_MAX) {
+					return Ng(3);
+				} else {
+					me.links_[target.id_] = 0;
+					target.links_[me.id_] = 0;
+				}
+				break;
 			case "friend_random.php":
-				// up to 5 registered clubs, not the asker nor its friends
+			case "friend_randomTeamData.php":
+				// up to 5 registered clubs, not the asker nor its friends (randomTeamData: those with a team uploaded)
 				List<FriendUser> pick = new List<FriendUser>();
 				foreach (FriendUser u in friends_.Values) {
 					int s2;
-					if (u != me && !(me != null && me.links_.TryGetValue(u.id_, out s2) && s2 == 0)) {
+					if (u != me && !(me != null && me.links_.TryGetValue(u.id_, out s2) && s2 == 0)
+							&& (route == "friend_random.php" || u.team_ != null)) {
 						pick.Add(u);
 					}
 				}
@@ -443,17 +465,32 @@ namespace stubs
 				}
 				sb.Append(body.Length).Append('\n');
 				break;
+			case "friend_getTeamData.php":
+			case "friend_getCreateData.php":
+				byte[] held = target == null ? null : route == "friend_getTeamData.php" ? target.team_ : target.create_;
+				if (held != null) {
+					type = "application/octet-stream";
+				}
+				return held;
 			case "regist_match.php":
 				foreach (string k in new string[] { "1", "2" }) {
 					FriendUser u = FindFriend(query["fid" + k]);
 					if (u != null && query["u" + k] == "1") {
-						if (query["r" + k] == "1") {
+						if (query["r" + k] == "0") {
 							u.wins_++;
 						} else {
 							u.losses_++;
 						}
 					}
 				}
+				break;
+			case "friend_getMatchData.php":
+				if (target == null) {
+					return Ng(4);
+				}
+				sb.Append(target.wins_).Append('|').Append(target.losses_).Append('\n');
+				break;
+			case "regist_nbDlError.php":
 				break;
 			default:
 				return null;

@@ -338,7 +338,7 @@ namespace form
 									data.WorldMapData mapData = apdat_.worldMapData_[l];
 									if (mapData.mapId_ == 9)
 									{
-										if (mapData.netBattleState_ == 2)
+										if (mapData.netBattleState_ != 0)
 										{
 											battleReady = true;
 											break;
