@@ -139,6 +139,7 @@ public class TeamData : BaseData
 	public void SetTeamEva(int value)
 	{
 		warPotential_ = AppData.Clamp(value, 0, WARP_MAX);
+		apdat_.InitCheckParameters();	// the club's strength (and rank) the cheat check watches change as the game says
 	}
 
 	public void AddTeamEva(int add)

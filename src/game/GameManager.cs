@@ -78,6 +78,7 @@ public class GameManager
 		stateCnt_ = 0;
 		score_ = new int[4];
 		pkb_ = new int[3];
+		main.AppData.GetInstance().InitCheckParameters();	// the scores the cheat check watches change as the game says
 		pkbRetList_.RemoveAllElements();
 		halfTime = false;
 		gameTime_ = 0;
@@ -99,6 +100,7 @@ public class GameManager
 	{
 		score_[0] = user;
 		score_[1] = enemy;
+		main.AppData.GetInstance().InitCheckParameters();
 	}
 
 	public void SetBallTeam(int team)
@@ -245,6 +247,7 @@ public class GameManager
 			int scorer = ball.chInGoal_ == 1 ? 0 : 1;		// z > 0 is the goal team 0 attacks (Camera.cs:448)
 			bool userGoal = scorer == UserSide();
 			score_[userGoal ? 0 : 1]++;
+			main.AppData.GetInstance().InitCheckParameters();
 			Team st = udat.teams_[scorer];
 			if (st.lastKickeer_ >= 0)
 			{
@@ -473,6 +476,7 @@ public class GameManager
 	private void StartShootOut()
 	{
 		pkb_ = new int[3];
+		main.AppData.GetInstance().InitCheckParameters();
 		pkbRetList_.RemoveAllElements();
 		state_ = GCOND_PENANLTYSHOOTOTU;
 		stateCnt_ = 0;
@@ -538,6 +542,7 @@ public class GameManager
 		bool goal = phase == UserData.PKBPHASE_PK1_GOAL;
 		int club = pkb_[0] % 2;
 		if (goal) pkb_[1 + club]++;
+		main.AppData.GetInstance().InitCheckParameters();
 		pkbRetList_.AddElement(new JInteger(goal ? 1 : 2));
 		pkb_[0]++;
 		state_ = UserData.GAMESTATE_PKB_BREAK;
