@@ -1,0 +1,36 @@
+// The net battle between two clubs on one friend server (two save folders, GAME_SERVER_STATE shared): club A
+// registers; club B registers, finds A on the net-battle map, downloads and plays it and applies to be friends;
+// A's next boot shows the application, A approves, and each then lists the other.
+using System.IO;
+using Xunit;
+
+namespace Game.Tests
+{
+	public partial class GameJobTests
+	{
+		[Fact]
+		public void NetBattleAgainstAnotherClubEndsInAFriendship()
+		{
+			string server = NewSaveDir(), a = NewSaveDir(), b = NewSaveDir();
+			string scripts = Path.Combine(System.AppContext.BaseDirectory, "scripts");
+			Assert.Contains("フレンド登録が完了しました",
+				Play(a, NEW_GAME + File.ReadAllText(Path.Combine(scripts, "friendregist.txt")), 10, "GAME_SERVER_STATE", server));
+			string output = Play(b, NEW_GAME.Replace("ソウルFC", "ミナトFC") + File.ReadAllText(Path.Combine(scripts, "netbattle.txt")),
+				10, "GAME_SERVER_STATE", server);
+			output = After(After(output, "フレンド登録が完了しました"), "タッチでチーム情報をダウンロード");
+			output = After(After(output, "\"ソウルFC\" 21,219"), "\"NET対戦\" 99,93");
+			Assert.Contains("フレンド申請が完了しました", After(output, "\"ソウルFCさんに\""));
+			// the server keeps both clubs (none registered twice) and B's result
+			string[] clubs = File.ReadAllLines(Path.Combine(server, "friends"));
+			Assert.Equal(2, clubs.Length);
+			string[] record = clubs[1].Split(' ');
+			Assert.Equal(1, int.Parse(record[4]) + int.Parse(record[5]));
+			// A's second boot keeps its friend id: the application reaches it; 承認する, then its friends
+			output = After(Play(a, "wait 30\nkey select\nwait 80\nkey select\nwait 40\n", 10, "GAME_SERVER_STATE", server), "\"ミナトFCさんから\"");
+			Assert.Contains("\"ミナトFC\" 96,124", After(output, "\"フレンド一覧\""));
+			// and B's lists A
+			output = Play(b, "wait 30\nkey select\nwait 80\n", 10, "GAME_SERVER_STATE", server);
+			Assert.Contains("\"ソウルFC\" 96,124", After(output, "\"フレンド一覧\""));
+		}
+	}
+}
