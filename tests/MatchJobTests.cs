@@ -10,7 +10,7 @@ namespace Game.Tests
 		[Fact]
 		public void MatchesTireThePlayersUntilOneIsInjured()
 		{
-			// two league rounds: after the second the worn-out forwards get the injury screen
+			// three league rounds: after the third the worn-out forwards get the injury screen
 			string output = After(PlayJob("injury"), "\"ケガ人発生\"");
 			Assert.Matches("\"(鈴木 ｿｳﾀ|佐藤 ﾂﾊﾞｻ)がケガをしました\"", output);
 		}
