@@ -25,7 +25,7 @@ namespace form
 		public int state_;
 		public int stateCnt_;
 		public int scale_ = 100;
-		public int[] matchParam_ = new int[4];		// net-battle coins won: [0] wins, [1] bonus ([2], [3] read by 122)
+		public int[] matchParam_ = new int[4];		// the net-battle record the boot read: [0] wins, [1] losses (121/122: their coins; [2], [3] read by 122)
 		public bool chAnnounce_;					// the day's announcement was looked at (DebugForm clears it after changing the date)
 		public bool chNbBonusTrialLt_;				// a net-battle bonus trial is pending
 		public Vector3D touchCameraSpeed_ = new Vector3D();

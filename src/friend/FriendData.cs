@@ -267,6 +267,13 @@ public class FriendData
 		return true;
 	}
 
+	/** My own net-battle record, "wins|losses", as the boot reads it (BootForm.matchData_, the day's NET対戦ﾎﾞｰﾅｽ). */
+	public byte[] CgiGetMyMatchData()
+	{
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_MATCHDATA + MyQuery() + main.AppData.MakeQuery("&target=", friSave_.strs[FRISAVES_FRIENDID]), null);
+		return r == null || r.Length < 2 ? null : System.Text.Encoding.UTF8.GetBytes(r[1]);
+	}
+
 	/** Tells the server that a club's data could not be downloaded. */
 	public bool CgiRegistNbDlError(string friendId)
 	{
