@@ -26,10 +26,10 @@ namespace Game.Tests
 		[Fact]
 		public void TeamInfoListsTheMatchResult()
 		{
-			// the league match of match.txt (3-1 against ｻｸﾗ), then チーム情報's page 4
+			// the league match of match.txt (lost 0-2 to ｻｸﾗ), then チーム情報's page 4
 			string output = After(Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "match.txt"))
 				+ File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "results.txt"))), "\"試合結果 4/4\"");
-			Assert.Contains("\"1\" 33,98\n  \"ｻｸﾗ\" 59,98\n  \"3-1\" 150,98\n  \"○\" 197,98", output);
+			Assert.Contains("\"1\" 33,98\n  \"ｻｸﾗ\" 59,98\n  \"0-2\" 150,98\n  \"×\" 197,98", output);
 		}
 	}
 }
