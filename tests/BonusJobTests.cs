@@ -47,19 +47,7 @@ namespace Game.Tests
 		// play/ fed its script as Play does, but the `seconds` lines "wait 1" between start and then a second apart
 		private static string PlayPaced(string saveDir, string start, int seconds, string then)
 		{
-			ProcessStartInfo psi = new ProcessStartInfo("dotnet") {
-				RedirectStandardInput = true,
-				RedirectStandardOutput = true,
-				RedirectStandardError = true,
-				UseShellExecute = false,
-				WorkingDirectory = AppContext.BaseDirectory,
-			};
-			psi.ArgumentList.Add(typeof(play.Runner).Assembly.Location);
-			psi.ArgumentList.Add("-");
-			psi.ArgumentList.Add("10");
-			psi.Environment["GAME_SAVE_DIR"] = saveDir;
-			psi.Environment.Remove("GAME_RES_DIR");
-			psi.Environment["GAME_RANDOM_SEED"] = "1";
+			ProcessStartInfo psi = PlayStartInfo(saveDir, 10);
 			using (Process p = Process.Start(psi)) {
 				StringBuilder output = new StringBuilder(), log = new StringBuilder();
 				p.OutputDataReceived += (s, e) => { lock (output) { output.AppendLine(e.Data); } };

@@ -12,6 +12,24 @@ namespace Game.Tests
 	{
 		private static string Play(string saveDir, string script, int extraFrames = 20, params string[] settings)
 		{
+			ProcessStartInfo psi = PlayStartInfo(saveDir, extraFrames, settings);
+			using (Process p = Process.Start(psi)) {
+				p.StandardInput.Write(script);
+				p.StandardInput.Close();
+				System.Text.StringBuilder log = new System.Text.StringBuilder();
+				p.ErrorDataReceived += (s, e) => { lock (log) { log.AppendLine(e.Data); } };
+				p.BeginErrorReadLine();
+				string output = p.StandardOutput.ReadToEnd();
+				Assert.True(p.WaitForExit(120000), "play did not end");
+				p.WaitForExit();
+				Assert.True(p.ExitCode == 0, "play failed:\n" + output + log);
+				return output;
+			}
+		}
+
+		// play/ in a save folder of the test's own, its script on standard input
+		private static ProcessStartInfo PlayStartInfo(string saveDir, int extraFrames, params string[] settings)
+		{
 			ProcessStartInfo psi = new ProcessStartInfo("dotnet") {
 				RedirectStandardInput = true,
 				RedirectStandardOutput = true,
@@ -28,18 +46,7 @@ namespace Game.Tests
 			for (int i = 0; i + 1 < settings.Length; i += 2) {
 				psi.Environment[settings[i]] = settings[i + 1];
 			}
-			using (Process p = Process.Start(psi)) {
-				p.StandardInput.Write(script);
-				p.StandardInput.Close();
-				System.Text.StringBuilder log = new System.Text.StringBuilder();
-				p.ErrorDataReceived += (s, e) => { lock (log) { log.AppendLine(e.Data); } };
-				p.BeginErrorReadLine();
-				string output = p.StandardOutput.ReadToEnd();
-				Assert.True(p.WaitForExit(120000), "play did not end");
-				p.WaitForExit();
-				Assert.True(p.ExitCode == 0, "play failed:\n" + output + log);
-				return output;
-			}
+			return psi;
 		}
 
 		private static string NewSaveDir()
