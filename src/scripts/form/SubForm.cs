@@ -21,8 +21,8 @@ namespace form
 					PlayerData.Dismissal(pd.uid_);
 					dialog_ = null;
 					SubForm sf = apdat_.ExecEvent(SubForm.TYPE_RECOVERY_RECEIVE + GameUtil.Random(3), null, null);
-					sf?.humanCharaType_ = 1;
-					sf?.humanCharaIndex_ = pd.uid_;
+					sf.humanCharaType_ = 1;
+					sf.humanCharaIndex_ = pd.uid_;
 					SubForm sf2 = new SubForm(SubForm.TYPE_ITEMDROP);
 					sf2.playerData_ = pd;
 					sf2.itemData_ = udat_.GetPlayerDismissalItem(pd);
@@ -87,8 +87,8 @@ namespace form
 									return false;
 								}
 								SubForm sf5 = apdat_.ExecEvent(203 + GameUtil.Random(3), null, null);
-								sf5?.humanCharaType_ = 1;
-								sf5?.humanCharaIndex_ = playerData_.uid_;
+								sf5.humanCharaType_ = 1;
+								sf5.humanCharaIndex_ = playerData_.uid_;
 								Push(sf5);
 								dialog_ = MakeDialog(MyFormBase.LT("<0>選手を解雇しますか",playerData_.GetFullName()),BUTTONSTR_HAI_IIE,1);
 								return Push(dialog_);
