@@ -1,6 +1,5 @@
 // The daily notice (SubForm 121) with its install bonus page, and the play-time bonus (SubForm 91).
 using System;
-using System.Buffers.Binary;
 using System.Diagnostics;
 using System.IO;
 using System.Text;
@@ -29,14 +28,11 @@ namespace Game.Tests
 		public void PlayTimeBonusGivesItsCoins()
 		{
 			// a saved club 9 of the 10 minutes (PLAY_BONUS_WAIT) into its next play-time bonus, 4 bonuses kept for
-			// later (sysSave_.ints[12], [11]; the system save is record 0: ints first, big-endian, after their count)
+			// later (sysSave_.ints[12], [11])
 			string dir = NewSaveDir();
 			Play(dir, NEW_GAME_SAVED);
-			string sys = Path.Combine(dir, "rs0", "0.dat");
-			byte[] save = File.ReadAllBytes(sys);
-			BinaryPrimitives.WriteInt32BigEndian(save.AsSpan(4 + 4 * 11), 4);
-			BinaryPrimitives.WriteInt32BigEndian(save.AsSpan(4 + 4 * 12), 9);
-			File.WriteAllBytes(sys, save);
+			SetSystemSaveInt(dir, 11, 4);
+			SetSystemSaveInt(dir, 12, 9);
 			// Continue; the count goes by the clock (a second at most a club-screen frame): a frame a second for over a
 			// minute, then 91 offers 5 coins and 受け取る gives them
 			string output = PlayPaced(dir, "wait 30\nkey select\nwait 30\n", 68,

@@ -49,6 +49,15 @@ namespace Game.Tests
 			return psi;
 		}
 
+		// sets sysSave_.ints[index] in a save folder's system save (record 0: the ints first, big-endian, after their count)
+		private static void SetSystemSaveInt(string saveDir, int index, int value)
+		{
+			string sys = Path.Combine(saveDir, "rs0", "0.dat");
+			byte[] save = File.ReadAllBytes(sys);
+			System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(save.AsSpan(4 + 4 * index), value);
+			File.WriteAllBytes(sys, save);
+		}
+
 		private static string NewSaveDir()
 		{
 			string dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));

@@ -2,8 +2,6 @@
 // registers; club B registers, finds A on the net-battle map, downloads and plays it and applies to be friends;
 // A's next boot shows the application, A approves, and each then lists the other; B's next day's notice gives
 // the coins of its net-battle record.
-using System;
-using System.Buffers.Binary;
 using System.IO;
 using Xunit;
 
@@ -33,10 +31,7 @@ namespace Game.Tests
 			Assert.Contains("\"ミナトFC\" 96,124", After(output, "\"フレンド一覧\""));
 			// and B's, on the next day (the system save's day, sysSave_.ints[56], moved): the day's notice, then its
 			// NET対戦ﾎﾞｰﾅｽ (122) gives a coin for B's one net battle, and B lists A
-			string sys = Path.Combine(b, "rs0", "0.dat");
-			byte[] save = File.ReadAllBytes(sys);
-			BinaryPrimitives.WriteInt32BigEndian(save.AsSpan(4 + 4 * 56), 0);
-			File.WriteAllBytes(sys, save);
+			SetSystemSaveInt(b, 56, 0);
 			output = After(Play(b, "wait 30\nkey select\nwait 80\nkey select\nwait 80\nkey select\nwait 80\n", 10, "GAME_SERVER_STATE", server), "\"本日のおしらせ\"");
 			Assert.Contains("\"コイン1枚\"", After(output, "\"NET対戦ﾎﾞｰﾅｽ\""));
 			Assert.Contains("\"ソウルFC\" 96,124", After(output, "\"フレンド一覧\""));

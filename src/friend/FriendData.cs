@@ -259,9 +259,9 @@ public class FriendData
 	/** A club's net-battle record ("wins|losses") into team's totals. */
 	public bool CgiGetMatchData(string friendId, data.TeamData team)
 	{
-		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_MATCHDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null);
-		if (r == null || r.Length < 2) return false;
-		string[] f = r[1].Split('|');
+		string line = CgiMatchDataLine(friendId);
+		if (line == null) return false;
+		string[] f = line.Split('|');
 		team.winTotal_ = int.Parse(f[0]);
 		team.loseTotal_ = int.Parse(f[1]);
 		return true;
@@ -270,8 +270,15 @@ public class FriendData
 	/** My own net-battle record, "wins|losses", as the boot reads it (BootForm.matchData_, the day's NET対戦ﾎﾞｰﾅｽ). */
 	public byte[] CgiGetMyMatchData()
 	{
-		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_MATCHDATA + MyQuery() + main.AppData.MakeQuery("&target=", friSave_.strs[FRISAVES_FRIENDID]), null);
-		return r == null || r.Length < 2 ? null : System.Text.Encoding.UTF8.GetBytes(r[1]);
+		string line = CgiMatchDataLine(friSave_.strs[FRISAVES_FRIENDID]);
+		return line == null ? null : System.Text.Encoding.UTF8.GetBytes(line);
+	}
+
+	// a club's record line, "wins|losses", or null
+	private string CgiMatchDataLine(string friendId)
+	{
+		string[] r = Cgi(cfg.MyConfig.URL_FRIEND_GET_MATCHDATA + MyQuery() + main.AppData.MakeQuery("&target=", friendId), null);
+		return r == null || r.Length < 2 ? null : r[1];
 	}
 
 	/** Tells the server that a club's data could not be downloaded. */
