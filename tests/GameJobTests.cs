@@ -73,10 +73,14 @@ namespace Game.Tests
 		// ... and select closes the notice
 		private const string NEW_GAME = NEW_GAME_NOTICE + "key select\nwait 37\n";
 
-		// a new club, then the script tests/scripts/NAME.txt (the keys of one job, from the club screen)
-		private static string PlayJob(string name)
+		// a new club, then the scripts tests/scripts/NAME.txt one after another (the keys of jobs, from the club screen)
+		private static string PlayJob(params string[] names)
 		{
-			return Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", name + ".txt")), 10);
+			string script = NEW_GAME;
+			foreach (string name in names) {
+				script += File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", name + ".txt"));
+			}
+			return Play(NewSaveDir(), script, 10);
 		}
 
 		// the part of the output from the first frame that shows `from`

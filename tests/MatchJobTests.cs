@@ -11,7 +11,7 @@ namespace Game.Tests
 		public void MatchesTireThePlayersUntilOneIsInjured()
 		{
 			// three league rounds: after the third the worn-out forwards get the injury screen
-			string output = After(PlayJob("injury"), "\"ケガ人発生\"");
+			string output = After(PlayJob("homematch", "injury"), "\"ケガ人発生\"");
 			Assert.Matches("\"(鈴木 ｿｳﾀ|佐藤 ﾂﾊﾞｻ)がケガをしました\"", output);
 		}
 

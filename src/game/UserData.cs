@@ -312,6 +312,7 @@ public class UserData
 		s[33] = "<x>の強化を始めました";			// SubForm.5.cs:629
 		s[34] = "<x>を強化しました";			// the training ground (SubForm.5.cs:640)
 		s[35] = "<x>を強化しました";			// the stadium (SubForm.5.cs:638)
+		s[38] = "練習方針を変更しました";	// SubForm.4.cs:433 (the coach's training policy changed)
 		s[40] = "<x>を手に入れました";
 		s[42] = "<x>選手を解雇しました";	// scripts/form/SubForm.cs:32 (a player released)
 		s[45] = "<0>がオープンしました";	// 45/47/49 (a shop opens)
@@ -822,7 +823,7 @@ public class UserData
 		return r;
 	}
 
-	/** Round-robin (circle method) pairings of matchEnemy_ indices for round `setu`. */
+	/** Round-robin (circle method) pairings of matchEnemy_ indices for round `setu`, the home side first (turned round every other round). */
 	private int[][] Pairings(int[] teams, int setu)
 	{
 		int n = teams.Length;
@@ -838,12 +839,12 @@ public class UserData
 		int[][] pairs = new int[m / 2][];
 		for (int i = 0; i < m / 2; i++)
 		{
-			pairs[i] = new int[] { rot[i], rot[m - 1 - i] };
+			pairs[i] = setu % 2 == 0 ? new int[] { rot[i], rot[m - 1 - i] } : new int[] { rot[m - 1 - i], rot[i] };
 		}
 		return pairs;
 	}
 
-	/** {opponent index, own index} in matchEnemy_ for the player's match of round setu; null after the last round. */
+	/** {opponent index in matchEnemy_, own side of the pairing (0 home, 1 away)} for the player's match of round setu; null after the last round. */
 	public int[] GetNextBattleLeagueIndex(int setu)
 	{
 		LeagueData ld = CurLeague();
@@ -853,8 +854,8 @@ public class UserData
 		for (int i = 0; i < pairs.Length; i++)
 		{
 			int a = pairs[i][0], b = pairs[i][1];
-			if (a >= 0 && teams[a] == 0) return b < 0 ? null : new int[] { b, a };
-			if (b >= 0 && teams[b] == 0) return a < 0 ? null : new int[] { a, b };
+			if (a >= 0 && teams[a] == 0) return b < 0 ? null : new int[] { b, 0 };
+			if (b >= 0 && teams[b] == 0) return a < 0 ? null : new int[] { a, 1 };
 		}
 		return null;
 	}
