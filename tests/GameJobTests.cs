@@ -76,11 +76,16 @@ namespace Game.Tests
 		// a new club, then the scripts tests/scripts/NAME.txt one after another (the keys of jobs, from the club screen)
 		private static string PlayJob(params string[] names)
 		{
+			return Play(NewSaveDir(), JobScript(names), 10);
+		}
+
+		private static string JobScript(params string[] names)
+		{
 			string script = NEW_GAME;
 			foreach (string name in names) {
 				script += File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", name + ".txt"));
 			}
-			return Play(NewSaveDir(), script, 10);
+			return script;
 		}
 
 		// the part of the output from the first frame that shows `from`
@@ -190,8 +195,7 @@ namespace Game.Tests
 		public void SeasonEndsThenACupIsWon()
 		{
 			// five league rounds to 終節, then the cup's two matches to its victory screen (at seed 5 the club wins them)
-			string output = Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "cup.txt")), 10,
-				"GAME_RANDOM_SEED", "5");
+			string output = Play(NewSaveDir(), JobScript("homematch", "injury", "injury", "injury", "cup"), 10, "GAME_RANDOM_SEED", "5");
 			Assert.Contains("優勝しました!!", After(output, "\"終節\""));
 		}
 
@@ -258,7 +262,7 @@ namespace Game.Tests
 		{
 			// saved on the pre-match line-up (soft1), Continue reopens that line-up against the same opponent
 			string dir = NewSaveDir();
-			string saved = Play(dir, NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "midmatch.txt")));
+			string saved = Play(dir, JobScript("midmatch"));
 			Assert.Contains("\"Saved\"", After(saved, "\"ｻｸﾗ\""));
 			string output = After(Play(dir, "wait 30\nkey select\nwait 120\n"), "\"Continue\"");
 			Assert.Contains("\"ｻｸﾗ\"", output);

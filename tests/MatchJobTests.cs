@@ -1,6 +1,4 @@
 // The match's jobs from the program's start: tiredness and injuries, the time-out line-up, the results page.
-using System;
-using System.IO;
 using Xunit;
 
 namespace Game.Tests
@@ -27,8 +25,7 @@ namespace Game.Tests
 		public void TeamInfoListsTheMatchResult()
 		{
 			// the league match of match.txt (lost 0-2 to ｻｸﾗ), then チーム情報's page 4
-			string output = After(Play(NewSaveDir(), NEW_GAME + File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "match.txt"))
-				+ File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "scripts", "results.txt"))), "\"試合結果 4/4\"");
+			string output = After(PlayJob("match", "results"), "\"試合結果 4/4\"");
 			Assert.Contains("\"1\" 33,98\n  \"ｻｸﾗ\" 59,98\n  \"0-2\" 150,98\n  \"×\" 197,98", output);
 		}
 	}

@@ -13,11 +13,9 @@ namespace Game.Tests
 		public void NetBattleAgainstAnotherClubEndsInAFriendship()
 		{
 			string server = NewSaveDir(), a = NewSaveDir(), b = NewSaveDir();
-			string scripts = Path.Combine(System.AppContext.BaseDirectory, "scripts");
-			Assert.Contains("フレンド登録が完了しました",
-				Play(a, NEW_GAME + File.ReadAllText(Path.Combine(scripts, "friendregist.txt")), 10, "GAME_SERVER_STATE", server));
-			string output = Play(b, NEW_GAME.Replace("ソウルFC", "ミナトFC") + File.ReadAllText(Path.Combine(scripts, "netbattle.txt")),
-				10, "GAME_SERVER_STATE", server);
+			Assert.Contains("フレンド登録が完了しました", Play(a, JobScript("friendregist"), 10, "GAME_SERVER_STATE", server));
+			// club B is named ミナトFC (netbattle.txt names no club)
+			string output = Play(b, JobScript("netbattle").Replace("ソウルFC", "ミナトFC"), 10, "GAME_SERVER_STATE", server);
 			output = After(After(output, "フレンド登録が完了しました"), "タッチでチーム情報をダウンロード");
 			output = After(After(output, "\"ソウルFC\" 21,219"), "\"NET対戦\" 99,93");
 			Assert.Contains("フレンド申請が完了しました", After(output, "\"ソウルFCさんに\""));
