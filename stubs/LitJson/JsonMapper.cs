@@ -1,6 +1,8 @@
 // Stand-in for LitJson (JsonMapper.ToObject, JsonData), the JSON library CYReceiver reads the
 // game-options and SDK login replies with. Parsing is handed to System.Text.Json; the result behaves
-// as LitJson's: a missing key throws, a JSON null reads as null, ToString gives the plain value.
+// as LitJson's: a missing key throws, a JSON null reads as null, ToString gives the plain value; as an
+// IDictionary (LitJson's JsonData is one) an object tells which keys it holds.
+using System.Collections;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.Json;
@@ -22,7 +24,7 @@ namespace LitJson
 		}
 	}
 
-	public class JsonData
+	public class JsonData : IDictionary
 	{
 		private object value_;					// string, int, long, double or bool
 		private Dictionary<string, JsonData> object_;
@@ -79,6 +81,32 @@ namespace LitJson
 				return object_[prop_name];
 			}
 		}
+
+		private IDictionary Dict
+		{
+			get {
+				if (object_ == null) {
+					throw new System.InvalidOperationException("Instance of JsonData is not a dictionary");
+				}
+				return object_;
+			}
+		}
+
+		bool IDictionary.Contains(object key) { return Dict.Contains(key); }
+		object IDictionary.this[object key] { get { return Dict[key]; } set { Dict[key] = value; } }
+		ICollection IDictionary.Keys { get { return Dict.Keys; } }
+		ICollection IDictionary.Values { get { return Dict.Values; } }
+		bool IDictionary.IsReadOnly { get { return Dict.IsReadOnly; } }
+		bool IDictionary.IsFixedSize { get { return Dict.IsFixedSize; } }
+		void IDictionary.Add(object key, object value) { Dict.Add(key, value); }
+		void IDictionary.Clear() { Dict.Clear(); }
+		void IDictionary.Remove(object key) { Dict.Remove(key); }
+		IDictionaryEnumerator IDictionary.GetEnumerator() { return Dict.GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { return Dict.GetEnumerator(); }
+		int ICollection.Count { get { return Dict.Count; } }
+		bool ICollection.IsSynchronized { get { return Dict.IsSynchronized; } }
+		object ICollection.SyncRoot { get { return Dict.SyncRoot; } }
+		void ICollection.CopyTo(System.Array array, int index) { Dict.CopyTo(array, index); }
 
 		public override string ToString()
 		{

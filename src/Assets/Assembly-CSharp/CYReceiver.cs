@@ -252,7 +252,7 @@ public class CYReceiver : MonoBehaviour
             }
 
 
-            if (json["gdchannel"] != null)
+            if (((IDictionary)json).Contains("gdchannel") && json["gdchannel"] != null)
             {
                 string gdchannel = json["gdchannel"].ToString();
                 ADchannelStr = gdchannel;
