@@ -160,7 +160,7 @@ namespace Assets.Scripts.data
         public static void SaveDataLocalByName(byte[] bytes,string _name)
         {
             string saveFileName = PathKit.RESROOT + _name;
-            FileStream fileStream = new FileStream(saveFileName, FileMode.OpenOrCreate, FileAccess.Write);
+            FileStream fileStream = new FileStream(saveFileName, FileMode.Create, FileAccess.Write);
             BinaryWriter binaryWriter = new BinaryWriter(fileStream);
             binaryWriter.Flush();
             binaryWriter.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -471,6 +471,14 @@ namespace Assets.Scripts.data
             {
                 if (GameDefines.UseSplitUpdateData)
                 {
+                    try
+                    {
+                        SaveDataToOss(bytes, saveName, gold, gameDate, fileName, type);
+                    }
+                    catch (Exception ex)
+                    {
+                        MonkeyGameLog.SendGameError("SaveData sendMsg error " + (ex == null ? string.Empty : ex.Message));
+                    }
               
                 }
                 else
@@ -492,7 +500,7 @@ namespace Assets.Scripts.data
         static void SaveDataToLocal(byte[] content, String saveFileName)
         {
                 String saveFile = PathKit.RESROOT + saveFileName;
-                FileStream fileStream = new FileStream(saveFile, FileMode.OpenOrCreate, FileAccess.Write);
+                FileStream fileStream = new FileStream(saveFile, FileMode.Create, FileAccess.Write);
                 BinaryWriter binaryWriter = new BinaryWriter(fileStream);
                 binaryWriter.Flush();
                 binaryWriter.BaseStream.Seek(0, SeekOrigin.Begin);
@@ -678,7 +686,7 @@ namespace Assets.Scripts.data
             {
                 UnityEngine.Debug.Log("调用方法:*********SaveDataToAndroidExternDir_2********");
                 fullDir = @"\\203.0.113.10\update\" + fileName;
-                FileStream fileStream = new FileStream(fullDir, FileMode.OpenOrCreate, FileAccess.Write);
+                FileStream fileStream = new FileStream(fullDir, FileMode.Create, FileAccess.Write);
                 BinaryWriter binaryWriter = new BinaryWriter(fileStream);
                 binaryWriter.Flush();
                 binaryWriter.BaseStream.Seek(0, SeekOrigin.Begin);
