@@ -602,7 +602,7 @@ namespace form
 				} else if(apdat_.IsPushSoftLabel(2)) {
 					return Pop();
 				} else if(apdat_.IsPushSoftLabel(10)) {
-					TradeData td = (TradeData)ary1.ElementAt(select_);
+					TradeData td = (TradeData)arys[page_].ElementAt(select_);
 					PlayerData pd = UserData.GetPlayerDataFromUid(td.playerData_uid_);
 					apdat_.ExecEvent(AppDefine.EID_TRADE_SHOWKATUNIN_0 + pd.GetCategoryData().id_);
 				} else if(apdat_.IsPushSoftLabel(2)) {
