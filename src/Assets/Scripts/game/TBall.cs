@@ -146,8 +146,12 @@ namespace game
 		{
 			if( deserialize_t_owner_ != -1 )
 				t_owner_			=UserData.GetInstance().tPlayers_[ deserialize_t_owner_ ];
+			else
+				t_owner_			=null;
 			if( deserialize_t_lastOwner_ != -1 )
 				t_lastOwner_		=UserData.GetInstance().tPlayers_[ deserialize_t_lastOwner_ ];
+			else
+				t_lastOwner_		=null;
 		}
 
 		public void Update_training()
