@@ -291,6 +291,8 @@ public class NetReceiver : Singleton<NetReceiver>
     {
         GS2C_OSS_Get_Bucket_Key_Res res = (GS2C_OSS_Get_Bucket_Key_Res)pak.m_object;
 
+        if (res.userBucketKeys.Count > 1)
+        {
         Debug.LogWarning("KeyID的值为【】【】【】【】【】【】【】【】");
         if (res.userBucketKeys[0].accessKeyId != null)
         {
@@ -332,6 +334,7 @@ public class NetReceiver : Singleton<NetReceiver>
         }
         Debug.LogWarning("keyType222222的值为【】【】【】【】【【】【】【】【】");
         Debug.LogWarning(res.userBucketKeys[1].keyType);
+        }
 
         if (res.errorCode == 10000)
         {
