@@ -1233,7 +1233,7 @@ namespace main
 								}
 						}
 		
-						for (int j = 0; j < itemData_.Length; j++)
+						for (int j = 0; j < sponsorData_.Length; j++)
 						{
 								if (sponsorData_[j] == null)
 								{
