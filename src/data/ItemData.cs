@@ -13,7 +13,7 @@ public class ItemData : BaseData
 {
 	public const int FLAG_INIT = 1;		// held from a new game (one)
 
-	// type_: what using it does (form/SubForm.cs:292-309, scripts/form/SubForm.cs:407)
+	// type_: what using it does (form/SubForm.cs:292-309, SubForm.Update1_1.cs:407)
 	public const int TYPE_PARAM = 0;		// raises physical parameters (tenantItemUp_ + randUp_)
 	public const int TYPE_TIRED = 1;		// recovers valueElse_% of tiredness
 	public const int TYPE_SKILL = 2;		// teaches skill learnSkill_

@@ -15,16 +15,16 @@ public class SupervisorData : BaseData
 	public const int FLAG_INIT = 1;			// hireable from the start
 
 	public const int STATE_UNFINDED = 0;
-	public const int STATE_FINDED = 1;		// hireable: SubForm.cs:107 lists state 1, AppData script 10 and DebugForm.cs:3014 set it
+	public const int STATE_FINDED = 1;		// hireable: SubForm.Init2_1.cs:107 lists state 1, AppData script 10 and DebugForm.cs:3014 set it
 
 	public const int LV_MAX = 10;
 	public const int RESEARCH_NUM = 3;		// research point kinds (UserData.RESEARCHP_ICON)
 
-	// training policies (SubForm.4.cs: EID_TALK_SV_TP_0..3); text guessed from the names
+	// training policies (SubForm.Update2_1.cs: EID_TALK_SV_TP_0..3); text guessed from the names
 	public static readonly string[] TRAINING_POLICY_STR = new string[] { "バランス重視", "攻撃重視", "守備重視", "体力重視" };
 	// what the coach says when every player gets experience (TYPE_EVENT_GETEXP_ALL balloon)
 	public static readonly string[] ALLEXPGET_SV_MSG = new string[] { "よくがんばったな！", "この調子でいこう！", "みんな成長しているぞ！" };
-	public const int ALLEXPGET_EXP = 100;		// the EXP every player gets there (SubForm 112, opened at the coach's change, SubForm.4.cs)
+	public const int ALLEXPGET_EXP = 100;		// the EXP every player gets there (SubForm 112, opened at the coach's change, SubForm.Update2_1.cs)
 
 	public static AppData apdat_;
 	public static UserData udat_;

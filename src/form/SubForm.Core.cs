@@ -1432,7 +1432,7 @@ namespace form
 			return true;
 		}
 
-		/** TYPE_USER_SEND, the inquiry form (drawn by the KAIROSCRIPT slice): rows value1_ 0 name, 1 inquiry, 2 send;
+		/** TYPE_USER_SEND, the inquiry form (drawn by SubForm.Draw5_2.cs): rows value1_ 0 name, 1 inquiry, 2 send;
 		 *  the name and the text come through the text panel; 送信 with a name hands them to the mailer (processStep_ 1 while th_ runs). */
 		private bool Update_userSend()
 		{

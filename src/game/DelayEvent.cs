@@ -1,4 +1,4 @@
-// game.DelayEvent: a script line postponed by script command 5 (AppData.ExecuteScript, japanese/Main.cs:687):
+// game.DelayEvent: a script line postponed by script command 5 (AppData.ExecuteScript, AppData.EffectSound.cs:687):
 // which script (GetDelayId: event id, or 1000+sponsor index), the line to resume at, the delay, the hour,
 // the time it was set (save_.ints[8]) and the script's arguments. Saved in save_.bins[21] (AppData._saveGame).
 using bririlin.unity.util;

@@ -26,7 +26,7 @@ public class UserData
 	public const int TEAM_MYGK_ID = 0;		// players_[0] is the keeper (PlayerData.SetGameParamData: pId 0 = GK)
 	public const int TEAM_MYP_ID = 10;		// guess: the user's own player slot
 
-	// gm_.state_ (Camera.cs:444 goal = 8, SoccerForm.cs:665 PK kicker = 12, DebugForm 9 = stadium, 10 = card)
+	// gm_.state_ (Camera.cs:444 goal = 8, SoccerForm.Draw.cs:665 PK kicker = 12, DebugForm 9 = stadium, 10 = card)
 	public const int GAMESTATE_PLAY = 0;
 	public const int GAMESTATE_KICKOFF_0 = 1;
 	public const int GAMESTATE_KICKOFF_1 = 2;
@@ -45,7 +45,7 @@ public class UserData
 	public const int PKBPHASE_PK1_WAIT = 3;
 
 	public const int WEATHER_FINE = 0;
-	public const int WEATHER_RAIN = 1;		// QuasatiaSportClub2 SoccerForm.cs:571 weather_ == 1 draws rain
+	public const int WEATHER_RAIN = 1;		// SoccerForm.Stadium.cs:571 weather_ == 1 draws rain
 	public const int WEATHER_SNOW = 2;
 	public const int GROUND_TURF = 0;
 	public const int GROUND_SOIL = 1;
@@ -93,7 +93,7 @@ public class UserData
 	// team evaluation needed for each rank (DebugForm.cs:695: first value above the evaluation = the rank)
 	public static readonly int[] RANK_VALUE = new int[] { 300, 600, 1000, 1500, 2200, 3000, 4000, 5500, 7500, 10000 };
 	public static readonly string[] RANK_NAME = new string[] { "G", "F", "E", "D", "C", "B", "A", "S", "SS", "SSS" };
-	// net-battle wins to go up a rank (SoccerForm.cs:130 indexed by sysSave_.ints[63])
+	// net-battle wins to go up a rank (SoccerForm.Update.cs:126 indexed by sysSave_.ints[63])
 	public static readonly int[] NB_NEXTRANK_WINNUM = new int[] { 3, 5, 7, 10, 15, 20, 30, 99999 };
 	public static readonly string[] NB_RANK_NAME = new string[] { "ﾙｰｷｰ", "ﾌﾞﾛﾝｽﾞ", "ｼﾙﾊﾞｰ", "ｺﾞｰﾙﾄﾞ", "ﾌﾟﾗﾁﾅ", "ﾀﾞｲﾔ", "ﾏｽﾀｰ", "ﾚｼﾞｪﾝﾄﾞ" };
 	public int[] NB_PARAM = new int[3];
@@ -113,7 +113,7 @@ public class UserData
 
 	public enum SV_ID { WIN = 0, DRAW = 1, LOSE = 2, FAN = 3, POPULAR = 4, END = 5 }
 
-	// injuries (SoccerForm.cs:238): [0][0] tiredness % from which injuries happen; [1] rate % at 70..100% tiredness
+	// injuries (SoccerForm.Update.cs:238): [0][0] tiredness % from which injuries happen; [1] rate % at 70..100% tiredness
 	public static readonly int[][] INJURY_RATE_RAND = new int[][] { new int[] { 80, 0 }, new int[] { 2, 20 } };
 	public static readonly int[] INJURY_MONTH = new int[] { 60, 30, 10 };	// weights of 1, 2, 3 months
 
@@ -137,7 +137,7 @@ public class UserData
 	public static readonly int[] POPUP_WAIT = MakeFill(POPUP_MEM.Length, 60);
 	public static readonly int[] POPUP_CHARAID = MakeFill(POPUP_MEM.Length, 0);
 
-	// graph of the 6 parameters (YokaiGakuenYobimasu SubForm.cs:234): corner offsets of the hexagon
+	// graph of the 6 parameters (SubForm.Draw4_1.cs:234): corner offsets of the hexagon
 	public static readonly int[][] GRAPH_POS = new int[][] {
 		new int[] { 0, -40 }, new int[] { 35, -20 }, new int[] { 35, 20 }, new int[] { 0, 40 }, new int[] { -35, 20 }, new int[] { -35, -20 } };
 
@@ -304,17 +304,17 @@ public class UserData
 		s[25] = "<x>が建てられるようになりました";	// 12 (a facility found)
 		s[26] = "<x>ができるようになりました";	// 13 (a fan activity found)
 		s[27] = "新しい監督候補が見つかりました";	// 10 (a coach found)
-		s[36] = "<x>を始めました";	// SubForm.3.cs:319 (a fan activity starts)
-		s[28] = "<x>とスポンサー契約しました";	// SubForm.3.cs:900 (a sponsor signed)
+		s[36] = "<x>を始めました";	// SubForm.Update2.cs:319 (a fan activity starts)
+		s[28] = "<x>とスポンサー契約しました";	// SubForm.Update2.cs:900 (a sponsor signed)
 		s[29] = "<x>がLv<y>になりました";
-		s[31] = "<x>がLv<y>になりました";		// a facility's level up (SubForm.5.cs:686)
-		s[32] = "<x>の建設を始めました";			// SubForm.5.cs:580
-		s[33] = "<x>の強化を始めました";			// SubForm.5.cs:629
-		s[34] = "<x>を強化しました";			// the training ground (SubForm.5.cs:640)
-		s[35] = "<x>を強化しました";			// the stadium (SubForm.5.cs:638)
-		s[38] = "練習方針を変更しました";	// SubForm.4.cs:433 (the coach's training policy changed)
+		s[31] = "<x>がLv<y>になりました";		// a facility's level up (SubForm.Update2_2.cs:686)
+		s[32] = "<x>の建設を始めました";			// SubForm.Update2_2.cs:580
+		s[33] = "<x>の強化を始めました";			// SubForm.Update2_2.cs:629
+		s[34] = "<x>を強化しました";			// the training ground (SubForm.Update2_2.cs:640)
+		s[35] = "<x>を強化しました";			// the stadium (SubForm.Update2_2.cs:638)
+		s[38] = "練習方針を変更しました";	// SubForm.Update2_1.cs:433 (the coach's training policy changed)
 		s[40] = "<x>を手に入れました";
-		s[42] = "<x>選手を解雇しました";	// scripts/form/SubForm.cs:32 (a player released)
+		s[42] = "<x>選手を解雇しました";	// SubForm.Update1_1.cs:32 (a player released)
 		s[45] = "<0>がオープンしました";	// 45/47/49 (a shop opens)
 		return s;
 	}
@@ -465,7 +465,7 @@ public class UserData
 		}
 	}
 
-	/** Once-per-start jobs after the main screen is ready (AppData.cs:378): new-month bookkeeping. */
+	/** Once-per-start jobs after the main screen is ready (AppData.NewGameSave.cs:377): new-month bookkeeping. */
 	public void ProcCommonMethod()
 	{
 		UpdateMatchDispList();
@@ -1147,7 +1147,7 @@ public class UserData
 		g.DrawString(ticketPrice_ + "円", x, y, 4);
 	}
 
-	/** A fan activity (selectFanAct_) starts (SubForm.3.cs:335): the captain leads it for a week of the town's
+	/** A fan activity (selectFanAct_) starts (SubForm.Update2.cs:335): the captain leads it for a week of the town's
 	 *  clock, its bar under the town screen starts afresh. */
 	public void Init_fanActBtmBar()
 	{
@@ -1397,7 +1397,7 @@ public class UserData
 	// of the prize: an item (rank_generalItem_), a formation or a scouting candidate (rankKickTarget_, not yet
 	// found); a won candidate joins the trade list (SubForm 98).
 	// kt_: [0] step (0 ticket, 1 aim, 2 kick, 3 prize) [1] frame of the step [2] type [3],[4] the ticket price
-	// screen's buttons (SubForm.5.cs:844) [5] the mark's x on the board [6] the stage won
+	// screen's buttons (SubForm.Update2_2.cs:844) [5] the mark's x on the board [6] the stage won
 	// ================================================================
 	public const int KT_COIN = 10;
 	public static readonly int[] KT_RANK = { 1, 2, 3, 2, 1 };	// the targets, left to right

@@ -1,7 +1,7 @@
-// main.AppDefine: the game's shared constants used by the training and trade screens (SubForm.4.cs).
+// main.AppDefine: the game's shared constants used by the training and trade screens (SubForm.Update2_1.cs).
 // Values: the key masks are the Canvas masks (1 << DoJa code); the events lacking coins/points/money are the ids
-// the other screens call in the same place (SubForm.3.cs:786 ExecEvent(201) before PushGoCoinShopDialog,
-// :792 ExecEvent(13) when research points are short, SubForm.5.cs:547 ExecEvent(14) when money is short);
+// the other screens call in the same place (SubForm.Update2.cs:786 ExecEvent(201) before PushGoCoinShopDialog,
+// :792 ExecEvent(13) when research points are short, SubForm.Update2_2.cs:547 ExecEvent(14) when money is short);
 // the category states are TrainingCombiData's (STATE_UNFINDED 0 -> STATE_FINDED 1);
 // I_RESEARCH_POINT is the last column of TrainingData.TRA_ADD (6 parameters, then the experience);
 // the coin log types sit among SubCoin's (20 trade, 22, 24, 25). The other event ids are guesses, among the ids

@@ -55,7 +55,7 @@ namespace stubs
 {
 	public class GameServer
 	{
-		// the game's own version (main.AppData.APPLI_VERSION = GameDefines.GameShowVersion, Main.cs:238): no forced update
+		// the game's own version (main.AppData.APPLI_VERSION = GameDefines.GameShowVersion, Main.cs:237): no forced update
 		public const int APPLI_VERSION = 100;
 
 		private readonly TcpListener listener_;
