@@ -4,14 +4,13 @@ using bririlin.unity.surface;
 using data;
 using game;
 using main;
-using kairo = bririlin;
 using GameView = surface.GameView;
 
 namespace form
 {
     public partial class SubForm : MyFormBase,java.lang.JRunnable
     {
-        private void _draw5_1(kairo.unity.ui.Graphics g)
+        private void _draw5_1(bririlin.unity.ui.Graphics g)
         {
             int ox1 = 0;
             int x,y,i;
@@ -19,7 +18,7 @@ namespace form
             i = ox1;
             y = ox1;
             x = ox1;
-            kairo.unity.ui.Font f1 = g.GetFont();
+            bririlin.unity.ui.Font f1 = g.GetFont();
 
             if(type_ == TYPE_YEAR_BEST_ELEVEN)
             {
@@ -101,7 +100,7 @@ namespace form
             				ng = (ng + 3) % 4;
 
             				//得点をカウントアップを追加して描画する
-            				op = kairo.unity.graph.Graph.Easing(0 , jp , BE_ONE_TIME[3] - BE_ONE_TIME[2] , bl - BE_ONE_TIME[2] , 20);
+            				op = bririlin.unity.graph.Graph.Easing(0 , jp , BE_ONE_TIME[3] - BE_ONE_TIME[2] , bl - BE_ONE_TIME[2] , 20);
             			}
             			else if(bl < this.BE_ONE_TIME[4])
             			{
@@ -345,7 +344,7 @@ namespace form
     					int hj = 0;
     					if(frame_ >= YE_SVISOR_ANIME[6] && frame_ < YE_SVISOR_ANIME[7])
     					{
-    						ja = kairo.unity.graph.Graph.Easing(0 , this.value1_ , YE_SVISOR_ANIME[7] - YE_SVISOR_ANIME[6] , frame_ - YE_SVISOR_ANIME[6] , 40);
+    						ja = bririlin.unity.graph.Graph.Easing(0 , this.value1_ , YE_SVISOR_ANIME[7] - YE_SVISOR_ANIME[6] , frame_ - YE_SVISOR_ANIME[6] , 40);
     					}
     					else if(frame_ >= YE_SVISOR_ANIME[7])
     					{
@@ -394,14 +393,14 @@ namespace form
             		j = y;
 
             		g.SetRenderMode(1 , nat , 255 - nat);
-            		g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0x9e , DEF_WSIZE_W5 , 0xf0));
+            		g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0x9e , DEF_WSIZE_W5 , 0xf0));
             		g.DrawRect(i , j , 113 , 88);
 
-            		g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0x03, TYPE_TRADE_SCOUTLVUP, 0xa4));
+            		g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0x03, TYPE_TRADE_SCOUTLVUP, 0xa4));
                     g.FillRect(i + 1, j + 1, 112, 21);
 
                     //背景
-                    g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(0x00, TYPE_REPRESENTAION_REPORT, 0xbf));
+                    g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(0x00, TYPE_REPRESENTAION_REPORT, 0xbf));
             		g.FillRect(i + 1 , j + 22 , 112 , 66);
 
 
@@ -527,7 +526,7 @@ namespace form
 				y =  TYPE_LUCKYTARGET_PRIZELIST;
 				g.DrawImage(apdat_.resEvent_.img[7] , x , y);
 
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(110 , TYPE_NEWGAME2 , TYPE_FAN_FANACT_EF3));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(110 , TYPE_NEWGAME2 , TYPE_FAN_FANACT_EF3));
 				g.DrawRect(x , y , 179 , 79);
 
 				//写真枠
@@ -535,13 +534,13 @@ namespace form
 				x = TYPE_MEMBER_EXPLAIN_P;
 				y = TYPE_WORLDMAP_LEAGUESELECT;
 
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(209 , 242 , TYPE_SPONSOR_MAIN_TOP));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(209 , 242 , TYPE_SPONSOR_MAIN_TOP));
 				g.DrawRect(x , y , 175 , 17);
 
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(233 , 255 , TYPE_MIGRATION));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(233 , 255 , TYPE_MIGRATION));
             	g.DrawRect(x + 1 , y + 1 , 173 , 15);
 
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(251 , 255 , 233));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(251 , 255 , 233));
             	g.FillRect(x + 2 , y + 2 , 172 , 14);
 
 				g.SetColor(SC_WINDOW_BLACK);
@@ -632,7 +631,7 @@ namespace form
 					g.DrawString("いただきました!!" , 120 , y , 2);
 				}else{
 					string dm = LT("いただきました!!");
-					dm = kairo.unity.util.StringUtil.Replace(dm , YEN("万" , value2_));
+					dm = bririlin.unity.util.StringUtil.Replace(dm , YEN("万" , value2_));
 					g.DrawString2(dm , 120 , y , 2);
 				}
 
@@ -657,7 +656,7 @@ namespace form
 
 				g.DrawImage(apdat_.resEvent_.img[10] , x , y);
 
-				g.SetColor(kairo.unity.ui.Graphics.GetColorOfRGB(TYPE_NEWGAME_CREATE , TYPE_TRADE_CHECK , TYPE_TRAINING_COMBI_DIC));
+				g.SetColor(bririlin.unity.ui.Graphics.GetColorOfRGB(TYPE_NEWGAME_CREATE , TYPE_TRADE_CHECK , TYPE_TRAINING_COMBI_DIC));
 				g.DrawRect(x , y , 179 , 79);
 
 				//背景
