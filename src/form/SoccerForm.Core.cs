@@ -51,7 +51,7 @@ namespace form
 				{
 					PlayerData pd = UserData.GetPlayerDataFromUid(((JInteger)udat_.gm_.stamenMemerList_.ElementAt(i)).IntValue());
 					if (pd == null || pd.matchJoinTime_ == 0) continue;		// on the bench all match
-					pd.SetMatchScore(AppData_Clamp(pd.actScoreSum_, 0, 100));
+					pd.SetMatchScore(main.AppData.Clamp(pd.actScoreSum_, 0, 100));
 					matchJoinList.AddElement(pd);
 				}
 				SetMatchScore();
@@ -123,11 +123,6 @@ namespace form
 					sdat.temp_anime = 0;
 				}
 			}
-		}
-
-		private static int AppData_Clamp(int v, int min, int max)
-		{
-			return v < min ? min : v > max ? max : v;
 		}
 
 		/** The bar over the pitch: both clubs, the score. */
