@@ -1,8 +1,7 @@
 // Stand-in for LitJson (JsonMapper.ToObject, JsonData), the JSON library CYReceiver reads the
 // game-options and SDK login replies with. Parsing is handed to System.Text.Json; the result behaves
-// as LitJson's: a missing key throws, a JSON null reads as null, ToString gives the plain value; as an
-// IDictionary (LitJson's JsonData is one) an object tells which keys it holds.
-using System.Collections;
+// as LitJson's: a missing key throws, a JSON null reads as null, ToString gives the plain value; an
+// object is a dictionary of its keys (LitJson's JsonData is an IDictionary).
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text.Json;
@@ -24,10 +23,10 @@ namespace LitJson
 		}
 	}
 
-	public class JsonData : IDictionary
+	public class JsonData : Dictionary<string, JsonData>
 	{
 		private object value_;					// string, int, long, double or bool
-		private Dictionary<string, JsonData> object_;
+		private bool isObject_;
 		private List<JsonData> array_;
 
 		// a JSON null is null, as LitJson gives it
@@ -36,9 +35,9 @@ namespace LitJson
 			JsonData d = new JsonData();
 			switch (e.ValueKind) {
 			case JsonValueKind.Object:
-				d.object_ = new Dictionary<string, JsonData>();
+				d.isObject_ = true;
 				foreach (JsonProperty p in e.EnumerateObject()) {
-					d.object_[p.Name] = From(p.Value);
+					((Dictionary<string, JsonData>)d)[p.Name] = From(p.Value);
 				}
 				return d;
 			case JsonValueKind.Array:
@@ -72,45 +71,19 @@ namespace LitJson
 			}
 		}
 
-		public JsonData this[string prop_name]
+		public new JsonData this[string prop_name]
 		{
 			get {
-				if (object_ == null) {
+				if (!isObject_) {
 					throw new System.InvalidOperationException("Instance of JsonData is not a dictionary");
 				}
-				return object_[prop_name];
+				return base[prop_name];
 			}
 		}
-
-		private IDictionary Dict
-		{
-			get {
-				if (object_ == null) {
-					throw new System.InvalidOperationException("Instance of JsonData is not a dictionary");
-				}
-				return object_;
-			}
-		}
-
-		bool IDictionary.Contains(object key) { return Dict.Contains(key); }
-		object IDictionary.this[object key] { get { return Dict[key]; } set { Dict[key] = value; } }
-		ICollection IDictionary.Keys { get { return Dict.Keys; } }
-		ICollection IDictionary.Values { get { return Dict.Values; } }
-		bool IDictionary.IsReadOnly { get { return Dict.IsReadOnly; } }
-		bool IDictionary.IsFixedSize { get { return Dict.IsFixedSize; } }
-		void IDictionary.Add(object key, object value) { Dict.Add(key, value); }
-		void IDictionary.Clear() { Dict.Clear(); }
-		void IDictionary.Remove(object key) { Dict.Remove(key); }
-		IDictionaryEnumerator IDictionary.GetEnumerator() { return Dict.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return Dict.GetEnumerator(); }
-		int ICollection.Count { get { return Dict.Count; } }
-		bool ICollection.IsSynchronized { get { return Dict.IsSynchronized; } }
-		object ICollection.SyncRoot { get { return Dict.SyncRoot; } }
-		void ICollection.CopyTo(System.Array array, int index) { Dict.CopyTo(array, index); }
 
 		public override string ToString()
 		{
-			if (object_ != null) {
+			if (isObject_) {
 				return "JsonData object";
 			}
 			if (array_ != null) {
