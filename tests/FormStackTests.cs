@@ -71,6 +71,10 @@ namespace Game.Tests
 			Assert.Equal(new[] { "A.Resume" }, log);
 			Assert.Equal(1, fm.GetFormsNum());
 			Assert.False(b.IsAlive());
+			log.Clear();
+			fm.ChangeCurrentForm(a, true);		// A leaves and starts afresh
+			fm.OnUpdate();
+			Assert.Equal(new[] { "A.Finish", "A.Init", "A.Update" }, log);
 		}
 
 		[Fact]

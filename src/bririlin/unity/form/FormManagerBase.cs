@@ -126,14 +126,14 @@ namespace bririlin.unity.form
 					}
 				}
 				forms_.Clear();
-				if (!keep) {
-					Enter(form);
-				}
 				forms_.Add(form);
 				forms_.AddRange(queued);
 			}
 			foreach (FormBase f in gone) {
 				Leave(f);
+			}
+			if (!keep) {
+				Enter(form);
 			}
 			if (keep && form.inited_ && queued.Count == 0) {
 				form.Resume();

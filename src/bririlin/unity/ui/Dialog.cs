@@ -65,16 +65,16 @@ namespace bririlin.unity.ui
 		internal void Draw()
 		{
 			int y = 80;
-			UnityEngine.EngineScreen.Add("text", title_, 8, y, 0, 0, 0xFFFFFF);
+			UnityEngine.EngineScreen.Add("text", title_, 8, y, 0, 0, Graphics.GetColorOfRGB(255, 255, 255));
 			if (text_ != null) {
 				foreach (string line in text_.Replace("<br>", "\n").Split('\n')) {
 					y += 16;
-					UnityEngine.EngineScreen.Add("text", line, 8, y, 0, 0, 0xFFFFFF);
+					UnityEngine.EngineScreen.Add("text", line, 8, y, 0, 0, Graphics.GetColorOfRGB(255, 255, 255));
 				}
 			}
 			if (buttons_ != null) {
 				y += 16;
-				UnityEngine.EngineScreen.Add("text", "[" + string.Join("] [", buttons_) + "]", 8, y, 0, 0, 0xFFFFFF);
+				UnityEngine.EngineScreen.Add("text", "[" + string.Join("] [", buttons_) + "]", 8, y, 0, 0, Graphics.GetColorOfRGB(255, 255, 255));
 			}
 		}
 	}

@@ -148,7 +148,7 @@ namespace bririlin.unity.ui
 			return true;
 		}
 
-		// as above; with wait, returns what method returned
+		// as above; with wait, returns what method returned (or throws what it threw)
 		public object RunOnUiThread(UIMethod method, bool wait)
 		{
 			if (wait && IsUiThread()) {
@@ -161,11 +161,14 @@ namespace bririlin.unity.ui
 				return null;
 			}
 			object result = null;
+			System.Runtime.ExceptionServices.ExceptionDispatchInfo error = null;
 			bool done = false;
 			lock (queue_) {
 				queue_.Add(delegate () {
 					try {
 						result = method();
+					} catch (System.Exception e) {
+						error = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e);
 					} finally {
 						lock (queue_) {
 							done = true;
@@ -178,6 +181,7 @@ namespace bririlin.unity.ui
 					Monitor.Wait(queue_, 100);
 				}
 			}
+			error?.Throw();
 			return result;
 		}
 
@@ -188,8 +192,15 @@ namespace bririlin.unity.ui
 				work = queue_.ToArray();
 				queue_.Clear();
 			}
-			foreach (UIMethod m in work) {
-				m();
+			for (int i = 0; i < work.Length; i++) {
+				try {
+					work[i]();
+				} catch {
+					lock (queue_) {
+						queue_.InsertRange(0, work[(i + 1)..]);		// the rest run at the next frame
+					}
+					throw;
+				}
 			}
 		}
 
