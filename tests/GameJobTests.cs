@@ -3,6 +3,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.IO.Compression;
 using System.Text.RegularExpressions;
 using Xunit;
 
@@ -102,6 +103,24 @@ namespace Game.Tests
 			string output = Play(NewSaveDir(), "wait 60\nquit\n");
 			Assert.Contains("\"New game\"", output);
 			Assert.DoesNotContain("Continue", output);
+			// a table that does not parse (player.txt's first id) stops the boot at its error
+			string from = AppContext.BaseDirectory, res = NewSaveDir();
+			while (!Directory.Exists(Path.Combine(from, "res"))) from = Path.GetDirectoryName(from);
+			from = Path.Combine(from, "res");
+			foreach (string f in Directory.GetFiles(from, "*", SearchOption.AllDirectories)) {
+				string to = Path.Combine(res, Path.GetRelativePath(from, f));
+				Directory.CreateDirectory(Path.GetDirectoryName(to));
+				File.Copy(f, to);
+			}
+			using (ZipArchive jar = ZipFile.Open(Path.Combine(res, "rs1", "8.dat"), ZipArchiveMode.Update)) {
+				string rows;
+				using (StreamReader r = new StreamReader(jar.GetEntry("player.txt").Open())) rows = r.ReadToEnd();
+				jar.GetEntry("player.txt").Delete();
+				using (StreamWriter w = new StreamWriter(jar.CreateEntry("player.txt").Open())) w.Write("x" + rows.Substring(1));
+			}
+			output = Play(NewSaveDir(), "wait 60\nquit\n", 20, "GAME_RES_DIR", res);
+			Assert.Contains("\"ｴﾗｰ\"", output);
+			Assert.DoesNotContain("New game", output);
 		}
 
 		[Fact]

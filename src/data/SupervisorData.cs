@@ -34,6 +34,7 @@ public class SupervisorData : BaseData
 	public int bodyImg_;
 	public int headImg_;
 	public int initLv_;
+	public int[] initParamPhysical_;	// paramPhysical_ at a new game (supervisor.txt)
 	public int[] paramPhysical_;		// coaching strength per PlayerData.TID_*
 	public int[] paramResearch_;		// research points brought in per month, per kind
 	public int rankPhysical_;			// rank icon (0-)
@@ -66,6 +67,7 @@ public class SupervisorData : BaseData
 		name_ = "";
 		name2_ = "";
 		explain_ = "";
+		initParamPhysical_ = new int[PlayerData.TID_END];
 		paramPhysical_ = new int[PlayerData.TID_END];
 		paramResearch_ = new int[RESEARCH_NUM];
 	}
@@ -84,7 +86,7 @@ public class SupervisorData : BaseData
 		headImg_ = JInteger.ParseInt(col[i++]);
 		initLv_ = JInteger.ParseInt(col[i++]);
 		int[] pp = StringUtil.SplitIntegers(col[i++], "&");
-		for (int j = 0; j < paramPhysical_.Length && j < pp.Length; j++) paramPhysical_[j] = pp[j];
+		for (int j = 0; j < paramPhysical_.Length && j < pp.Length; j++) paramPhysical_[j] = initParamPhysical_[j] = pp[j];
 		int[] pr = StringUtil.SplitIntegers(col[i++], "&");
 		for (int j = 0; j < paramResearch_.Length && j < pr.Length; j++) paramResearch_[j] = pr[j];
 		rankPhysical_ = JInteger.ParseInt(col[i++]);
@@ -100,6 +102,7 @@ public class SupervisorData : BaseData
 		state_ = BitUtil.Check(flag_, FLAG_INIT) ? STATE_FINDED : STATE_UNFINDED;
 		stateCnt_ = 0;
 		lv_ = AppData.Clamp(initLv_, 1, LV_MAX);
+		System.Array.Copy(initParamPhysical_, paramPhysical_, paramPhysical_.Length);
 		exp_ = 0;
 		workMonth_ = 0;
 		winTotal_ = 0;

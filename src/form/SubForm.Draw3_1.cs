@@ -863,16 +863,19 @@ namespace form
 									y2 = cy + 3;
 									apdat_.Draw_star(g, x3, y2, 1, 1, 1);
 								}
-								g.SetColor(SC_WINDOW_BLACK);
-								if (Jp())
+								if (fr != null)
 								{
-									g.DrawString(LT("ﾌﾚﾝﾄﾞ <0>さんの選手", fr.name_), 120f, (float)(cy + 4), 2);
-								}
-								else
-								{
-									PushFontSize(g, 11);
-									g.DrawString(LT("ﾌﾚﾝﾄﾞ <0>さんの選手", fr.name_), 120f, (float)(cy + 4), 2);
-									BackFontSize(g);
+									g.SetColor(SC_WINDOW_BLACK);
+									if (Jp())
+									{
+										g.DrawString(LT("ﾌﾚﾝﾄﾞ <0>さんの選手", fr.name_), 120f, (float)(cy + 4), 2);
+									}
+									else
+									{
+										PushFontSize(g, 11);
+										g.DrawString(LT("ﾌﾚﾝﾄﾞ <0>さんの選手", fr.name_), 120f, (float)(cy + 4), 2);
+										BackFontSize(g);
+									}
 								}
 							}
 						}

@@ -884,7 +884,7 @@ namespace form
                         apdat_.DrawSeb(g, capx + 9 - 5, capy + 12, apdat_.resCom2_.seb[9], apdat_.resCom2_.img[TYPE_TRAINING_COMBI_DIC], getEff);
                         int fontSize;
                         fontSize = 12;
-                        if (En()) { fontSize = 10; PushFontSize(g, fontSize); while (fontSize > 8) { int wd; wd = font.StringWidth(world_map_sheet.GetWBonusTermMsg(winBonus_type, winBonus_typeValue)); if (wd < 140) { break; } fontSize--; PushFontSize(g, fontSize); } }
+                        if (En()) { fontSize = 10; PushFontSize(g, fontSize); while (fontSize > 8) { int wd; wd = font.StringWidth(world_map_sheet.GetWBonusTermMsg(winBonus_type, winBonus_typeValue)); if (wd < 140) { break; } fontSize--; BackFontSize(g); PushFontSize(g, fontSize); } }
                         if (winBonus_isGet)
                         {
                             g.SetColor(SC_WINDOW_BLACK);

@@ -257,7 +257,7 @@ namespace game
 						if( old_pos.z_<=goal[3].z_ && pos_.z_>goal[3].z_ )
 							pos_.z_=goal[3].z_;
 					}
-					else if( old_pos.z_>=goal[3].z_ && pos_.z_<goal[3].z_ )
+					else if( isTrue && old_pos.z_>=goal[3].z_ && pos_.z_<goal[3].z_ )
 						pos_.z_=goal[3].z_;
 					if( isTrue && pos_.y_>BAR_H )
 						pos_.y_=BAR_H;

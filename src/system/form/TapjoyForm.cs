@@ -170,11 +170,11 @@ namespace system.form
         {
             base.Finish();
 
-            if (resBilling_ != null)
+            if (type_ == TYPE_GET_TAP_JOY && resBilling_ != null)
             {
                 resBilling_.Dispose();
+                resBilling_ = null;
             }
-            resBilling_ = null;
 
             return true;
         }
