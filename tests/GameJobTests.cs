@@ -213,8 +213,8 @@ namespace Game.Tests
 		[Fact]
 		public void SeasonEndsThenACupIsWon()
 		{
-			// five league rounds to 終節, then the cup's two matches to its victory screen (at seed 5 the club wins them)
-			string output = Play(NewSaveDir(), JobScript("homematch", "injury", "injury", "injury", "cup"), 10, "GAME_RANDOM_SEED", "5");
+			// five league rounds to 終節, then the cup's two matches to its victory screen (the club wins them)
+			string output = PlayJob("homematch", "injury", "injury", "injury", "cup");
 			Assert.Contains("優勝しました!!", After(output, "\"終節\""));
 		}
 

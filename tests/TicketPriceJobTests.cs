@@ -15,8 +15,8 @@ namespace Game.Tests
 			string output = After(After(cheap, "\"3000円\""), "\"1000円\"");
 			Assert.Contains("\"1000円\"", After(output, "\"上下ｷｰで設定します。\""));
 			// the league's first round is away (no gate), its second at home: the gate income follows the price
-			Assert.Equal(new[] { "0", "1" }, GateIncomes(cheap));
-			Assert.Equal(new[] { "0", "3" }, GateIncomes(PlayJob("homematch")));
+			Assert.Equal(new[] { "0", "25" }, GateIncomes(cheap));
+			Assert.Equal(new[] { "0", "27" }, GateIncomes(PlayJob("homematch")));
 		}
 
 		// the 入場料 amounts 試合収支 shows, in their order

@@ -320,8 +320,8 @@ public class Player
 			Move(goalPos_, -1, 40, false);	// walk to the place GameManager gave for the restart
 			if (seb_ == PSEB_RUNNING1 && pos_.x_ == goalPos_.x_ && pos_.z_ == goalPos_.z_) seb_ = SEB_H_WAIT;
 		}
-		pos_.x_ = main.AppData.Clamp((int)pos_.x_, -470, 470);
-		pos_.z_ = main.AppData.Clamp((int)pos_.z_, -960, 960);
+		pos_.x_ = main.AppData.Clamp(pos_.x_, -470, 470);
+		pos_.z_ = main.AppData.Clamp(pos_.z_, -960, 960);
 		if (pos_.y_ < 0) pos_.y_ = 0;
 		shadowPos_.Set(pos_.x_, 0, pos_.z_);
 		Camera.ConvertGlobalToAddress(pos_, address_);
