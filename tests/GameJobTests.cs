@@ -112,11 +112,9 @@ namespace Game.Tests
 				Directory.CreateDirectory(Path.GetDirectoryName(to));
 				File.Copy(f, to);
 			}
-			using (ZipArchive jar = ZipFile.Open(Path.Combine(res, "rs1", "8.dat"), ZipArchiveMode.Update)) {
-				string rows;
-				using (StreamReader r = new StreamReader(jar.GetEntry("player.txt").Open())) rows = r.ReadToEnd();
-				jar.GetEntry("player.txt").Delete();
-				using (StreamWriter w = new StreamWriter(jar.CreateEntry("player.txt").Open())) w.Write("x" + rows.Substring(1));
+			using (ZipArchive jar = ZipFile.Open(Path.Combine(res, "rs1", "8.dat"), ZipArchiveMode.Update))
+			using (Stream rows = jar.GetEntry("player.txt").Open()) {
+				rows.WriteByte((byte)'x');
 			}
 			output = Play(NewSaveDir(), "wait 60\nquit\n", 20, "GAME_RES_DIR", res);
 			Assert.Contains("\"ｴﾗｰ\"", output);
